@@ -1,0 +1,23 @@
+using UnityEngine;
+public class AnimationStopScript : MonoBehaviour {
+
+	private Animator buttonAnimation;
+	AnimationEvent animevent = new AnimationEvent();
+	// Use this for initialization
+	void Start () {
+		Debug.Log (">>" + gameObject.activeSelf);
+		buttonAnimation = gameObject.GetComponent<Animator>();
+	}
+
+	/// <summary>
+	/// Relies on the Animator cached in Start, so this object needs one.
+	/// </summary>
+	public void StopPlayBack()
+	{
+		buttonAnimation.StopPlayback();
+	}
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

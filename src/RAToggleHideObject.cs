@@ -1,0 +1,60 @@
+using UnityEngine;
+using System.Collections;
+
+public class RAToggleHideObject : MonoBehaviour {
+	public GameObject targetObject;
+
+	bool isVisible;
+	// Use this for initialization
+	void Start () {
+		isVisible = false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		// isVisible only stops a second coroutine from starting while one is waiting. It does not
+		// track the target's visibility.
+		if(!isVisible)
+		{
+			StartCoroutine(toggleHideObject(9f));
+			isVisible = true;
+		}
+
+
+	}
+
+	void toggleHideGameObject()
+	{
+		if(targetObject.activeInHierarchy)
+		{
+			targetObject.SetActive(false);
+		}
+		else
+		{
+			targetObject.SetActive(true);
+		}
+	}
+
+	IEnumerator toggleHideObject(float timeInteval)
+	{
+		Debug.Log("called before change");
+		yield return new WaitForSeconds(timeInteval); //fixed time of interval to wait then execute
+		Debug.Log("called after 5 sec");
+		
+		if(targetObject.activeInHierarchy)
+		{
+			targetObject.SetActive(false);
+		}
+		else if(!targetObject.activeInHierarchy)
+		{
+			targetObject.SetActive(true);
+		}
+		
+		// Clearing the flag lets the next Update start another wait, so the target flips about
+		// every 9 seconds.
+		isVisible = false;
+
+
+	}
+}
