@@ -1,0 +1,13 @@
+// SurpriseBox: built by its own issue.
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static class SurpriseBoxScene
+	{
+		public static void Build()
+		{
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class FBController : MonoBehaviour {
+
+	public static FBController instance;
+
+	public void LoginViaFB () { }
+
+	public bool returnLogedInStatus () { return false; }
+}
