@@ -161,12 +161,15 @@ namespace UnityEngine
 
 		// ---------------------------------------------------------------- methods by name
 
+		static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
+
 		static MethodInfo FindMethod(Type type, string name, int args)
 		{
-			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+			if (s_Methods.TryGetValue((type, name, args), out MethodInfo found)) return found;
+			for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (m.Name == name && m.GetParameters().Length == args) return m;
-			return null;
+					if (m.Name == name && m.GetParameters().Length == args) { found = m; break; }
+			return s_Methods[(type, name, args)] = found;
 		}
 
 		static object Convert(object value, Type type)
