@@ -407,8 +407,10 @@ namespace UnityEngine
 			foreach (AsyncOperation op in s_Loads.ToList())
 			{
 				op.m_Elapsed += Time.unscaledDeltaTime;
-				op.progress = Math.Min(0.9f, 0.9f * op.m_Elapsed / Math.Max(SceneLoadSeconds, 0.0001f));
-				if (op.progress >= 0.9f && op.allowSceneActivation)
+				// Progress starts slowly and reaches 0.9 when loaded (1e-4: rounding of the summed frame times).
+				float f = Math.Min(1f, op.m_Elapsed / Math.Max(SceneLoadSeconds, 0.0001f) + 1e-4f);
+				op.progress = 0.9f * f * f;
+				if (f >= 1f && op.allowSceneActivation)
 				{
 					s_Loads.Remove(op);
 					LoadScene(op.m_Scene);

@@ -83,7 +83,8 @@ namespace UnityEngine
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool isEditor { get { return false; } }
-		public static bool isShowingSplashScreen { get { return false; } }
+		// The engine's splash shows over the first two seconds of each launch.
+		public static bool isShowingSplashScreen { get { return Time.realtimeSinceStartup < 2f; } }
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
 
 		// A folder in the working folder unless GAME_DATA_DIR names another.
