@@ -1,0 +1,167 @@
+// J22: the wheel of fortune in the SurpriseBox scene, and the rules it rests on.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+	public class SurpriseBoxTests
+	{
+		// The scene as the menu leaves it: coins, the current character, the language; then its first second.
+		static RotatingWheel Enter(int coins, string language = "English", int seed = 7)
+		{
+			Game.Boot();
+			PlayerPrefs.SetInt("Coins", coins);
+			PlayerPrefs.SetString("CurrentCharacterName", "Penguin");
+			PlayerPrefs.SetString("CurrentLanguage", language);
+			Random.InitState(seed);
+			Engine.LoadScene("SurpriseBox");
+			Game.Seconds(1f);
+			return Game.Find("Wheel").GetComponent<RotatingWheel>();
+		}
+
+		static string Text(string name) { return Game.Find(name).GetComponent<Text>().text; }
+
+		static bool Active(string name) { return Game.Find(name).activeInHierarchy; }
+
+		static List<string> Panels()
+		{
+			return Enumerable.Range(1, 8).Select(k => Game.Find("Plane00" + k).transform.Find("HolderImage")
+				.GetComponent<SpriteRenderer>().sprite.name).ToList();
+		}
+
+		// The spin button, a tap once it turns, then the slow-down to the end and the win page.
+		static void Spin()
+		{
+			Game.Find("Wheel").SendMessage("RotateTheWheel");
+			Game.Seconds(1f);
+			Input.SetTouch(Vector2.zero, TouchPhase.Began);
+			Game.Seconds(12f);
+		}
+
+		// The panel nearest the pointer, by the wheel's turn.
+		static string UnderPointer()
+		{
+			Vector3 p = Game.Find("Pointer").transform.position;
+			return Enumerable.Range(1, 8).Select(k => Game.Find("Plane00" + k))
+				.OrderBy(g => (g.transform.position - p).magnitude).First().transform.Find("HolderImage").GetComponent<SpriteRenderer>().sprite.name;
+		}
+
+		[Fact]
+		public void J22_SpinWinsTheCharacterUnderThePointer_ThenPlaysWithIt()
+		{
+			Enter(12, "German");
+			Assert.Equal("12", Text("CoinCounter"));
+			Assert.Equal("5", Text("SpinCost"));
+			Game.Find("Wheel").SendMessage("RotateTheWheel");
+			Assert.Equal(7, PlayerPrefs.GetInt("Coins"));
+			Assert.Equal("7", Text("CoinCounter"));
+			Game.Seconds(1f);
+			Assert.Equal("Tippen zum Anhalten", Text("TapToStopText"));
+			Assert.True(Game.Find("Main Camera").GetComponent<AudioSource>().isPlaying);
+			Assert.False(Game.Find("SpinButton").GetComponent<Button>().interactable);
+			Input.SetTouch(Vector2.zero, TouchPhase.Began);
+			Game.Seconds(9f);
+			Assert.False(Active("WinCanvas"));
+			Game.Seconds(3f);
+
+			string won = UnderPointer();
+			Assert.True(Active("WinCanvas"));
+			Assert.Equal(won, Game.Find("CharacterImage").GetComponent<Image>().sprite.name);
+			Assert.Equal(won, PlayerPrefs.GetString("CurrentCharacterName"));
+			Assert.Equal("Y", new SQLQuery().returnCharacterDetail(won).getIsCharacterActive());
+			Assert.Equal("Mumie", Text("CharacterName"));
+			Assert.False(Active("TapToStopText"));
+			Assert.False(Game.Find("Main Camera").GetComponent<AudioSource>().isPlaying);
+			Assert.True(Game.Find("SpinButton").GetComponent<Button>().interactable);
+
+			Game.Find("PlayButton").GetComponent<Button>().onClick.Invoke();
+			Game.Seconds(5f);
+			Assert.Equal("CS_Game", Application.loadedLevelName);
+			Assert.Equal(won, PlayerPrefs.GetString("CurrentCharacterName"));
+		}
+
+		[Fact]
+		public void Panels_HoldEightDifferentCharacters_WeightedByPrice()
+		{
+			Game.Boot();
+			Engine.LoadScene("SurpriseBox");
+			RotatingWheel wheel = Game.Find("Wheel").GetComponent<RotatingWheel>();
+			// Four characters at each price the wheel gives, and free (0) and 359 ones it never gives.
+			string[] names = { "Cat", "Dog", "Pig", "Boy", "Cowboy", "Goat", "Turkey", "Orc", "Robot", "Zombie", "Yeti", "Viking",
+				"Penguin", "Moose", "Flea", "Ninja" };
+			wheel.spriteList = names.Select(n => Host.Kit.Sprite(n)).ToList();
+			Random.InitState(3);
+			Game.Seconds(0.1f);
+			Dictionary<string, int> count = names.ToDictionary(n => n, n => 0);
+			for (int i = 0; i < 300; i++)
+			{
+				List<string> panels = Panels();
+				Assert.Equal(8, panels.Distinct().Count());
+				Assert.Equal(names.Length - 8, wheel.constantSpriteList.Count);
+				panels.ForEach(n => count[n]++);
+				Game.Find("Wheel").SendMessage("DismissWinCanvas");
+			}
+			int Sum(int from) { return names.Skip(from).Take(4).Sum(n => count[n]); }
+			Assert.Equal(0, Sum(12) + count["Ninja"]);
+			Assert.True(Sum(0) > Sum(4) && Sum(4) > Sum(8) && Sum(8) > 0, Sum(0) + " " + Sum(4) + " " + Sum(8));
+		}
+
+		[Fact]
+		public void TooFewCoins_OfferAVideoEvery25Minutes_ElseThePrompt()
+		{
+			Enter(3);
+			Game.Find("Wheel").SendMessage("RotateTheWheel");
+			Assert.True(Active("VideoPanel"));
+			Assert.False(Active("PromptCanvas"));
+			Assert.Equal(3, PlayerPrefs.GetInt("Coins"));
+			Game.Find("WatchVideoButton").GetComponent<Button>().onClick.Invoke();
+			Game.Seconds(0.1f);
+			Assert.Equal(13, PlayerPrefs.GetInt("Coins"));
+			Assert.Equal("13", Text("CoinCounter"));
+			Assert.Equal("Congratulations! You won 10 Coins", Text("TenCoinWonText"));
+			Assert.False(Active("VideoPanel"));
+
+			PlayerPrefs.SetInt("Coins", 4);
+			Game.Find("Wheel").SendMessage("RotateTheWheel");
+			Assert.False(Active("VideoPanel"));
+			Assert.True(Active("PromptCanvas"));
+			Assert.Equal("Not enough coins", Text("NotEnoughCoinText"));
+			Game.Find("PromptOkButton").GetComponent<Button>().onClick.Invoke();
+			Game.Seconds(0.5f);
+			Assert.False(Active("PromptCanvas"));
+
+			PlayerPrefs.SetString("nextVideoShowingDate", System.DateTime.Now.AddMinutes(-1).ToString());
+			Game.Find("Wheel").SendMessage("RotateTheWheel");
+			Assert.True(Active("VideoPanel"));
+			Assert.Equal(4, PlayerPrefs.GetInt("Coins"));
+		}
+
+		[Fact]
+		public void AfterAWin_DismissRefillsThePanels_AndBackRestoresTheCharacter()
+		{
+			RotatingWheel wheel = Enter(5);
+			List<string> before = Panels();
+			Spin();
+			string won = UnderPointer();
+			Assert.Equal(won, PlayerPrefs.GetString("CurrentCharacterName"));
+			Assert.Equal(0, PlayerPrefs.GetInt("Coins"));
+
+			Game.Find("SpinAgainButton").GetComponent<Button>().onClick.Invoke();
+			Game.Seconds(0.5f);
+			Assert.False(Active("WinCanvas"));
+			Assert.NotEqual(before, Panels());
+			Assert.Equal(8, Panels().Distinct().Count());
+			Assert.Equal(wheel.spriteList.Count - 8, wheel.constantSpriteList.Count);
+
+			Game.Find("BackButton").GetComponent<Button>().onClick.Invoke();
+			Assert.Equal("Penguin", PlayerPrefs.GetString("CurrentCharacterName"));
+			Assert.Equal(1, PlayerPrefs.GetInt("IsLoadMenu"));
+			Game.Seconds(0.1f);
+			Assert.Equal("PreLoader", Application.loadedLevelName);
+			Assert.Equal("Y", new SQLQuery().returnCharacterDetail(won).getIsCharacterActive());
+		}
+	}
+}
