@@ -37,10 +37,10 @@ namespace Host
 				float a = (90f - (k - 1) * 45f) * Mathf.Deg2Rad;
 				GameObject plane = Obj("Plane00" + k, new Vector3(Radius * Mathf.Cos(a), Radius * Mathf.Sin(a), 0f), spinning.transform);
 				Obj("HolderImage", plane.transform, typeof(SpriteRenderer));
-				Box(plane, new Vector3(1.6f, 1.6f, 1f));
+				Box(plane, new Vector3(1.52f, 1.52f, 1f));
 			}
 			GameObject pointer = Obj("Pointer", new Vector3(0f, Radius, 0f), null, typeof(DetectCollision));
-			Box(pointer, new Vector3(0.1f, 0.1f, 1f), true);
+			Box(pointer, new Vector3(0.02f, 0.02f, 1f), true);
 
 			Transform canvas = Canvas("Canvas").transform;
 			Text coins = Text("CoinCounter", canvas);
