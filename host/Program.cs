@@ -117,7 +117,7 @@ namespace Host
 				if (t == null && i == null && b == null) continue;
 				string s = "  " + go.name + ":";
 				if (t != null) s += " \"" + t.text + "\"";
-				if (i != null && i.sprite != null) s += " sprite=" + i.sprite.name;
+				if (i != null && i.overrideSprite != null) s += " sprite=" + i.overrideSprite.name;
 				if (b != null) s += b.interactable ? " [button]" : " [button, disabled]";
 				Console.WriteLine(s);
 			}

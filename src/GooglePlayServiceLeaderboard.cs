@@ -1,4 +1,6 @@
 using UnityEngine;
+using System.Collections.Generic;
+using SmartLocalization;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using UnityEngine.SocialPlatforms;
@@ -6,6 +8,9 @@ public class GooglePlayServiceLeaderboard : MonoBehaviour
 {
 
     static System.Action<bool> callBackSuccess;
+
+    public DynamicScrollView leaderBoardScrollView;
+    public List<Sprite> characterSprites;
 
     // Use this for initialization
     void Start()
@@ -17,6 +22,30 @@ public class GooglePlayServiceLeaderboard : MonoBehaviour
 
         // Activate the Google Play Games platform.
         PlayGamesPlatform.Activate();
+
+        // The panel is filled on each language change, so the row names follow the language.
+        LanguageManager.Instance.OnChangeLanguage += fillLeaderBoardPanel;
+    }
+
+    void OnDestroy()
+    {
+        if (LanguageManager.HasInstance)
+        {
+            LanguageManager.Instance.OnChangeLanguage -= fillLeaderBoardPanel;
+        }
+    }
+
+    // The overall board first, then one row per character that has a leaderboard.
+    void fillLeaderBoardPanel(LanguageManager languageManager)
+    {
+        LocalizationManager LM = GetComponent<LocalizationManager>();
+        leaderBoardScrollView.ClearOldElement();
+        leaderBoardScrollView.AddNewElement(new LeaderBoardData(characterSprites.Find(s => s.name == "Top Player"), LM.getCharacterName("Top Player"), "YOUR_LEADERBOARD_ID"));
+        foreach (Character character in new SQLQuery().returnLeaderBoardCharacterList().Values)
+        {
+            string name = character.getCharacterName();
+            leaderBoardScrollView.AddNewElement(new LeaderBoardData(characterSprites.Find(s => s.name == name), LM.getCharacterName(name), character.getLeaderBoardName()));
+        }
     }
    
     // Authenticate User

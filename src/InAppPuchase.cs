@@ -798,7 +798,7 @@ public class InAppPuchase : MonoBehaviour
 
 
 				case SKU_SNOPPY_DOG:
-					updateCharacterList("Snoopy");
+					updateCharacterList("Snoopy Dog");
 					break;
 
 
@@ -828,12 +828,12 @@ public class InAppPuchase : MonoBehaviour
 
 
 				case SKU_FLYING_SUPERHERO:
-					updateCharacterList("Flying superhero");
+					updateCharacterList("Flying Superhero");
 					break;
 
 
 				case SKU_JUMPING_JEREMY:
-					updateCharacterList("Jumping Jermey");
+					updateCharacterList("Jumping Jeremy");
 					break;
 
 
@@ -1229,7 +1229,7 @@ public class InAppPuchase : MonoBehaviour
 			case SKU_SHEEP:return "Sheep";
 
 
-			case SKU_SNOPPY_DOG:return "Snoopy";
+			case SKU_SNOPPY_DOG:return "Snoopy Dog";
 
 
 			case SKU_SNOW_OWL:return "Snow Owl";
@@ -1247,10 +1247,10 @@ public class InAppPuchase : MonoBehaviour
 			case SKU_WEB_SUPERHERO:return "Web superhero";
 
 
-			case SKU_FLYING_SUPERHERO:return "Flying superhero";
+			case SKU_FLYING_SUPERHERO:return "Flying Superhero";
 
 
-			case SKU_JUMPING_JEREMY:return "Jumping Jermey";
+			case SKU_JUMPING_JEREMY:return "Jumping Jeremy";
 
 
 			case SKU_VAMPIRE:return "Vampire";
@@ -1523,7 +1523,7 @@ public class InAppPuchase : MonoBehaviour
                     case "Adam": OpenIAB.purchaseProduct(SKU_ADAM, string.Empty);
                     break;
 
-                    case "Snoopy": OpenIAB.purchaseProduct(SKU_SNOPPY_DOG, string.Empty);
+                    case "Snoopy Dog": OpenIAB.purchaseProduct(SKU_SNOPPY_DOG, string.Empty);
                     break;
 
                     case "Arctic Hare":OpenIAB.purchaseProduct(SKU_ARCTIC_HARE, string.Empty);
@@ -1652,7 +1652,7 @@ public class InAppPuchase : MonoBehaviour
 					break;
 
 
-				case "Flying superhero":	OpenIAB.purchaseProduct(SKU_FLYING_SUPERHERO, string.Empty);
+				case "Flying Superhero":	OpenIAB.purchaseProduct(SKU_FLYING_SUPERHERO, string.Empty);
 					break;
 
 

@@ -47,10 +47,10 @@ public class LocalizationManagerInGamePlay : MonoBehaviour {
 			languageManager.ChangeLanguage("ar");
 			break;
 		case "ChineseTraditional":
-			languageManager.ChangeLanguage("zh-CHS");
+			languageManager.ChangeLanguage("zh-CHT");
 			break;
 		case "ChineseSimplified":
-			languageManager.ChangeLanguage("zh-CHT");
+			languageManager.ChangeLanguage("zh-CHS");
 			break;
 		case "Danish":
 			languageManager.ChangeLanguage("da");

@@ -35,7 +35,7 @@ public class LocalizationManagerInSurpriseBox : MonoBehaviour
 
 	void SwitchLanguage(string LanguageName)
 	{
-		// Uses the same name-to-code table as LocalizationManagerInGamePlay; unknown names select
+		// Uses the same name-to-code table as LocalizationManager and LoadingScene; unknown names select
 		// "en".
 		switch(LanguageName)
 		{
@@ -43,10 +43,10 @@ public class LocalizationManagerInSurpriseBox : MonoBehaviour
 			languageManager.ChangeLanguage("ar");
 			break;
 		case "ChineseTraditional":
-			languageManager.ChangeLanguage("zh-CHS");
+			languageManager.ChangeLanguage("zh-CHT");
 			break;
 		case "ChineseSimplified":
-			languageManager.ChangeLanguage("zh-CHT");
+			languageManager.ChangeLanguage("zh-CHS");
 			break;
 		case "Danish":
 			languageManager.ChangeLanguage("da");

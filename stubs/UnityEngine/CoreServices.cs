@@ -222,13 +222,14 @@ namespace UnityEngine
 			if (a && b) b.gameObject.SendMessage(message, a, SendMessageOptions.DontRequireReceiver);
 		}
 
+		// As in Unity, a collider the ray starts inside is not hit.
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
 		{
 			hitInfo = default(RaycastHit);
 			bool hit = false;
 			foreach (Collider c in Colliders())
 			{
-				if (c.bounds.IntersectRay(ray, out float d) && d <= maxDistance && (!hit || d < hitInfo.distance))
+				if (c.bounds.IntersectRay(ray, out float d) && d >= 0f && d <= maxDistance && (!hit || d < hitInfo.distance))
 				{
 					hit = true;
 					hitInfo = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
