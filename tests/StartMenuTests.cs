@@ -1,0 +1,180 @@
+// The start menu's jobs J2-J6 through the CS_StartMenu scene, reached from PreLoader as at launch.
+using System.Linq;
+using SmartLocalization;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+	public class StartMenuTests
+	{
+		// Launches, waits for the menu, then runs on (the menu's texts are set a second after it starts).
+		internal static void Menu(float after = 1.2f)
+		{
+			OnePF.OpenIAB.ResetForTest();
+			Game.Boot("PreLoader");
+			while (Application.loadedLevelName != "CS_StartMenu") Engine.Frame();
+			Game.Seconds(after);
+		}
+
+		internal static void Do(string command) { Host.Program.Run(command.Split(' ')); }
+		internal static void Send(string method) { Host.Program.Send("StartMenuController", method); }
+		internal static string Txt(string name) { return Game.Find(name).GetComponent<Text>().text; }
+		internal static bool Active(string name) { return Game.Find(name).activeInHierarchy; }
+		static AudioSource Music { get { return GlobalSoundController.instance.GetComponents<AudioSource>()[0]; } }
+
+		[Fact]
+		public void J2_MenuShowsHighScoreAndSeededCoinsWithMusicOn()
+		{
+			Menu(0.1f);
+			Assert.Equal("HIGH SCORE - 0", Txt("HighScoreText"));
+			Assert.Equal("25", Txt("TotalCoinsText"));
+			Assert.True(Music.isPlaying);
+			Assert.Equal("SoundOn", Game.Find("SoundButton").GetComponent<Image>().overrideSprite.name);
+		}
+
+		[Fact]
+		public void J2_StoredScoreAndCoinsAreShownAndSoundOffKeepsTheMusicOff()
+		{
+			Game.Boot();
+			PlayerPrefs.SetInt("HighScore", 42);
+			PlayerPrefs.SetInt("Coins", 7);
+			PlayerPrefs.SetInt("sound", 0);
+			Engine.LoadScene("PreLoader");
+			while (Application.loadedLevelName != "CS_StartMenu") Engine.Frame();
+			Game.Seconds(0.1f);
+			Assert.Equal("HIGH SCORE - 42", Txt("HighScoreText"));
+			Assert.Equal("7", Txt("TotalCoinsText"));
+			Assert.False(Music.isPlaying);
+			Assert.Equal("SoundOff", Game.Find("SoundButton").GetComponent<Image>().overrideSprite.name);
+		}
+
+		[Fact]
+		public void J3_SoundToggleSavesPausesAndPlays()
+		{
+			Menu(0.1f);
+			Send("toggleSoundOnOff");
+			Assert.Equal(0, PlayerPrefs.GetInt("sound"));
+			Assert.False(Music.isPlaying);
+			Assert.Equal("SoundOff", Game.Find("SoundButton").GetComponent<Image>().overrideSprite.name);
+			Send("toggleSoundOnOff");
+			Assert.Equal(1, PlayerPrefs.GetInt("sound"));
+			Assert.True(Music.isPlaying);
+			Assert.Equal("SoundOn", Game.Find("SoundButton").GetComponent<Image>().overrideSprite.name);
+		}
+
+		[Fact]
+		public void J4_PagesPanelExitAndTheBackKeyInTheCodesOrder()
+		{
+			Menu();
+			Send("ShowSettingsPage");
+			Assert.True(Active("SettingsCanvas"));
+			Assert.False(Active("MainMenuCanvas"));
+			Send("toggleLeaderBoardCanvas");
+			Do("key Escape");
+			Assert.False(Active("LeaderBoardCanvas"));
+			Assert.True(Active("SettingsCanvas"));
+			Do("key Escape");
+			Assert.False(Active("SettingsCanvas"));
+			Assert.True(Active("MainMenuCanvas"));
+
+			Send("OnPlayClick");
+			Game.Seconds(1f);
+			Do("key Escape");
+			Game.Seconds(0.5f);
+			Assert.False(Active("CharacterCanvas"));
+			Assert.False(Game.Find("StartMenuController").GetComponent<CharacterController>().enabled);
+			Assert.True(Active("Main Camera"));
+
+			Animator panel = Game.Find("RightPanel").GetComponent<Animator>();
+			Animator rotation = Game.Find("RotationButton").GetComponent<Animator>();
+			Assert.True(panel.GetBool("isPanelUp"));
+			Send("togglePanelRight");
+			Assert.False(panel.GetBool("isPanelUp"));
+			Assert.False(rotation.GetBool("isButtonClock"));
+
+			Do("key Escape");
+			Assert.True(Active("ExitCanvas"));
+			Do("key Escape");
+			Assert.False(Active("ExitCanvas"));
+			Do("key Escape");
+			Send("ExitApplication");
+			Assert.True(Engine.QuitRequested);
+		}
+
+		[Fact]
+		public void J5_LanguageListSwitchesTheMenuAndIsSaved()
+		{
+			Menu();
+			Send("ShowSettingsPage");
+			Send("toggleLanguagePanel");
+			Engine.Frame();
+			GameObject[] rows = Game.Find("LanguageContent").GetComponentsInChildren<Button>().Select(b => b.gameObject).ToArray();
+			Assert.Equal(new[] { "English", "German" }, rows.Select(r => r.transform.Find("LanguageName").GetComponent<Text>().text));
+			Assert.Equal("LanguageRowSelected", rows[0].GetComponent<Image>().sprite.name);
+			Assert.Null(rows[1].GetComponent<Image>().sprite);
+			Assert.Equal("Settings", Txt("SettingHeading"));
+
+			Do("press Button 2");
+			Assert.Equal("German", PlayerPrefs.GetString("CurrentLanguage"));
+			Assert.Equal("Einstellungen", Txt("SettingHeading"));
+			Assert.Equal("HIGHSCORE - 0", Txt("HighScoreText"));
+			Assert.Equal("LanguageRow", rows[0].GetComponent<Image>().sprite.name);
+			Assert.Equal("LanguageRowSelected", rows[1].GetComponent<Image>().sprite.name);
+
+			// The game's texts follow the saved choice.
+			LocalizationManagerInGamePlay inGame = new GameObject("InGame").AddComponent<LocalizationManagerInGamePlay>();
+			Game.Seconds(0.1f);
+			Assert.Equal("Diese Fähigkeit ist gerade nicht verfügbar", inGame.AbilityCurrentlyNotAvailable);
+		}
+
+		[Theory]
+		[InlineData("ChineseSimplified", "zh-CHS")]
+		[InlineData("ChineseTraditional", "zh-CHT")]
+		public void J5_ChineseNamesSelectTheirCodesInGameAndSurpriseBox(string language, string code)
+		{
+			Game.Boot();
+			PlayerPrefs.SetString("CurrentLanguage", language);
+			new GameObject("InGame").AddComponent<LocalizationManagerInGamePlay>();
+			Game.Seconds(0.1f);
+			Assert.Single(Engine.Logs, l => l.Contains("no language file for '" + code + "'"));
+			new GameObject("Box").AddComponent<LocalizationManagerInSurpriseBox>();
+			Game.Seconds(0.1f);
+			Assert.Equal(2, Engine.Logs.Count(l => l.Contains("no language file for '" + code + "'")));
+		}
+
+		[Fact]
+		public void J6_CarouselShowcasesGreysLockedOnesAndPlaysWithTheChosenOne()
+		{
+			Menu();
+			Send("OnPlayClick");
+			Game.Seconds(1f);
+			Assert.Equal("Penguin", Txt("CharacterNameText"));
+			Assert.False(Active("BuyButton"));
+			Assert.True(Game.Find("CharacterPlayButton").GetComponent<Button>().interactable);
+			CharacterController cc = Game.Find("StartMenuController").GetComponent<CharacterController>();
+			Assert.Same(cc.deactivatedSpriteList[0].texture, Game.Find("Baby Seal").GetComponent<Renderer>().material.mainTexture);
+			Assert.Null(Game.Find("Penguin").GetComponent<Renderer>().material.mainTexture);
+
+			Host.Program.Drag("CharacterScroll", -Host.StartMenuScene.SlotSpacing, 0f);
+			Game.Seconds(1f);
+			Assert.Equal("Baby Seal", Txt("CharacterNameText"));
+			Assert.Equal("Special Ability - Swim on Water", Txt("SpecialPowerText"));
+			Assert.True(Active("BuyButton"));
+			Assert.Equal("Tap to get it (€ 1.79)", Game.Find("BuyButton").GetComponentInChildren<Text>().text);
+			Assert.False(Game.Find("CharacterPlayButton").GetComponent<Button>().interactable);
+			Host.Program.Tap(new Vector2(Screen.width / 2f, Screen.height / 2f));
+			Assert.True(Game.Logged("purchaseProduct sku_baby_seal: cancelled"));
+
+			Host.Program.Drag("CharacterScroll", Host.StartMenuScene.SlotSpacing, 0f);
+			Game.Seconds(1f);
+			Send("goToPlayScene");
+			Engine.Frame();
+			Assert.Equal("PreLoader", Application.loadedLevelName);
+			Assert.Equal("Penguin", PlayerPrefs.GetString("CurrentCharacterName"));
+			Game.Seconds(3.5f);
+			Assert.Equal("CS_Game", Application.loadedLevelName);
+		}
+	}
+}
