@@ -532,7 +532,7 @@ public class LocalizationManager : MonoBehaviour {
         // before any shorter name it contains, or the shorter one wins.
         if (name.Contains ("Penguin")) {
             characterName = languageManager.GetTextValue ("Character.Penguin");
-        } else if (name.Contains ("Adult seal")) {
+        } else if (name.Contains ("Adult Seal")) {
             characterName = languageManager.GetTextValue ("Character.AdultSeal");
         } else if (name.Contains ("Ermine")) {
             characterName = languageManager.GetTextValue ("Character.ArcticErmine");
