@@ -176,5 +176,55 @@ namespace Tests
 			Game.Seconds(3.5f);
 			Assert.Equal("CS_Game", Application.loadedLevelName);
 		}
+		[Fact]
+		public void J11_SceneryHopsMovesBlinksAndTheIcebergBurstsOnAClick()
+		{
+			Menu(0.1f);
+			Transform hopper = Game.Find("Hopper").transform, ball = Game.Find("IceBall1").transform, gull = Game.Find("Seagull").transform;
+			Vector3 center = Game.Find("Lighthouse").transform.position;
+			float gullRadius = Vector3.Distance(gull.position, center), gullX = gull.position.x, ballX = ball.position.x;
+			Game.Seconds(2f);
+			Assert.True(hopper.position.z < 13.812f - 3f);
+			Assert.True(Game.Find("Sheep").activeSelf);
+			Assert.Equal(ballX - 2f, ball.position.x, 1);
+			Assert.Equal(gullRadius, Vector3.Distance(gull.position, center), 2);
+			Assert.NotEqual(gullX, gull.position.x);
+
+			Host.Program.Send("FloodLight", "setAeroplaneStatus");
+			Game.Seconds(1f);
+			Assert.True(Active("RedLight") || Active("BlueLight"));
+			Assert.True(Game.Find("AirStrip").GetComponent<AudioSource>().isPlaying);
+			Game.Seconds(3f);
+			Assert.False(Active("RedLight") || Active("BlueLight"));
+			Assert.False(Game.Find("AirStrip").GetComponent<AudioSource>().isPlaying);
+			Game.Seconds(4f);
+			Assert.False(Active("BlinkLight"));
+			Assert.True(Game.Find("Walker1").transform.GetChild(0).gameObject.activeSelf || Game.Find("Walker2").transform.GetChild(0).gameObject.activeSelf);
+
+			Transform camera = Game.Find("Main Camera").transform;
+			Vector3 rest = camera.localPosition;
+			Do("click");
+			Engine.Frame();
+			Assert.NotEqual(rest, camera.localPosition);
+			Game.Seconds(1.1f);
+			Assert.Equal(rest, camera.localPosition);
+			Assert.Null(Game.Find("Iceberg"));
+			Assert.NotNull(Game.Find("IcebergExplode(Clone)"));
+			Assert.DoesNotContain(Engine.Logs, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+		}
+
+		[Fact]
+		public void J11_AHopperWaitsWhileSomethingIsAheadAndGoesOnWhenItIsGone()
+		{
+			Menu(0.1f);
+			GameObject block = new GameObject("Block");
+			block.transform.position = new Vector3(-10.6f, 0.5f, 9.3f);
+			block.AddComponent<BoxCollider>().size = new Vector3(4f, 2f, 1f);
+			Game.Seconds(3f);
+			Assert.Equal(13.812f - 3f, Game.Find("Hopper").transform.position.z, 3);
+			Object.Destroy(block);
+			Game.Seconds(2.5f);
+			Assert.True(Game.Find("Hopper").transform.position.z < 8f);
+		}
 	}
 }
