@@ -25,6 +25,8 @@ namespace Host
 				try { if (!Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries))) break; }
 				catch (Exception e) { Console.WriteLine("! " + e.Message); }
 			}
+			// The game quit itself (Application.Quit): the scripts hear of it as at the quit command.
+			if (Engine.QuitRequested) Engine.Broadcast("OnApplicationQuit");
 		}
 
 		static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
