@@ -199,7 +199,10 @@ namespace Tests
 			Assert.False(Game.Find("AirStrip").GetComponent<AudioSource>().isPlaying);
 			Game.Seconds(4f);
 			Assert.False(Active("BlinkLight"));
-			Assert.True(Game.Find("Walker1").transform.GetChild(0).gameObject.activeSelf || Game.Find("Walker2").transform.GetChild(0).gameObject.activeSelf);
+			// The other characters come out after 5 to 15 s and take longer than that to cross.
+			GameObject seal = Game.Find("Adult seal");
+			for (int i = 0; i < 360 && !seal.activeSelf; i++) Engine.Frame();
+			Assert.True(seal.activeSelf);
 
 			Transform camera = Game.Find("Main Camera").transform;
 			Vector3 rest = camera.localPosition;
