@@ -25,6 +25,8 @@ namespace Host
 				try { if (!Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries))) break; }
 				catch (Exception e) { Console.WriteLine("! " + e.Message); }
 			}
+			// The game quit itself (Application.Quit): the scripts hear of it as at the quit command.
+			if (Engine.QuitRequested) Engine.Broadcast("OnApplicationQuit");
 		}
 
 		static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
@@ -117,7 +119,7 @@ namespace Host
 				if (t == null && i == null && b == null) continue;
 				string s = "  " + go.name + ":";
 				if (t != null) s += " \"" + t.text + "\"";
-				if (i != null && i.sprite != null) s += " sprite=" + i.sprite.name;
+				if (i != null && i.overrideSprite != null) s += " sprite=" + i.overrideSprite.name;
 				if (b != null) s += b.interactable ? " [button]" : " [button, disabled]";
 				Console.WriteLine(s);
 			}
