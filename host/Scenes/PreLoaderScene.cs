@@ -16,7 +16,9 @@ namespace Host
 			controller.AddComponent<FyberVideoAdController>();
 
 			GameObject sound = Obj("SoundController");
-			sound.AddComponent<AudioSource>().clip = Clip("BackgroundMusic");
+			AudioSource music = sound.AddComponent<AudioSource>();
+			music.clip = Clip("BackgroundMusic");
+			music.loop = true;
 			sound.AddComponent<AudioSource>().clip = Clip("Tada");
 			sound.AddComponent<GlobalSoundController>();
 
