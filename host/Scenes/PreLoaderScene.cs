@@ -16,10 +16,14 @@ namespace Host
 			controller.AddComponent<FyberVideoAdController>();
 
 			GameObject sound = Obj("SoundController");
+			// The music is started by the menu when the sound is on; the reward sound when a prize is won.
 			AudioSource music = sound.AddComponent<AudioSource>();
 			music.clip = Clip("BackgroundMusic");
 			music.loop = true;
-			sound.AddComponent<AudioSource>().clip = Clip("Tada");
+			music.playOnAwake = false;
+			AudioSource tada = sound.AddComponent<AudioSource>();
+			tada.clip = Clip("Tada");
+			tada.playOnAwake = false;
 			sound.AddComponent<GlobalSoundController>();
 
 			Transform canvas = Canvas("Canvas").transform;
