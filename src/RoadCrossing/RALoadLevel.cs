@@ -18,7 +18,7 @@ namespace RoadCrossing
 		{
 			// Flag for the preloader scene: 0 here, 1 in LoadMainMenu.
 			PlayerPrefs.SetInt("IsLoadMenu", 0);
-			UnityEngine.Application.LoadLevel( "Preloader" );
+			UnityEngine.Application.LoadLevel( "PreLoader" );
 		}
 
 		public void LoadMainMenu()
