@@ -111,6 +111,7 @@ namespace Host
 			{
 				GameObject m = Image("MiniBanner" + i, mini.transform).gameObject;
 				Button inner = Button("Button", m.transform);
+				inner.image.sprite = Sprite("BannerButton");
 				inner.onClick.AddListener(() => gc.SendMessage("OnBannerClicked", inner.gameObject));
 				Text("Text", inner.transform);
 				Text("TextCoinsToGo", Inactive(Text("Text", m.transform).gameObject).transform);
@@ -206,11 +207,12 @@ namespace Host
 			// ---------------------------------------------------------------- the controller
 			game.AllPlayerObjectArray = players.ToArray();
 			game.cameraObject = orbit.transform;
+			// CreateLane never picks the weighted list's last entry, so the road comes last with three.
 			game.lanes = new[]
 			{
-				new Lane { laneObject = road.transform, laneChance = 3, itemChance = 0.3f },
-				new Lane { laneObject = forest.transform, laneChance = 2, itemChance = 0.3f },
 				new Lane { laneObject = water.transform, laneChance = 1, itemChance = 0f },
+				new Lane { laneObject = forest.transform, laneChance = 2, itemChance = 0.3f },
+				new Lane { laneObject = road.transform, laneChance = 3, itemChance = 0.3f },
 			};
 			game.christmasSafeLane = new Lane[0];
 			game.objectDrops = new[] { new ObjectDrop { droppedObject = coin.transform, dropChance = 1, characterName = "Default" } };

@@ -200,12 +200,13 @@ namespace UnityEngine
 		internal static void RunTriggers()
 		{
 			List<Collider> all = Colliders();
+			Bounds[] bounds = all.Select(c => c.bounds).ToArray();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
-					if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && a.bounds.Intersects(b.bounds))
+					if ((a.isTrigger || b.isTrigger) && bounds[i].Intersects(bounds[j]) && a.gameObject != b.gameObject)
 						now.Add(a.m_Id < b.m_Id ? (a, b) : (b, a));
 				}
 			foreach ((Collider a, Collider b) p in now)

@@ -1,0 +1,196 @@
+// CS_Game: a run (J12), pause (J13), the flying object (J17), the first-run tutorial (J18), and the
+// player's rules they rest on.
+using System.Linq;
+using Host;
+using RoadCrossing;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class GameRunTests
+	{
+		// The game as the menu's play button reaches it: PreLoader with IsLoadMenu 0.
+		static void BootGame(string character = "Penguin", bool tutorialDone = true)
+		{
+			Game.Boot();
+			PlayerPrefs.SetInt("IsLoadMenu", 0);
+			PlayerPrefs.SetInt("Coins", 25);
+			PlayerPrefs.SetString("CurrentCharacterName", character);
+			if (tutorialDone) PlayerPrefs.SetInt("Tutorial", 1);
+			Engine.LoadScene("PreLoader");
+			Game.Seconds(5f);
+			Assert.Equal("CS_Game", Application.loadedLevelName);
+		}
+
+		static void Cmd(string line) { Program.Run(line.Split(' ')); }
+		static void Play() { Program.Send("GameController", "showCharacterTutorial"); Game.Seconds(0.1f); }
+		static void Hop(string direction = "up") { Program.Swipe(direction); Game.Seconds(0.3f); }
+		static string Text(string name) { return Game.Find(name).GetComponent<UnityEngine.UI.Text>().text; }
+		static bool Active(string name) { GameObject g = Game.Find(name); return g != null && g.activeInHierarchy; }
+		static GameObject Player(string character = "Penguin") { return Game.Find(character + "(Clone)"); }
+		static RAGameController Controller() { return Game.Find("GameController").GetComponent<RAGameController>(); }
+		static GameObject[] Traffic() { return Engine.AllObjects().Where(g => g.name == "Car(Clone)" || g.name == "Sledge(Clone)").ToArray(); }
+		static bool NoErrors() { return !Engine.Logs.Any(l => l.StartsWith("Error") || l.StartsWith("Exception")); }
+
+		// A road lane's car drives onto the player.
+		static void HitByCar(GameObject player)
+		{
+			Transform car = Controller().lanes.Select(l => l.laneObject.GetComponent<RALane>()).First(l => l != null).movingObjects[0];
+			Object.Instantiate(car, player.transform.position, Quaternion.identity);
+			Game.Seconds(0.1f);
+		}
+
+		[Fact]
+		public void J12_RunFromTapToGameOverThenRestartAndMenu()
+		{
+			BootGame();
+			Assert.True(Active("TapToPlayText"));
+			Assert.Equal("25", Text("CoinsText"));
+			Play();
+			Assert.False(Active("TapToPlayCanvas"));
+			Assert.True(Active("GameCanvas"));
+
+			GameObject player = Player();
+			Transform camera = Game.Find("CameraOrbit").transform;
+			float x0 = player.transform.position.x, camera0 = camera.position.x;
+			Hop();
+			Assert.Equal(x0 + 1f, player.transform.position.x, 3);
+			Assert.Equal("1", Text("HopScoreText"));
+			Assert.Equal(1, PlayerPrefs.GetInt("Hops"));
+			Game.Seconds(0.5f);
+			Assert.True(camera.position.x > camera0 + 0.5f);
+			float farthestLane = Engine.AllObjects().Where(g => g.GetComponent<RALane>() != null).Max(g => g.transform.position.x);
+			Assert.True(farthestLane - camera.position.x > 18f);
+
+			// A coin on the player's tile is counted and removed.
+			Transform coin = Controller().objectDrops[0].droppedObject;
+			Object picked = Object.Instantiate(coin, player.transform.position, Quaternion.identity);
+			Game.Seconds(0.1f);
+			Assert.Equal("26", Text("CoinsText"));
+			Assert.True(picked == null);
+
+			HitByCar(player);
+			Assert.False(Active("GameOverCanvas"));
+			Game.Seconds(1f);
+			Assert.True(Active("GameOverCanvas"));
+			Assert.False(Active("GameCanvas"));
+			Assert.Equal("Score: 1", Text("ScoreText"));
+			Assert.Equal("New high score: 1", Text("HighScoreText"));
+			Assert.Equal(26, PlayerPrefs.GetInt("Coins"));
+			Assert.Equal(1, PlayerPrefs.GetInt("HighScore"));
+			Assert.Equal(1, PlayerPrefs.GetInt("leaderboard_penguin"));
+			Assert.Equal(1, PlayerPrefs.GetInt("TOTAL_DEATH"));
+			Game.Seconds(1f);
+			Assert.True(Active("MiniBannerHolder") || Active("CharacterBanner"));
+
+			// Submit plays again: the same scene afresh, the old high score kept.
+			Cmd("button Submit");
+			Game.Seconds(0.5f);
+			Assert.Equal("CS_Game", Application.loadedLevelName);
+			Assert.True(Active("TapToPlayText"));
+			Play();
+			HitByCar(Player());
+			Game.Seconds(1f);
+			Assert.Equal("High score: 1", Text("HighScoreText"));
+			Assert.Equal(2, PlayerPrefs.GetInt("TOTAL_DEATH"));
+			Cmd("button Cancel");
+			Game.Seconds(0.1f);
+			Assert.Equal("CS_StartMenu", Application.loadedLevelName);
+			Assert.True(NoErrors(), string.Join("\n", Engine.Logs));
+		}
+
+		[Fact]
+		public void J13_PauseAndResumeByButtonAndBackKey()
+		{
+			BootGame();
+			Play();
+			RASwipe swipe = Game.Find("CameraOrbit").GetComponent<RASwipe>();
+			Assert.True(swipe.enabled);
+			Program.Press("PauseButton");
+			Game.Seconds(0.1f);
+			Assert.Equal(0f, Time.timeScale);
+			Assert.True(Active("PauseCanvas"));
+			Assert.False(Active("GameCanvas"));
+			Assert.False(swipe.enabled);
+			float x = Player().transform.position.x;
+			Game.Seconds(10f);
+			Assert.True(Player() != null && Player().transform.position.x == x && !Active("FlyingObject"));
+
+			Cmd("button Cancel");
+			Game.Seconds(0.1f);
+			Assert.Equal(1f, Time.timeScale);
+			Assert.False(Active("PauseCanvas"));
+			Assert.True(Active("GameCanvas"));
+			Assert.True(swipe.enabled);
+
+			Cmd("key Escape");
+			Assert.Equal(0f, Time.timeScale);
+			Assert.True(Active("PauseCanvas"));
+			Program.Press("ResumeButton");
+			Game.Seconds(0.1f);
+			Assert.Equal(1f, Time.timeScale);
+			Assert.True(Active("GameCanvas"));
+		}
+
+		[Fact]
+		public void J17_StandingStillSendsTheFlyingObject()
+		{
+			BootGame();
+			Play();
+			Hop();
+			Game.Seconds(6f);
+			Assert.False(Active("FlyingObject"));
+			Game.Seconds(2.5f);
+			Assert.True(Active("FlyingObject"));
+			Assert.True(Player() == null);
+			Game.Seconds(3f);
+			Assert.True(Active("GameOverCanvas"));
+			Assert.False(Active("FlyingObject"));
+			Assert.Equal("Score: 1", Text("ScoreText"));
+			Assert.True(NoErrors(), string.Join("\n", Engine.Logs));
+		}
+
+		[Fact]
+		public void J18_FirstRunTutorialIsCrossedOnceAndPowerUpPagesTurn()
+		{
+			BootGame(tutorialDone: false);
+			Assert.True(Active("TutorialSection"));
+			Assert.False(Active("StartSection"));
+			Play();
+			Assert.True(Active("TutorialCanvas0"));
+			Hop();
+			Assert.False(Active("TutorialCanvas0"));
+			Assert.True(Active("TutorialCanvas1"));
+			for (int i = 0; i < 6; i++) Hop();
+			Assert.True(Active("TutorialCanvas1"));
+			Assert.Equal(0, PlayerPrefs.GetInt("Tutorial"));
+			foreach (GameObject car in Traffic()) Object.Destroy(car);
+			Hop();
+			Assert.Equal("8", Text("HopScoreText"));
+			Assert.False(Active("TutorialCanvas1"));
+			Assert.Equal(1, PlayerPrefs.GetInt("Tutorial"));
+
+			// The power-up pages: opened from the game, turned by their arrows, closed.
+			Program.Press("PowerUpInfoButton");
+			Program.Press("NextButton1");
+			Assert.Equal(-763.5f, Game.Find("ScrollPanel").transform.localPosition.x);
+			Program.Press("NextButton2");
+			Assert.True(Active("Arrow3") && !Active("Arrow2"));
+			Program.Press("BackButton3");
+			Assert.True(Active("Arrow2"));
+			Program.Press("CloseButton");
+			Assert.False(Active("PowerUpTutorialCanvas"));
+
+			// Later runs start on the normal section.
+			HitByCar(Player());
+			Game.Seconds(1f);
+			Cmd("button Submit");
+			Game.Seconds(0.5f);
+			Assert.True(Active("StartSection"));
+			Assert.False(Active("TutorialSection"));
+			Play();
+			Assert.False(Active("TutorialCanvas0"));
+		}
+	}
+}
