@@ -71,6 +71,7 @@ namespace Tests
 			Assert.True(picked == null);
 
 			HitByCar(player);
+			HitByCar(player);
 			Assert.False(Active("GameOverCanvas"));
 			Game.Seconds(1f);
 			Assert.True(Active("GameOverCanvas"));
@@ -191,6 +192,49 @@ namespace Tests
 			Assert.False(Active("TutorialSection"));
 			Play();
 			Assert.False(Active("TutorialCanvas0"));
+		}
+	
+		[Fact]
+		public void TreesSendTheHopBackAndWaterKillsOnlySwimlessCharacters()
+		{
+			BootGame();
+			Play();
+			GameObject player = Player();
+			Vector3 start = player.transform.position;
+			GameObject tree = Engine.AllObjects().First(g => g.name == "Tree" && g.activeInHierarchy);
+			tree.transform.position = start + new Vector3(1f, 0.5f, 0f);
+			Hop();
+			Assert.Equal(start, player.transform.position);
+			Assert.Equal("0", Text("HopScoreText"));
+
+			// A pond beside the player: a hop into it drowns the penguin.
+			Transform water = Controller().lanes.First(l => l.laneObject.name == "WaterLane").laneObject;
+			Object.Instantiate(water, new Vector3(start.x, 0f, 0f), Quaternion.identity);
+			Hop("right");
+			Game.Seconds(1f);
+			Assert.True(Active("GameOverCanvas"));
+
+			BootGame("Baby Seal");
+			Play();
+			Program.Press("OkButton");
+			Game.Seconds(0.1f);
+			player = Player("Baby Seal");
+			Object.Instantiate(water, new Vector3(player.transform.position.x, 0f, 0f), Quaternion.identity);
+			Hop("right");
+			Hop("right");
+			Game.Seconds(2f);
+			Assert.False(Active("GameOverCanvas"));
+			Assert.Equal(-2.8f, player.transform.position.z, 3);
+		}
+
+		[Fact]
+		public void FallingBehindTheCameraSendsTheFlyingObjectSoonerThanStandingStill()
+		{
+			BootGame();
+			Play();
+			for (int i = 0; i < 3; i++) Hop("down");
+			Game.Seconds(1.5f);
+			Assert.True(Active("FlyingObject"));
 		}
 	}
 }
