@@ -195,7 +195,7 @@ namespace Tests
 		}
 	
 		[Fact]
-		public void TreesSendTheHopBackAndWaterKillsOnlySwimlessCharacters()
+		public void TreesSendTheHopBackWaterKillsOnlySwimlessCharactersRestartReloads()
 		{
 			BootGame();
 			Play();
@@ -213,6 +213,12 @@ namespace Tests
 			Hop("right");
 			Game.Seconds(1f);
 			Assert.True(Active("GameOverCanvas"));
+			// The game-over restart button plays again through the loading screen.
+			Program.Press("RestartButton");
+			Game.Seconds(0.1f);
+			Assert.Equal("PreLoader", Application.loadedLevelName);
+			Game.Seconds(5f);
+			Assert.Equal("CS_Game", Application.loadedLevelName);
 
 			BootGame("Baby Seal");
 			Play();

@@ -15,11 +15,6 @@ namespace Host
 {
 	public static class GameScene
 	{
-		// One prefab per character the scene offers (named as the database names them), and the
-		// abilities PowerUp gives by name.
-		static readonly string[] Characters = { "Penguin", "Adult Seal", "Arctic Hare", "Cash Cow", "Baby Seal", "Seahorse",
-			"Goat", "Eskimo", "Flea", "Reindeer", "Angel", "Medicine Man", "Ghost", "Mole" };
-
 		public static void Build()
 		{
 			GameObject gc = Obj("GameController");
@@ -194,8 +189,11 @@ namespace Host
 			Block("Water", water.transform, new Vector3(0f, 0f, -5.3f), new Vector3(1f, 0.2f, 7f), "DieInWater", 1f);
 			Block("Water", water.transform, new Vector3(0f, 0f, 3.7f), new Vector3(1f, 0.2f, 6f), "DieInWater", 1f);
 
+			// One prefab per character, named as the database names them: any may be chosen in the
+			// menu or tried for one life from the banner.
+			string[] characters = CharacterNames();
 			List<Transform> players = new List<Transform>();
-			foreach (string name in Characters)
+			foreach (string name in characters)
 			{
 				GameObject p = Engine.CreatePrefab(name, typeof(MeshRenderer), typeof(RAPlayer));
 				p.tag = "Player";
@@ -345,7 +343,7 @@ namespace Host
 			banner.Button1 = b1;
 			banner.Button2 = b2;
 			banner.Button3 = b3;
-			banner.characterList = new List<Sprite>(Sprites(CharacterNames()));
+			banner.characterList = new List<Sprite>(Sprites(characters));
 			banner.lockCharacterBtn = lockBtn;
 			banner.lockedCharacterCost = lockCost;
 		}
