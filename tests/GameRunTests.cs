@@ -60,7 +60,7 @@ namespace Tests
 			Assert.Equal(1, PlayerPrefs.GetInt("Hops"));
 			Game.Seconds(0.5f);
 			Assert.True(camera.position.x > camera0 + 0.5f);
-			float farthestLane = Engine.AllObjects().Where(g => g.GetComponent<RALane>() != null).Max(g => g.transform.position.x);
+			float farthestLane = Engine.AllObjects().Where(g => g.name.EndsWith("Lane(Clone)")).Max(g => g.transform.position.x);
 			Assert.True(farthestLane - camera.position.x > 18f);
 
 			// A coin on the player's tile is counted and removed.
