@@ -30,13 +30,14 @@ namespace Tests
 		static bool Active(string name) { GameObject g = Game.Find(name); return g != null && g.activeInHierarchy; }
 		static GameObject Player(string character = "Penguin") { return Game.Find(character + "(Clone)"); }
 		static RAGameController Controller() { return Game.Find("GameController").GetComponent<RAGameController>(); }
+		static Transform Lane(string name) { return Controller().lanes.First(l => l.laneObject.name == name).laneObject; }
 		static GameObject[] Traffic() { return Engine.AllObjects().Where(g => g.name == "Car(Clone)" || g.name == "Sledge(Clone)").ToArray(); }
 		static bool NoErrors() { return !Engine.Logs.Any(l => l.StartsWith("Error") || l.StartsWith("Exception")); }
 
 		// A road lane's car drives onto the player.
 		static void HitByCar(GameObject player)
 		{
-			Transform car = Controller().lanes.Select(l => l.laneObject.GetComponent<RALane>()).First(l => l != null).movingObjects[0];
+			Transform car = Lane("RoadLane").GetComponent<RALane>().movingObjects[0];
 			Object.Instantiate(car, player.transform.position, Quaternion.identity);
 			Game.Seconds(0.1f);
 		}
@@ -208,7 +209,7 @@ namespace Tests
 			Assert.Equal("0", Text("HopScoreText"));
 
 			// A pond beside the player: a hop into it drowns the penguin.
-			Transform water = Controller().lanes.First(l => l.laneObject.name == "WaterLane").laneObject;
+			Transform water = Lane("WaterLane");
 			Object.Instantiate(water, new Vector3(start.x, 0f, 0f), Quaternion.identity);
 			Hop("right");
 			Game.Seconds(1f);

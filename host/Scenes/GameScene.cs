@@ -179,7 +179,8 @@ namespace Host
 			coin.GetComponent<RABlock>().soundHit = Clip("CoinPickup");
 
 			GameObject road = LanePrefab("RoadLane");
-			RALane roadLane = road.AddComponent<RALane>();
+			RALane roadLane = road.GetComponent<RALane>();
+			roadLane.movingObjectsNumber = new Vector2(1f, 3f);
 			roadLane.movingObjects = new[] { Car("Car"), Car("Sledge") };
 			roadLane.moveSpeed = new Vector2(1f, 2.5f);
 			GameObject forest = LanePrefab("ForestLane");
@@ -379,11 +380,15 @@ namespace Host
 			g.transform.localScale = new Vector3(length, 0.1f, 16f);
 		}
 
-		// A lane one tile wide, with limits at both sides that no ability passes.
+		// A lane one tile wide, with limits at both sides that no ability passes. Its RALane removes
+		// it in the death fog; only roads get moving objects.
 		static GameObject LanePrefab(string name)
 		{
 			GameObject lane = Engine.CreatePrefab(name, typeof(MeshRenderer));
 			Box(lane, new Vector3(1f, 0.1f, 16f));
+			RALane ra = lane.AddComponent<RALane>();
+			ra.movingObjects = new Transform[0];
+			ra.movingObjectsNumber = Vector2.zero;
 			Block("LimitLeft", lane.transform, new Vector3(0f, 0.5f, 5.2f), Vector3.one, "CancelMove", 0f);
 			Block("LimitRight", lane.transform, new Vector3(0f, 0.5f, -6.8f), Vector3.one, "CancelMove", 0f);
 			return lane;
