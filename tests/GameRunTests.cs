@@ -240,6 +240,8 @@ namespace Tests
 			BootGame();
 			Play();
 			for (int i = 0; i < 3; i++) Hop("down");
+			Assert.Equal("0", Text("HopScoreText"));
+			Assert.Equal(3, PlayerPrefs.GetInt("Hops"));
 			Game.Seconds(1.5f);
 			Assert.True(Active("FlyingObject"));
 		}
