@@ -64,7 +64,7 @@ namespace Host
 			// ---------------------------------------------------------------- canvases
 			Transform tapCanvas = Canvas("TapToPlayCanvas").transform;
 			GameObject tapPanel = Obj("TapToPlayPanel", tapCanvas);
-			Button(  "TapToPlayButton", tapPanel.transform, gc, "showCharacterTutorial");
+			Button("TapToPlayButton", tapPanel.transform, gc, "showCharacterTutorial");
 			GameObject tapContainer = Obj("TapCanvasContainer", tapPanel.transform);
 			Animation(tapContainer, AnimClip("toggle", 1f, WrapMode.Loop));
 			Text tapText = Text("TapToPlayText", tapContainer.transform, "Tap to play");
@@ -123,7 +123,7 @@ namespace Host
 
 			GameObject congrats = Inactive(Canvas("CongratsCanvas").gameObject);
 			Text("CongratsText", congrats.transform, "+10");
-			Button("OkButton", congrats.transform, gc, "toggleCongratsCanvas");
+			Button("CollectButton", congrats.transform, gc, "toggleCongratsCanvas");
 
 			GameObject daily = Inactive(Canvas("DailyLoginCanvas").gameObject);
 			Button surprise = Button("SurpriseButton", daily.transform, gc, "onSurpriseBoxClicked");
