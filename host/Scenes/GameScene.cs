@@ -194,7 +194,7 @@ namespace Host
 			Block("Water", water.transform, new Vector3(0f, 0f, 3.7f), new Vector3(1f, 0.2f, 6f), "DieInWater", 1f);
 
 			List<Transform> players = new List<Transform>();
-			foreach (string name in Characters)
+			foreach (string name in CharacterNames()) // a locked one may be tried for one life (banner)
 			{
 				GameObject p = Engine.CreatePrefab(name, typeof(MeshRenderer), typeof(RAPlayer));
 				p.tag = "Player";
