@@ -111,6 +111,7 @@ namespace Host
 			{
 				GameObject m = Image("MiniBanner" + i, mini.transform).gameObject;
 				Button inner = Button("Button", m.transform);
+				inner.image.sprite = Sprite("BannerButton");
 				inner.onClick.AddListener(() => gc.SendMessage("OnBannerClicked", inner.gameObject));
 				Text("Text", inner.transform);
 				Text("TextCoinsToGo", Inactive(Text("Text", m.transform).gameObject).transform);
