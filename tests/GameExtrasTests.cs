@@ -101,6 +101,8 @@ namespace Tests
 			Assert.Fail("no " + sprite + " banner");
 		}
 
+		static void NoErrors() { Assert.DoesNotContain(Engine.Logs, l => l.StartsWith("Error") || l.StartsWith("Exception")); }
+
 		static void ClickMini(int i) { Mini(i).Find("Button").GetComponent<Button>().onClick.Invoke(); Game.Seconds(0.1f); }
 
 		[Fact]
@@ -111,7 +113,7 @@ namespace Tests
 			RALane[] lanes = Lanes();
 			float[] speeds = lanes.Select(l => l.moveSpeed.x).ToArray();
 			Send("FreezeButtonClicked");
-			Game.Seconds(0.2f);
+			Game.Seconds(0.5f);
 			Assert.All(lanes, l => Assert.Equal(0.1f, l.moveSpeed.x));
 			Assert.False(Btn("FreezeButton").interactable);
 			Assert.Equal("FreezeInactive", Btn("FreezeButton").image.sprite.name);
@@ -134,6 +136,7 @@ namespace Tests
 			Hit(player);
 			Game.Seconds(2f);
 			Assert.True(Active("GameOverCanvas"));
+			NoErrors();
 		}
 
 		[Fact]
@@ -147,9 +150,10 @@ namespace Tests
 			Assert.Equal("IceShieldInactive", Btn("IceShieldButton").image.sprite.name);
 
 			// The controller's own freeze needs no charge; StopSlowMotion ends the countdown.
+			RALane[] lanes = Lanes();
 			Send("OnFreezeBtnPressed");
 			Game.Seconds(1.5f);
-			Assert.All(Lanes(), l => Assert.Equal(0.1f, l.moveSpeed.x));
+			Assert.All(lanes, l => Assert.Equal(0.1f, l.moveSpeed.x));
 			Assert.Equal(13, Power.TimeLeftForSlowMotion());
 			Send("StopSlowMotion");
 			Assert.Equal(15, Power.TimeLeftForSlowMotion());
@@ -169,6 +173,7 @@ namespace Tests
 			Assert.Equal(freeze == 1 ? "Only one power-up can be active at a time" : "You have already used this power-up", Text("MessageText"));
 			Reload("Arctic Hare");
 			Assert.Equal(1 - freeze, Charges("FreezeButtonClicked"));
+			NoErrors();
 		}
 
 		[Fact]
@@ -194,6 +199,7 @@ namespace Tests
 			Send("OnAbilityButtonClicked");
 			Game.Seconds(0.1f);
 			Assert.Equal("This ability is not available right now", Text("MessageText"));
+			NoErrors();
 		}
 
 		[Fact]
@@ -217,6 +223,7 @@ namespace Tests
 				Assert.InRange(player.transform.position.x - p.x, 10f, 11f);
 				Assert.Equal(0f, player.transform.position.y, 3);
 			}
+			NoErrors();
 		}
 
 		[Fact]
@@ -271,6 +278,7 @@ namespace Tests
 				Game.Seconds(1.5f);
 				Assert.True(Active("GameOverCanvas"));
 			}
+			NoErrors();
 		}
 
 		[Fact]
@@ -310,6 +318,7 @@ namespace Tests
 			Program.Swipe("up");
 			Game.Seconds(0.3f);
 			Assert.Equal(x + 1f, player.transform.position.x, 3);
+			NoErrors();
 		}
 
 		[Fact]
@@ -343,6 +352,7 @@ namespace Tests
 			Assert.False(Active("BuyCharacterBanner"));
 			Assert.True(Game.Logged("starting of buying char inapp " + shown));
 			Assert.Equal("N", new SQLQuery().returnCharacterDetail(shown).getIsCharacterActive());
+			NoErrors();
 		}
 
 		[Fact]
@@ -391,6 +401,7 @@ namespace Tests
 			ClickMini(1);
 			Game.Seconds(0.1f);
 			Assert.Equal("SurpriseBox", Application.loadedLevelName);
+			NoErrors();
 		}
 
 		[Fact]
@@ -421,6 +432,7 @@ namespace Tests
 			Reload("Penguin");
 			Game.Seconds(3f);
 			Assert.False(Game.Logged("Fyber: ShowInterstitialAd"));
+			NoErrors();
 		}
 
 		[Fact]
@@ -441,6 +453,7 @@ namespace Tests
 			PlayerPrefs.SetInt("TOTAL_VIDEO_SHOWN", 4);
 			Gc.SendMessage("showBanner");
 			Assert.False(Mini(2).gameObject.activeSelf);
+			NoErrors();
 		}
 
 		[Fact]
@@ -461,6 +474,7 @@ namespace Tests
 			Assert.True(Game.Logged("parse(\"file://" + png + "\")"));
 			Assert.True(Game.Logged("putExtra(null, \"Crossy"));
 			Assert.True(Game.Logged("currentActivity.Call startActivity(android.content.Intent)"));
+			NoErrors();
 		}
 	}
 }
