@@ -1916,7 +1916,7 @@ public class InAppPuchase : MonoBehaviour
 				else if(Application.loadedLevelName.Equals("CS_Game"))
 				{
 						RoadCrossing.RAGameController gameController =GetComponent<RoadCrossing.RAGameController>();
-						gameController.SendMessage("updateCharacterList",charName);
+						gameController.updateCharacterList(charName);
 
 				}
 		}

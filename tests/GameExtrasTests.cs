@@ -352,6 +352,16 @@ namespace Tests
 			Assert.False(Active("BuyCharacterBanner"));
 			Assert.True(Game.Logged("starting of buying char inapp " + shown));
 			Assert.Equal("N", new SQLQuery().returnCharacterDetail(shown).getIsCharacterActive());
+
+			// Paid, the tried character is unlocked and becomes the current one.
+			PlayerPrefs.SetString("CharacterForOneLife", "Arctic Hare");
+			Reload("Penguin");
+			Hit(Play("Arctic Hare"));
+			Game.Seconds(2.5f);
+			OnePF.OpenIAB.MarkPaidForTest(InAppPuchase.SKU_ARCTIC_HARE);
+			try { Program.Press("LockCharacterButton"); } finally { OnePF.OpenIAB.ResetForTest(); }
+			Assert.Equal("Y", new SQLQuery().returnCharacterDetail("Arctic Hare").getIsCharacterActive());
+			Assert.Equal("Arctic Hare", PlayerPrefs.GetString("CurrentCharacterName"));
 			NoErrors();
 		}
 

@@ -608,7 +608,7 @@ namespace RoadCrossing
 			}
 		}
 
-        void updateCharacterList(string characterName)
+        public void updateCharacterList(string characterName)
         {
             SQLQuery queryObj = new SQLQuery();
             queryObj.updateCharacterActiveState(characterName);
