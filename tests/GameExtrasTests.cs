@@ -112,9 +112,10 @@ namespace Tests
 			GameObject player = Play("Goat");
 			RALane[] lanes = Lanes();
 			float[] speeds = lanes.Select(l => l.moveSpeed.x).ToArray();
-			Send("FreezeButtonClicked");
+			Program.Press("FreezeButton");
 			Game.Seconds(0.5f);
 			Assert.All(lanes, l => Assert.Equal(0.1f, l.moveSpeed.x));
+			Assert.Equal(0.8f, Game.Find("SlowMotionPanel").GetComponent<Image>().color.a, 3);
 			Assert.False(Btn("FreezeButton").interactable);
 			Assert.Equal("FreezeInactive", Btn("FreezeButton").image.sprite.name);
 			Game.Seconds(15f);
@@ -122,11 +123,12 @@ namespace Tests
 				if (lanes[i] != null) Assert.Equal(speeds[i], lanes[i].moveSpeed.x);
 			Assert.True(Btn("FreezeButton").interactable);
 			Assert.False(Power.isSlowMotion);
-			Send("FreezeButtonClicked");
+			Assert.Equal(0f, Game.Find("SlowMotionPanel").GetComponent<Image>().color.a);
+			Program.Press("FreezeButton");
 			Game.Seconds(0.1f);
 			Assert.Equal("You have already used this power-up", Text("MessageText"));
 
-			Send("IceShieldButtonClicked");
+			Program.Press("IceShieldButton");
 			Assert.True(player.transform.Find("STATUS_Prisoned").gameObject.activeSelf);
 			Hit(player);
 			Game.Seconds(2f);
@@ -190,13 +192,13 @@ namespace Tests
 			Assert.True(Active("GameCanvas"));
 
 			float x = player.transform.position.x;
-			Send("OnAbilityButtonClicked");
+			Program.Press("AbilityButton");
 			Assert.Equal("Untagged", player.tag);
 			Game.Seconds(2f);
 			Assert.InRange(player.transform.position.x - x, 9f, 10f);
 			Assert.Equal("Player", player.tag);
 			Assert.Equal("AbilityInactive", Btn("AbilityButton").image.sprite.name);
-			Send("OnAbilityButtonClicked");
+			Program.Press("AbilityButton");
 			Game.Seconds(0.1f);
 			Assert.Equal("This ability is not available right now", Text("MessageText"));
 			NoErrors();
