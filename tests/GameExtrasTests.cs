@@ -436,7 +436,7 @@ namespace Tests
 			Gc.SendMessage("showVideo");
 			Game.Seconds(0.1f);
 			Assert.Equal(50, PlayerPrefs.GetInt("Coins"));
-			Program.Press("OkButton");
+			Program.Press("CollectButton");
 			Assert.False(Active("CongratsCanvas"));
 
 			Engine.Logs.Clear();
