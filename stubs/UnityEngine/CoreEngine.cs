@@ -39,7 +39,7 @@ namespace UnityEngine
 		internal string m_Scene;
 		internal float m_Elapsed;
 		public int priority { get; set; }
-		public bool allowSceneActivation { get; set; } = true;
+		public bool allowSceneActivation { get; } = true;
 		public float progress { get; internal set; }
 		public bool isDone { get; internal set; }
 	}
@@ -67,7 +67,6 @@ namespace UnityEngine
 		public static bool QuitRequested { get; internal set; }
 		public static string CurrentScene { get; private set; } = "";
 		internal static int SceneIndex(string name) { return s_SceneOrder.IndexOf(name); }
-		internal static string SceneName(int index) { return index >= 0 && index < s_SceneOrder.Count ? s_SceneOrder[index] : null; }
 
 		public static void RegisterScene(string name, Action build)
 		{
@@ -317,11 +316,6 @@ namespace UnityEngine
 		internal static void CancelInvoke(MonoBehaviour mb, string method)
 		{
 			s_Invokes.RemoveAll(i => i.Owner == (object)mb && (method == null || i.Method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			return s_Invokes.Any(i => i.Owner == (object)mb && i.Method == method);
 		}
 
 		static void RunInvokes()

@@ -50,7 +50,7 @@ namespace UnityEngine
 		public static void SetTouch(Vector2 position, TouchPhase phase, Vector2 delta = default(Vector2))
 		{
 			s_Touches.Clear();
-			s_Touches.Add(new Touch { fingerId = 0, position = position, deltaPosition = delta, phase = phase, tapCount = 1, deltaTime = Time.unscaledDeltaTime });
+			s_Touches.Add(new Touch { position = position, phase = phase });
 		}
 		public static void SetKeyUp(KeyCode key) { s_KeysUp.Add(key); }
 		public static void SetButtonDown(string buttonName) { s_Buttons.Add(buttonName); }
@@ -68,7 +68,6 @@ namespace UnityEngine
 		}
 
 		public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Write("Warning: " + message); }
 		public static void LogError(object message) { Write("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
@@ -100,12 +99,9 @@ namespace UnityEngine
 		}
 
 		public static string loadedLevelName { get { return Engine.CurrentScene; } }
-		public static int loadedLevel { get { return Engine.SceneIndex(Engine.CurrentScene); } }
 
 		public static void LoadLevel(string name) { Engine.RequestLoad(name); }
-		public static void LoadLevel(int index) { Engine.RequestLoad(Engine.SceneName(index)); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Engine.LoadAsync(name); }
-		public static AsyncOperation LoadLevelAsync(int index) { return Engine.LoadAsync(Engine.SceneName(index)); }
 
 		public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
 		public static void Quit() { Debug.Log("Application.Quit"); Engine.QuitRequested = true; }
@@ -116,21 +112,16 @@ namespace UnityEngine
 	{
 		public WWW(string url)
 		{
-			this.url = url;
 			string path = url;
 			if (path.StartsWith("jar:")) path = path.Substring(4);
 			if (path.StartsWith("file://")) path = path.Substring(7);
 			path = path.Replace("!/", "/");
 			try { bytes = File.ReadAllBytes(path); }
-			catch (Exception e) { error = e.Message; bytes = new byte[0]; }
+			catch (Exception) { bytes = new byte[0]; }
 		}
 
-		public string url { get; private set; }
 		public byte[] bytes { get; private set; }
-		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
-		public string error { get; private set; }
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 		public void Dispose() { }
 	}
 
@@ -164,25 +155,9 @@ namespace UnityEngine
 		protected override Vector3 LocalSize { get { return size; } }
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-		protected override Vector3 LocalCenter { get { return center; } }
-		protected override Vector3 LocalSize { get { return Vector3.one * radius * 2f; } }
-	}
-
-	public class Rigidbody : Component
-	{
-		public bool isKinematic;
-		public bool useGravity = true;
-	}
-
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Vector3 point { get; internal set; }
 		public float distance { get; internal set; }
 	}
 
@@ -234,17 +209,10 @@ namespace UnityEngine
 				if (c.bounds.IntersectRay(ray, out float d) && d >= 0f && d <= maxDistance && (!hit || d < hitInfo.distance))
 				{
 					hit = true;
-					hitInfo = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
+					hitInfo = new RaycastHit { collider = c, distance = d };
 				}
 			}
 			return hit;
-		}
-
-		public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity) { return Raycast(ray, out RaycastHit h, maxDistance); }
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
-		{
-			return Raycast(new Ray(origin, direction), out hitInfo, maxDistance);
 		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity)
@@ -255,18 +223,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
-		public float fieldOfView = 60f;
-
-		public static Camera main
-		{
-			get
-			{
-				GameObject go = Engine.LiveObjects().FirstOrDefault(g => g.tag == "MainCamera" && g.activeInHierarchy && g.GetComponent<Camera>() != null && g.GetComponent<Camera>().enabled);
-				return go == null ? null : go.GetComponent<Camera>();
-			}
-		}
 
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
@@ -278,13 +235,6 @@ namespace UnityEngine
 			Vector3 origin = transform.position + transform.right * x + transform.up * y;
 			return new Ray(origin, transform.forward);
 		}
-
-		public Vector3 WorldToScreenPoint(Vector3 p)
-		{
-			Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
-			float h = orthographicSize, w = h * aspect;
-			return new Vector3((local.x / w + 1f) / 2f * Screen.width, (local.y / h + 1f) / 2f * Screen.height, local.z);
-		}
 	}
 }
 
@@ -293,6 +243,5 @@ namespace UnityEngine.SceneManagement
 	// The scripts import this namespace but load scenes through Application.
 	public static class SceneManager
 	{
-		public static void LoadScene(string sceneName) { Application.LoadLevel(sceneName); }
 	}
 }

@@ -16,28 +16,17 @@ namespace UnityEngine {
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public const float Infinity = float.PositiveInfinity;
-		public const float NegativeInfinity = float.NegativeInfinity;
-		public static readonly float Epsilon = float.Epsilon;
 
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
-		public static int Min(int a, int b) { return a < b ? a : b; }
-		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Acos(float f) { return (float)Math.Acos(f); }
-		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 
 		// 1 for zero and positive numbers, as Unity.
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 
-		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 		// Halves round to the even number (System.Math.Round), as Unity.
 		public static float Round(float f) { return (float)Math.Round(f); }
@@ -59,22 +48,6 @@ namespace UnityEngine {
 
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
-		public static float InverseLerp(float a, float b, float value) {
-			return a != b ? Clamp01((value - a) / (b - a)) : 0f;
-		}
-
-		public static float MoveTowards(float current, float target, float maxDelta) {
-			if (Math.Abs(target - current) <= maxDelta) return target;
-			return current + Sign(target - current) * maxDelta;
-		}
-
-		public static float Repeat(float t, float length) {
-			return Clamp(t - Floor(t / length) * length, 0f, length);
-		}
-
-		public static bool Approximately(float a, float b) {
-			return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
-		}
 	}
 
 	public struct Vector2 {
@@ -84,50 +57,20 @@ namespace UnityEngine {
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-		public static Vector2 one { get { return new Vector2(1f, 1f); } }
 		public static Vector2 up { get { return new Vector2(0f, 1f); } }
 		public static Vector2 down { get { return new Vector2(0f, -1f); } }
 		public static Vector2 right { get { return new Vector2(1f, 0f); } }
 		public static Vector2 left { get { return new Vector2(-1f, 0f); } }
 
-		public float sqrMagnitude { get { return x * x + y * y; } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-
-		public Vector2 normalized {
-			get {
-				float m = magnitude;
-				return m > 1e-5f ? new Vector2(x / m, y / m) : zero;
-			}
-		}
 
 		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
 
-		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) {
-			t = Mathf.Clamp01(t);
-			return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-		}
-
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 1e-10f; }
-		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 
-		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
-
-		public override bool Equals(object other) {
-			return other is Vector2 v && x.Equals(v.x) && y.Equals(v.y);
-		}
-
-		public override int GetHashCode() { return HashCode.Combine(x, y); }
-
-		public override string ToString() {
-			return "(" + UnityNumberFormat.N(x, "F1") + ", " + UnityNumberFormat.N(y, "F1") + ")";
-		}
 	}
 
 	public struct Vector3 {
@@ -136,12 +79,10 @@ namespace UnityEngine {
 		public float z;
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) { this.x = x; this.y = y; this.z = 0f; }
 
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
@@ -206,7 +147,6 @@ namespace UnityEngine {
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 1e-10f; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
@@ -247,44 +187,6 @@ namespace UnityEngine {
 		}
 
 		public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
-
-		// Degrees, each in 0..360.
-		public Vector3 eulerAngles {
-			get {
-				double n = Math.Sqrt((double)x * x + (double)y * y + (double)z * z + (double)w * w);
-				if (n < 1e-10) return Vector3.zero;
-				double qx = x / n, qy = y / n, qz = z / n, qw = w / n;
-				double m12 = 2 * (qy * qz - qw * qx);
-				double ex, ey, ez;
-				if (Math.Abs(m12) < 0.999999) {
-					double m02 = 2 * (qx * qz + qw * qy);
-					double m22 = 1 - 2 * (qx * qx + qy * qy);
-					double m10 = 2 * (qx * qy + qw * qz);
-					double m11 = 1 - 2 * (qx * qx + qz * qz);
-					ex = Math.Asin(-m12);
-					ey = Math.Atan2(m02, m22);
-					ez = Math.Atan2(m10, m11);
-				} else {
-					// Looking straight up or down: put all the turn into y.
-					double m00 = 1 - 2 * (qy * qy + qz * qz);
-					double m20 = 2 * (qx * qz - qw * qy);
-					ex = m12 < 0 ? Math.PI / 2 : -Math.PI / 2;
-					ey = Math.Atan2(-m20, m00);
-					ez = 0;
-				}
-				return new Vector3(Degrees360(ex), Degrees360(ey), Degrees360(ez));
-			}
-			set { this = Euler(value); }
-		}
-
-		static float Degrees360(double radians) {
-			double d = radians * 180.0 / Math.PI;
-			d %= 360.0;
-			if (d < 0) d += 360.0;
-			if (d == 0) d = 0; // no negative zero
-			float f = (float)d;
-			return f >= 360f ? 0f : f;
-		}
 
 		public static Quaternion AngleAxis(float angle, Vector3 axis) {
 			double m = Math.Sqrt((double)axis.x * axis.x + (double)axis.y * axis.y + (double)axis.z * axis.z);
@@ -360,39 +262,12 @@ namespace UnityEngine {
 			return new Quaternion((float)(-q.x / n), (float)(-q.y / n), (float)(-q.z / n), (float)(q.w / n));
 		}
 
-		// Angle in degrees between two rotations.
-		public static float Angle(Quaternion a, Quaternion b) {
-			float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
-			return dot > 0.999999f ? 0f : (float)(Math.Acos(dot) * 2.0 * 180.0 / Math.PI);
-		}
-
 		// Clamped, along the shorter way, normalized.
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) {
 			t = Mathf.Clamp01(t);
 			float sign = Dot(a, b) < 0f ? -1f : 1f;
 			float u = 1f - t, v = t * sign;
 			return NormalizeOrIdentity(new Quaternion(a.x * u + b.x * v, a.y * u + b.y * v, a.z * u + b.z * v, a.w * u + b.w * v));
-		}
-
-		// Clamped, along the shorter way, at a steady angular speed.
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) {
-			t = Mathf.Clamp01(t);
-			double dot = Dot(a, b);
-			double sign = 1;
-			if (dot < 0) { dot = -dot; sign = -1; }
-			double u, v;
-			if (dot > 0.9995) {
-				u = 1 - t;
-				v = t;
-			} else {
-				double theta = Math.Acos(dot);
-				double s = Math.Sin(theta);
-				u = Math.Sin((1 - t) * theta) / s;
-				v = Math.Sin(t * theta) / s;
-			}
-			v *= sign;
-			return NormalizeOrIdentity(new Quaternion(
-				(float)(a.x * u + b.x * v), (float)(a.y * u + b.y * v), (float)(a.z * u + b.z * v), (float)(a.w * u + b.w * v)));
 		}
 
 		// a * b: rotate by b, then by a.
@@ -414,19 +289,6 @@ namespace UnityEngine {
 				(xy + wz) * v.x + (1f - (xx + zz)) * v.y + (yz - wx) * v.z,
 				(xz - wy) * v.x + (yz + wx) * v.y + (1f - (xx + yy)) * v.z);
 		}
-
-		public static bool operator ==(Quaternion a, Quaternion b) { return Dot(a, b) > 0.999999f; }
-		public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
-
-		public override bool Equals(object other) {
-			return other is Quaternion q && x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
-		}
-
-		public override int GetHashCode() { return HashCode.Combine(x, y, z, w); }
-
-		public override string ToString() {
-			return "(" + UnityNumberFormat.N(x, "F1") + ", " + UnityNumberFormat.N(y, "F1") + ", " + UnityNumberFormat.N(z, "F1") + ", " + UnityNumberFormat.N(w, "F1") + ")";
-		}
 	}
 
 	public struct Color {
@@ -440,7 +302,6 @@ namespace UnityEngine {
 
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
 		public static bool operator ==(Color x, Color y) {
 			return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
@@ -450,40 +311,16 @@ namespace UnityEngine {
 
 		public override bool Equals(object other) { return other is Color c && this == c; }
 		public override int GetHashCode() { return HashCode.Combine(r, g, b, a); }
-
-		public override string ToString() {
-			return "RGBA(" + UnityNumberFormat.N(r, "F3") + ", " + UnityNumberFormat.N(g, "F3") + ", " + UnityNumberFormat.N(b, "F3") + ", " + UnityNumberFormat.N(a, "F3") + ")";
-		}
 	}
 
 	public struct Rect {
-		float m_X, m_Y, m_Width, m_Height;
+		float m_Height;
 
 		public Rect(float x, float y, float width, float height) {
-			m_X = x; m_Y = y; m_Width = width; m_Height = height;
+			m_Height = height;
 		}
 
-		public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y) { }
-
-		public float x { get { return m_X; } set { m_X = value; } }
-		public float y { get { return m_Y; } set { m_Y = value; } }
-		public float width { get { return m_Width; } set { m_Width = value; } }
-		public float height { get { return m_Height; } set { m_Height = value; } }
-		public Vector2 position { get { return new Vector2(m_X, m_Y); } set { m_X = value.x; m_Y = value.y; } }
-		public Vector2 size { get { return new Vector2(m_Width, m_Height); } set { m_Width = value.x; m_Height = value.y; } }
-		public Vector2 center { get { return new Vector2(m_X + m_Width / 2f, m_Y + m_Height / 2f); } }
-		public float xMin { get { return Math.Min(m_X, m_X + m_Width); } }
-		public float yMin { get { return Math.Min(m_Y, m_Y + m_Height); } }
-		public float xMax { get { return Math.Max(m_X, m_X + m_Width); } }
-		public float yMax { get { return Math.Max(m_Y, m_Y + m_Height); } }
-
-		public bool Contains(Vector2 point) {
-			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-		}
-
-		public override string ToString() {
-			return "(x:" + UnityNumberFormat.N(m_X, "F2") + ", y:" + UnityNumberFormat.N(m_Y, "F2") + ", width:" + UnityNumberFormat.N(m_Width, "F2") + ", height:" + UnityNumberFormat.N(m_Height, "F2") + ")";
-		}
+		public float height { get { return m_Height; } }
 	}
 
 	public struct Ray {
@@ -495,14 +332,8 @@ namespace UnityEngine {
 			m_Direction = direction.normalized;
 		}
 
-		public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
-		public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
-
-		public Vector3 GetPoint(float distance) { return m_Origin + m_Direction * distance; }
-
-		public override string ToString() {
-			return "Origin: " + m_Origin + ", Dir: " + m_Direction;
-		}
+		public Vector3 origin { get { return m_Origin; } }
+		public Vector3 direction { get { return m_Direction; } }
 	}
 
 	// Axis-aligned box.
@@ -515,42 +346,14 @@ namespace UnityEngine {
 			m_Extents = size * 0.5f;
 		}
 
-		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
-		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
-		public Vector3 min { get { return m_Center - m_Extents; } set { SetMinMax(value, max); } }
-		public Vector3 max { get { return m_Center + m_Extents; } set { SetMinMax(min, value); } }
-
-		public void SetMinMax(Vector3 min, Vector3 max) {
-			m_Extents = (max - min) * 0.5f;
-			m_Center = min + m_Extents;
-		}
-
-		public bool Contains(Vector3 point) {
-			Vector3 lo = min, hi = max;
-			return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
-		}
+		public Vector3 center { get { return m_Center; } }
+		public Vector3 min { get { return m_Center - m_Extents; } }
+		public Vector3 max { get { return m_Center + m_Extents; } }
 
 		// Touching boxes count as intersecting.
 		public bool Intersects(Bounds other) {
 			Vector3 lo = min, hi = max, olo = other.min, ohi = other.max;
 			return lo.x <= ohi.x && hi.x >= olo.x && lo.y <= ohi.y && hi.y >= olo.y && lo.z <= ohi.z && hi.z >= olo.z;
-		}
-
-		public void Encapsulate(Vector3 point) {
-			Vector3 lo = min, hi = max;
-			SetMinMax(new Vector3(Math.Min(lo.x, point.x), Math.Min(lo.y, point.y), Math.Min(lo.z, point.z)),
-				new Vector3(Math.Max(hi.x, point.x), Math.Max(hi.y, point.y), Math.Max(hi.z, point.z)));
-		}
-
-		public void Encapsulate(Bounds bounds) {
-			Encapsulate(bounds.center - bounds.extents);
-			Encapsulate(bounds.center + bounds.extents);
-		}
-
-		public bool IntersectRay(Ray ray) {
-			float distance;
-			return IntersectRay(ray, out distance);
 		}
 
 		// distance: along the ray to where it enters the box; negative when the ray starts inside.
@@ -576,19 +379,6 @@ namespace UnityEngine {
 			if (tMax < 0) return false;
 			distance = (float)tMin;
 			return true;
-		}
-
-		public static bool operator ==(Bounds a, Bounds b) { return a.m_Center == b.m_Center && a.m_Extents == b.m_Extents; }
-		public static bool operator !=(Bounds a, Bounds b) { return !(a == b); }
-
-		public override bool Equals(object other) {
-			return other is Bounds b && m_Center.Equals(b.m_Center) && m_Extents.Equals(b.m_Extents);
-		}
-
-		public override int GetHashCode() { return HashCode.Combine(m_Center, m_Extents); }
-
-		public override string ToString() {
-			return "Center: " + m_Center + ", Extents: " + m_Extents;
 		}
 	}
 }

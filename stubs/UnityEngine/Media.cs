@@ -191,8 +191,6 @@ namespace UnityEngine
 	{
 		public Material sharedMaterial;
 		[NonSerialized] Material m_Instance;
-		bool m_HasBounds;
-		Bounds m_Bounds;
 
 		// Like Unity, the first read gives this renderer its own copy of the shared material.
 		public Material material
@@ -203,14 +201,12 @@ namespace UnityEngine
 					sharedMaterial = m_Instance = sharedMaterial != null ? new Material(sharedMaterial) : new Material();
 				return m_Instance;
 			}
-			set { sharedMaterial = m_Instance = value; }
 		}
 
-		// World bounds: a unit box at the object scaled by its world scale, unless set.
+		// World bounds: a unit box at the object scaled by its world scale.
 		public Bounds bounds
 		{
-			get { return m_HasBounds ? m_Bounds : new Bounds(transform.position, transform.lossyScale); }
-			set { m_Bounds = value; m_HasBounds = true; }
+			get { return new Bounds(transform.position, transform.lossyScale); }
 		}
 	}
 
@@ -226,11 +222,10 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
 		{
-			return new Sprite { texture = texture, rect = rect };
+			return new Sprite { texture = texture };
 		}
 	}
 

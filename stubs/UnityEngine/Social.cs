@@ -6,7 +6,6 @@ namespace UnityEngine.SocialPlatforms
 {
 	public interface ILocalUser
 	{
-		bool authenticated { get; }
 		void Authenticate(Action<bool> callback);
 	}
 
@@ -40,7 +39,6 @@ namespace UnityEngine
 		class NoPlatform : ISocialPlatform, ILocalUser
 		{
 			public ILocalUser localUser { get { return this; } }
-			public bool authenticated { get { return false; } }
 
 			public void Authenticate(Action<bool> callback)
 			{

@@ -11,19 +11,12 @@ namespace UnityEngine {
 	// One shared generator. Range(int, int) never returns max; Range(float, float) and value can return max.
 	public static class Random {
 		static System.Random s_Rng = new System.Random();
-		static int s_Seed = Environment.TickCount;
 		static readonly object s_Lock = new object();
 
 		public static void InitState(int seed) {
 			lock (s_Lock) {
-				s_Seed = seed;
 				s_Rng = new System.Random(seed);
 			}
-		}
-
-		public static int seed {
-			get { return s_Seed; }
-			set { InitState(value); }
 		}
 
 		// 0..1, both ends included.
@@ -141,10 +134,6 @@ namespace UnityEngine {
 			Set(key, "int", value.ToString(CultureInfo.InvariantCulture));
 		}
 
-		public static void SetFloat(string key, float value) {
-			Set(key, "float", value.ToString("R", CultureInfo.InvariantCulture));
-		}
-
 		public static void SetString(string key, string value) {
 			Set(key, "string", value ?? "");
 		}
@@ -155,36 +144,9 @@ namespace UnityEngine {
 			return TryGet(key, "int", out s) && int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : defaultValue;
 		}
 
-		public static float GetFloat(string key, float defaultValue = 0f) {
-			string s;
-			float v;
-			return TryGet(key, "float", out s) && float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : defaultValue;
-		}
-
 		public static string GetString(string key, string defaultValue = "") {
 			string s;
 			return TryGet(key, "string", out s) ? s : defaultValue;
-		}
-
-		public static bool HasKey(string key) {
-			lock (s_Lock) return key != null && Prefs.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key) {
-			lock (s_Lock) {
-				if (key != null && Prefs.Remove(key)) Write();
-			}
-		}
-
-		public static void DeleteAll() {
-			lock (s_Lock) {
-				Prefs.Clear();
-				Write();
-			}
-		}
-
-		public static void Save() {
-			lock (s_Lock) Write();
 		}
 
 		// For the host's `prefs` command and tests: every key (sorted) with its value as text.
@@ -204,11 +166,11 @@ namespace UnityEngine {
 		}
 	}
 
-	// A portrait phone screen, 1080 x 1920 unless the engine sets another size.
+	// A portrait phone screen, 1080 x 1920.
 	public static class Screen {
-		public static int width { get; internal set; } = 1080;
-		public static int height { get; internal set; } = 1920;
-		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
+		public static int width { get; } = 1080;
+		public static int height { get; } = 1920;
+		public static ScreenOrientation orientation { get; } = ScreenOrientation.Portrait;
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 	}
 

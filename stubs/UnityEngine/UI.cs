@@ -28,7 +28,7 @@ namespace UnityEngine.EventSystems
 {
 	public class EventSystem : MonoBehaviour
 	{
-		public static EventSystem current { get; set; }
+		public static EventSystem current { get; }
 	}
 
 	public class PointerEventData
@@ -71,13 +71,11 @@ namespace UnityEngine.UI
 	public class Selectable : MonoBehaviour
 	{
 		public bool interactable = true;
-		Image m_Image;
 
-		// The target graphic: the Image set here, else the Image on the same object.
+		// The target graphic: the Image on the same object.
 		public Image image
 		{
-			get { return m_Image != null ? m_Image : GetComponent<Image>(); }
-			set { m_Image = value; }
+			get { return GetComponent<Image>(); }
 		}
 	}
 

@@ -14,11 +14,7 @@ namespace UnityEngine {
 
 	// One finger on the screen; the engine fills it in for the frame.
 	public struct Touch {
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -41,13 +37,9 @@ namespace UnityEngine {
 	}
 
 	public enum ScreenOrientation {
-		Unknown = 0,
 		Portrait = 1,
-		PortraitUpsideDown = 2,
 		LandscapeLeft = 3,
-		Landscape = 3,
-		LandscapeRight = 4,
-		AutoRotation = 5
+		LandscapeRight = 4
 	}
 
 	public static class SleepTimeout {
@@ -59,18 +51,10 @@ namespace UnityEngine {
 	public class TextAsset : Object {
 		byte[] m_Bytes;
 
-		public TextAsset() : this("") { }
-
-		public TextAsset(string text) {
-			m_Bytes = Encoding.UTF8.GetBytes(text ?? "");
-		}
-
 		internal TextAsset(string name, byte[] bytes) {
 			this.name = name;
 			m_Bytes = bytes ?? new byte[0];
 		}
-
-		public byte[] bytes { get { return (byte[])m_Bytes.Clone(); } }
 
 		// UTF-8, without a byte order mark.
 		public string text {
@@ -79,8 +63,6 @@ namespace UnityEngine {
 				return Encoding.UTF8.GetString(m_Bytes, start, m_Bytes.Length - start);
 			}
 		}
-
-		public override string ToString() { return text; }
 	}
 
 	// Inspector attributes: no effect outside the editor.
@@ -89,38 +71,20 @@ namespace UnityEngine {
 
 	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
 	public class HeaderAttribute : Attribute {
-		public readonly string header;
-		public HeaderAttribute(string header) { this.header = header; }
+		public HeaderAttribute(string header) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
 	public class SpaceAttribute : Attribute {
-		public readonly float height;
-		public SpaceAttribute() { height = 8f; }
-		public SpaceAttribute(float height) { this.height = height; }
+		public SpaceAttribute(float height) { }
 	}
 
 	// src puts it on a class too, so any target is allowed.
 	public sealed class SerializeField : Attribute { }
 
-	// Which components the object must have; AddComponent can read m_Type0..m_Type2.
+	// Which components the object must have (not enforced).
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute {
-		public Type m_Type0;
-		public Type m_Type1;
-		public Type m_Type2;
-
-		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) {
-			m_Type0 = requiredComponent;
-			m_Type1 = requiredComponent2;
-		}
-
-		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) {
-			m_Type0 = requiredComponent;
-			m_Type1 = requiredComponent2;
-			m_Type2 = requiredComponent3;
-		}
+		public RequireComponent(Type requiredComponent) { }
 	}
 }
