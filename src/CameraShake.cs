@@ -35,12 +35,6 @@ public class CameraShake : MonoBehaviour {
 		}
 	}
 
-	void OnDisable () {
-		if (isShaking) {
-			StopShake ();
-		}
-	}
-
 	void StopShake () {
 		transform.localPosition = originalPos;
 		isShaking = false;
