@@ -26,5 +26,11 @@ namespace Tests
 		public static GameObject Find(string name) { return Engine.AllObjects().FirstOrDefault(g => g.name == name); }
 
 		public static bool Logged(string part) { return Engine.Logs.Any(l => l.Contains(part)); }
+
+		public static string Text(string name) { return Find(name).GetComponent<UnityEngine.UI.Text>().text; }
+
+		public static bool Active(string name) { GameObject g = Find(name); return g != null && g.activeInHierarchy; }
+
+		public static bool NoErrors() { return !Engine.Logs.Any(l => l.StartsWith("Error") || l.StartsWith("Exception")); }
 	}
 }

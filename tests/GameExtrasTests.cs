@@ -38,8 +38,6 @@ namespace Tests
 		static GameObject Gc { get { return Game.Find("GameController"); } }
 		static PowerUp Power { get { return PowerUp.Instance; } }
 		static void Send(string method, string arg = null) { Program.Send("GameController", method, arg); }
-		static string Text(string name) { return Game.Find(name).GetComponent<Text>().text; }
-		static bool Active(string name) { GameObject g = Game.Find(name); return g != null && g.activeInHierarchy; }
 		static Button Btn(string name) { return Game.Find(name).GetComponent<Button>(); }
 		static RALane[] Lanes() { return Engine.AllObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<RALane>()).Where(l => l != null).ToArray(); }
 
@@ -101,7 +99,6 @@ namespace Tests
 			Assert.Fail("no " + sprite + " banner");
 		}
 
-		static void NoErrors() { Assert.DoesNotContain(Engine.Logs, l => l.StartsWith("Error") || l.StartsWith("Exception")); }
 
 		static void ClickMini(int i) { Mini(i).Find("Button").GetComponent<Button>().onClick.Invoke(); Game.Seconds(0.1f); }
 
@@ -126,19 +123,19 @@ namespace Tests
 			Assert.Equal(0f, Game.Find("SlowMotionPanel").GetComponent<Image>().color.a);
 			Program.Press("FreezeButton");
 			Game.Seconds(0.1f);
-			Assert.Equal("You have already used this power-up", Text("MessageText"));
+			Assert.Equal("You have already used this power-up", Game.Text("MessageText"));
 
 			Program.Press("IceShieldButton");
 			Assert.True(player.transform.Find("STATUS_Prisoned").gameObject.activeSelf);
 			Hit(player);
 			Game.Seconds(2f);
-			Assert.False(Active("GameOverCanvas"));
+			Assert.False(Game.Active("GameOverCanvas"));
 			Assert.False(player.transform.Find("STATUS_Prisoned").gameObject.activeSelf);
 			Assert.Equal("IceShieldInactive", Btn("IceShieldButton").image.sprite.name);
 			Hit(player);
 			Game.Seconds(2f);
-			Assert.True(Active("GameOverCanvas"));
-			NoErrors();
+			Assert.True(Game.Active("GameOverCanvas"));
+			Assert.True(Game.NoErrors());
 		}
 
 		[Fact]
@@ -147,7 +144,7 @@ namespace Tests
 			Boot("Penguin");
 			Play("Penguin");
 			Assert.Equal(0, Charges("FreezeButtonClicked"));
-			Assert.Equal("This character has no power-ups", Text("MessageText"));
+			Assert.Equal("This character has no power-ups", Game.Text("MessageText"));
 			Assert.Equal(0, Charges("IceShieldButtonClicked"));
 			Assert.Equal("IceShieldInactive", Btn("IceShieldButton").image.sprite.name);
 
@@ -172,10 +169,10 @@ namespace Tests
 			Reload("Arctic Hare");
 			int freeze = Charges("FreezeButtonClicked");
 			Assert.Equal(1 - freeze, Charges("IceShieldButtonClicked"));
-			Assert.Equal(freeze == 1 ? "Only one power-up can be active at a time" : "You have already used this power-up", Text("MessageText"));
+			Assert.Equal(freeze == 1 ? "Only one power-up can be active at a time" : "You have already used this power-up", Game.Text("MessageText"));
 			Reload("Arctic Hare");
 			Assert.Equal(1 - freeze, Charges("FreezeButtonClicked"));
-			NoErrors();
+			Assert.True(Game.NoErrors());
 		}
 
 		[Fact]
@@ -183,13 +180,13 @@ namespace Tests
 		{
 			Boot("Reindeer");
 			Send("showCharacterTutorial");
-			Assert.True(Active("TenHopsFreeCanvas"));
+			Assert.True(Game.Active("TenHopsFreeCanvas"));
 			Assert.Equal("Ability active: 10 free hops!", Game.Find("TenHopsFreeCanvas").transform.Find("Text").GetComponent<Text>().text);
 			GameObject player = Play("Reindeer");
 			ClearRoads();
-			Assert.False(Active("TenHopsFreeCanvas"));
-			Assert.False(Active("TapToPlayCanvas"));
-			Assert.True(Active("GameCanvas"));
+			Assert.False(Game.Active("TenHopsFreeCanvas"));
+			Assert.False(Game.Active("TapToPlayCanvas"));
+			Assert.True(Game.Active("GameCanvas"));
 
 			float x = player.transform.position.x;
 			Program.Press("AbilityButton");
@@ -200,8 +197,8 @@ namespace Tests
 			Assert.Equal("AbilityInactive", Btn("AbilityButton").image.sprite.name);
 			Program.Press("AbilityButton");
 			Game.Seconds(0.1f);
-			Assert.Equal("This ability is not available right now", Text("MessageText"));
-			NoErrors();
+			Assert.Equal("This ability is not available right now", Game.Text("MessageText"));
+			Assert.True(Game.NoErrors());
 		}
 
 		[Fact]
@@ -225,7 +222,7 @@ namespace Tests
 				Assert.InRange(player.transform.position.x - p.x, 10f, 11f);
 				Assert.Equal(0f, player.transform.position.y, 3);
 			}
-			NoErrors();
+			Assert.True(Game.NoErrors());
 		}
 
 		[Fact]
@@ -234,18 +231,18 @@ namespace Tests
 			// Without an ability the tutorial chain ends at once at the run; water kills.
 			Boot("Penguin");
 			GameObject player = Play("Penguin");
-			Assert.False(Active("TapToPlayCanvas"));
+			Assert.False(Game.Active("TapToPlayCanvas"));
 			Hit(player, "Water");
 			Game.Seconds(1.5f);
-			Assert.True(Active("GameOverCanvas"));
+			Assert.True(Game.Active("GameOverCanvas"));
 
 			Reload("Baby Seal");
 			Send("showCharacterTutorial");
-			Assert.True(Active("SwimTutorialCanvas"));
+			Assert.True(Game.Active("SwimTutorialCanvas"));
 			player = Play("Baby Seal");
 			Hit(player, "Water");
 			Game.Seconds(1.5f);
-			Assert.False(Active("GameOverCanvas"));
+			Assert.False(Game.Active("GameOverCanvas"));
 
 			// A tree in the way shrinks away instead of sending the player back; the lane's limit does not.
 			Reload("Goat");
@@ -273,14 +270,14 @@ namespace Tests
 					Assert.True(Game.Find("OneHitShieldEffect").activeSelf);
 					Hit(player);
 					Game.Seconds(1.5f);
-					Assert.False(Active("GameOverCanvas"));
+					Assert.False(Game.Active("GameOverCanvas"));
 				}
 				Assert.False(Game.Find("OneHitShieldEffect").activeSelf);
 				Hit(player);
 				Game.Seconds(1.5f);
-				Assert.True(Active("GameOverCanvas"));
+				Assert.True(Game.Active("GameOverCanvas"));
 			}
-			NoErrors();
+			Assert.True(Game.NoErrors());
 		}
 
 		[Fact]
@@ -292,35 +289,35 @@ namespace Tests
 			Game.Seconds(2f);
 			Hit(player);
 			Game.Seconds(2f);
-			Assert.True(Active("RewindButton"));
+			Assert.True(Game.Active("RewindButton"));
 			Transform car = Engine.AllObjects().First(g => g.name.StartsWith("Car(Clone)") && g.transform.position.x > 0).transform;
 			Vector3 carAtDeath = car.position, cameraAtDeath = camera.position;
 
 			Program.Press("RewindButton");
 			Assert.Equal(0f, Time.timeScale);
-			Assert.False(Active("GameOverCanvas"));
+			Assert.False(Game.Active("GameOverCanvas"));
 			Assert.True(Game.Find("Main Camera").GetComponent<AssemblyCSharp.PP_SecurityCamera>().enabled);
 			Game.Seconds(5.5f);
 			Assert.NotEqual(carAtDeath, car.position);
 			Assert.True(camera.position.x < cameraAtDeath.x);
 			Game.Seconds(0.6f);
-			Assert.Equal("3", Text("CountDownText"));
+			Assert.Equal("3", Game.Text("CountDownText"));
 			Assert.Equal("Player", player.tag);
 			Game.Seconds(1f);
-			Assert.Equal("2", Text("CountDownText"));
+			Assert.Equal("2", Game.Text("CountDownText"));
 			Game.Seconds(1f);
-			Assert.Equal("1", Text("CountDownText"));
+			Assert.Equal("1", Game.Text("CountDownText"));
 			Assert.Equal(0f, Time.timeScale);
 			Game.Seconds(1f);
 			Assert.Equal(1f, Time.timeScale);
-			Assert.False(Active("TextPanel"));
+			Assert.False(Game.Active("TextPanel"));
 			Assert.False(Power.isRewind);
 			Assert.False(Game.Find("Main Camera").GetComponent<AssemblyCSharp.PP_SecurityCamera>().enabled);
 			float x = player.transform.position.x;
 			Program.Swipe("up");
 			Game.Seconds(0.3f);
 			Assert.Equal(x + 1f, player.transform.position.x, 3);
-			NoErrors();
+			Assert.True(Game.NoErrors());
 		}
 
 		[Fact]
@@ -330,10 +327,10 @@ namespace Tests
 			GameObject player = Play("Penguin");
 			Hit(player);
 			Game.Seconds(2.5f);
-			Assert.True(Active("BannerPanel"));
-			for (int n = 0; n < 60 && !Active("CharacterBanner"); n++) Gc.SendMessage("showBanner");
-			Assert.True(Active("CharacterBanner"));
-			Assert.Equal("Try one of them for one life", Text("TryAnyOnceText"));
+			Assert.True(Game.Active("BannerPanel"));
+			for (int n = 0; n < 60 && !Game.Active("CharacterBanner"); n++) Gc.SendMessage("showBanner");
+			Assert.True(Game.Active("CharacterBanner"));
+			Assert.Equal("Try one of them for one life", Game.Text("TryAnyOnceText"));
 			string shown = Btn("Button2").image.overrideSprite.name;
 
 			Program.Press("Button2");
@@ -341,17 +338,17 @@ namespace Tests
 			Assert.Equal(shown, PlayerPrefs.GetString("CharacterForOneLife"));
 			Assert.Equal("CS_Game", Application.loadedLevelName);
 			player = Play(shown);
-			for (int n = 0; n < 3 && !Active("GameOverCanvas"); n++) { Hit(player); Game.Seconds(2.5f); }
-			Assert.True(Active("BuyCharacterBanner"));
-			Assert.False(Active("MiniBannerHolder"));
+			for (int n = 0; n < 3 && !Game.Active("GameOverCanvas"); n++) { Hit(player); Game.Seconds(2.5f); }
+			Assert.True(Game.Active("BuyCharacterBanner"));
+			Assert.False(Game.Active("MiniBannerHolder"));
 			Assert.Equal("DEFAULT", PlayerPrefs.GetString("CharacterForOneLife"));
 			Assert.Equal(shown, Btn("LockCharacterButton").image.overrideSprite.name);
 			int cost = new SQLQuery().returnCharacterDetail(shown).getCharacterCost();
-			Assert.Equal("Tap to get it (€ " + (cost / 100f).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + ")", Text("LockedCharacterCost"));
+			Assert.Equal("Tap to get it (€ " + (cost / 100f).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + ")", Game.Text("LockedCharacterCost"));
 
 			Program.Press("LockCharacterButton");
 			Game.Seconds(0.5f);
-			Assert.False(Active("BuyCharacterBanner"));
+			Assert.False(Game.Active("BuyCharacterBanner"));
 			Assert.True(Game.Logged("starting of buying char inapp " + shown));
 			Assert.Equal("N", new SQLQuery().returnCharacterDetail(shown).getIsCharacterActive());
 
@@ -364,7 +361,7 @@ namespace Tests
 			try { Program.Press("LockCharacterButton"); } finally { OnePF.OpenIAB.ResetForTest(); }
 			Assert.Equal("Y", new SQLQuery().returnCharacterDetail("Arctic Hare").getIsCharacterActive());
 			Assert.Equal("Arctic Hare", PlayerPrefs.GetString("CurrentCharacterName"));
-			NoErrors();
+			Assert.True(Game.NoErrors());
 		}
 
 		[Fact]
@@ -377,7 +374,7 @@ namespace Tests
 			PlayerPrefs.SetInt("Coins", 32);
 			for (int n = 0; n < 60 && !Mini(1).Find("Text").gameObject.activeSelf; n++) Gc.SendMessage("showBanner");
 			Assert.Equal("18", Mini(1).Find("Text").GetComponent<Text>().text);
-			Assert.Equal("coins to go", Text("TextCoinsToGo"));
+			Assert.Equal("coins to go", Game.Text("TextCoinsToGo"));
 			Reload("Penguin");
 
 			// A day after the first, the gift; 300 hops with the last hop gift a day old, the hop gift.
@@ -389,7 +386,7 @@ namespace Tests
 			Assert.Equal("Get a free gift", Mini(1).Find("Button/Text").GetComponent<Text>().text);
 			Assert.Equal("300/300 Hops", Mini(2).Find("Button/Text").GetComponent<Text>().text);
 			ClickMini(2);
-			Assert.True(Active("DailyLoginCanvas"));
+			Assert.True(Game.Active("DailyLoginCanvas"));
 			Assert.Equal(0, PlayerPrefs.GetInt("Hops"));
 			Assert.True(DateTime.Parse(PlayerPrefs.GetString("LastHop")) > DateTime.Now.AddHours(23));
 			Program.Press("SurpriseButton");
@@ -413,7 +410,7 @@ namespace Tests
 			ClickMini(1);
 			Game.Seconds(0.1f);
 			Assert.Equal("SurpriseBox", Application.loadedLevelName);
-			NoErrors();
+			Assert.True(Game.NoErrors());
 		}
 
 		[Fact]
@@ -430,21 +427,21 @@ namespace Tests
 			Assert.True(Game.Logged("Fyber: StartBrandEngage"));
 			Assert.Equal(50, PlayerPrefs.GetInt("Coins"));
 			Assert.Equal(1, PlayerPrefs.GetInt("TOTAL_VIDEO_SHOWN"));
-			Assert.True(Active("CongratsCanvas"));
-			Assert.False(Active("MiniBannerHolder"));
+			Assert.True(Game.Active("CongratsCanvas"));
+			Assert.False(Game.Active("MiniBannerHolder"));
 			// Another finished video while the congratulations show earns nothing.
 			Gc.SendMessage("showVideo");
 			Game.Seconds(0.1f);
 			Assert.Equal(50, PlayerPrefs.GetInt("Coins"));
 			Program.Press("CollectButton");
-			Assert.False(Active("CongratsCanvas"));
+			Assert.False(Game.Active("CongratsCanvas"));
 
 			Engine.Logs.Clear();
 			PlayerPrefs.SetInt("ADMOB_TOTAL_DEATH", 6);
 			Reload("Penguin");
 			Game.Seconds(3f);
 			Assert.False(Game.Logged("Fyber: ShowInterstitialAd"));
-			NoErrors();
+			Assert.True(Game.NoErrors());
 		}
 
 		[Fact]
@@ -465,7 +462,7 @@ namespace Tests
 			PlayerPrefs.SetInt("TOTAL_VIDEO_SHOWN", 4);
 			Gc.SendMessage("showBanner");
 			Assert.False(Mini(2).gameObject.activeSelf);
-			NoErrors();
+			Assert.True(Game.NoErrors());
 		}
 
 		[Fact]
@@ -478,15 +475,15 @@ namespace Tests
 			BannerUntil(3, "Share");
 			Assert.Equal("Share a snapshot", Mini(3).Find("Button/Text").GetComponent<Text>().text);
 			Mini(3).Find("Button").GetComponent<Button>().onClick.Invoke();
-			Assert.False(Active("GameOverCanvas"));
+			Assert.False(Game.Active("GameOverCanvas"));
 			Engine.Frame();
-			Assert.True(Active("GameOverCanvas"));
+			Assert.True(Game.Active("GameOverCanvas"));
 			string png = Directory.GetFiles(Application.persistentDataPath, "*.png").Single();
 			Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(png).Take(4).ToArray());
 			Assert.True(Game.Logged("parse(\"file://" + png + "\")"));
 			Assert.True(Game.Logged("putExtra(null, \"Crossy"));
 			Assert.True(Game.Logged("currentActivity.Call startActivity(android.content.Intent)"));
-			NoErrors();
+			Assert.True(Game.NoErrors());
 		}
 	}
 }

@@ -26,13 +26,10 @@ namespace Tests
 		static void Cmd(string line) { Program.Run(line.Split(' ')); }
 		static void Play() { Program.Send("GameController", "showCharacterTutorial"); Game.Seconds(0.1f); }
 		static void Hop(string direction = "up") { Program.Swipe(direction); Game.Seconds(0.3f); }
-		static string Text(string name) { return Game.Find(name).GetComponent<UnityEngine.UI.Text>().text; }
-		static bool Active(string name) { GameObject g = Game.Find(name); return g != null && g.activeInHierarchy; }
 		static GameObject Player(string character = "Penguin") { return Game.Find(character + "(Clone)"); }
 		static RAGameController Controller() { return Game.Find("GameController").GetComponent<RAGameController>(); }
 		static Transform Lane(string name) { return Controller().lanes.First(l => l.laneObject.name == name).laneObject; }
 		static GameObject[] Traffic() { return Engine.AllObjects().Where(g => g.name == "Car(Clone)" || g.name == "Sledge(Clone)").ToArray(); }
-		static bool NoErrors() { return !Engine.Logs.Any(l => l.StartsWith("Error") || l.StartsWith("Exception")); }
 
 		// A road lane's car drives onto the player.
 		static void HitByCar(GameObject player)
@@ -46,18 +43,18 @@ namespace Tests
 		public void J12_RunFromTapToGameOverThenRestartAndMenu()
 		{
 			BootGame();
-			Assert.True(Active("TapToPlayText"));
-			Assert.Equal("25", Text("CoinsText"));
+			Assert.True(Game.Active("TapToPlayText"));
+			Assert.Equal("25", Game.Text("CoinsText"));
 			Play();
-			Assert.False(Active("TapToPlayCanvas"));
-			Assert.True(Active("GameCanvas"));
+			Assert.False(Game.Active("TapToPlayCanvas"));
+			Assert.True(Game.Active("GameCanvas"));
 
 			GameObject player = Player();
 			Transform camera = Game.Find("CameraOrbit").transform;
 			float x0 = player.transform.position.x, camera0 = camera.position.x;
 			Hop();
 			Assert.Equal(x0 + 1f, player.transform.position.x, 3);
-			Assert.Equal("1", Text("HopScoreText"));
+			Assert.Equal("1", Game.Text("HopScoreText"));
 			Assert.Equal(1, PlayerPrefs.GetInt("Hops"));
 			Game.Seconds(0.5f);
 			Assert.True(camera.position.x > camera0 + 0.5f);
@@ -68,38 +65,38 @@ namespace Tests
 			Transform coin = Controller().objectDrops[0].droppedObject;
 			Object picked = Object.Instantiate(coin, player.transform.position, Quaternion.identity);
 			Game.Seconds(0.1f);
-			Assert.Equal("26", Text("CoinsText"));
+			Assert.Equal("26", Game.Text("CoinsText"));
 			Assert.True(picked == null);
 
 			HitByCar(player);
 			HitByCar(player);
-			Assert.False(Active("GameOverCanvas"));
+			Assert.False(Game.Active("GameOverCanvas"));
 			Game.Seconds(1f);
-			Assert.True(Active("GameOverCanvas"));
-			Assert.False(Active("GameCanvas"));
-			Assert.Equal("Score: 1", Text("ScoreText"));
-			Assert.Equal("New high score: 1", Text("HighScoreText"));
+			Assert.True(Game.Active("GameOverCanvas"));
+			Assert.False(Game.Active("GameCanvas"));
+			Assert.Equal("Score: 1", Game.Text("ScoreText"));
+			Assert.Equal("New high score: 1", Game.Text("HighScoreText"));
 			Assert.Equal(26, PlayerPrefs.GetInt("Coins"));
 			Assert.Equal(1, PlayerPrefs.GetInt("HighScore"));
 			Assert.Equal(1, PlayerPrefs.GetInt("leaderboard_penguin"));
 			Assert.Equal(1, PlayerPrefs.GetInt("TOTAL_DEATH"));
 			Game.Seconds(1f);
-			Assert.True(Active("MiniBannerHolder") || Active("CharacterBanner"));
+			Assert.True(Game.Active("MiniBannerHolder") || Game.Active("CharacterBanner"));
 
 			// Submit plays again: the same scene afresh, the old high score kept.
 			Cmd("button Submit");
 			Game.Seconds(0.5f);
 			Assert.Equal("CS_Game", Application.loadedLevelName);
-			Assert.True(Active("TapToPlayText"));
+			Assert.True(Game.Active("TapToPlayText"));
 			Play();
 			HitByCar(Player());
 			Game.Seconds(1f);
-			Assert.Equal("High score: 1", Text("HighScoreText"));
+			Assert.Equal("High score: 1", Game.Text("HighScoreText"));
 			Assert.Equal(2, PlayerPrefs.GetInt("TOTAL_DEATH"));
 			Cmd("button Cancel");
 			Game.Seconds(0.1f);
 			Assert.Equal("CS_StartMenu", Application.loadedLevelName);
-			Assert.True(NoErrors(), string.Join("\n", Engine.Logs));
+			Assert.True(Game.NoErrors(), string.Join("\n", Engine.Logs));
 		}
 
 		[Fact]
@@ -112,27 +109,27 @@ namespace Tests
 			Program.Press("PauseButton");
 			Game.Seconds(0.1f);
 			Assert.Equal(0f, Time.timeScale);
-			Assert.True(Active("PauseCanvas"));
-			Assert.False(Active("GameCanvas"));
+			Assert.True(Game.Active("PauseCanvas"));
+			Assert.False(Game.Active("GameCanvas"));
 			Assert.False(swipe.enabled);
 			float x = Player().transform.position.x;
 			Game.Seconds(10f);
-			Assert.True(Player() != null && Player().transform.position.x == x && !Active("FlyingObject"));
+			Assert.True(Player() != null && Player().transform.position.x == x && !Game.Active("FlyingObject"));
 
 			Cmd("button Cancel");
 			Game.Seconds(0.1f);
 			Assert.Equal(1f, Time.timeScale);
-			Assert.False(Active("PauseCanvas"));
-			Assert.True(Active("GameCanvas"));
+			Assert.False(Game.Active("PauseCanvas"));
+			Assert.True(Game.Active("GameCanvas"));
 			Assert.True(swipe.enabled);
 
 			Cmd("key Escape");
 			Assert.Equal(0f, Time.timeScale);
-			Assert.True(Active("PauseCanvas"));
+			Assert.True(Game.Active("PauseCanvas"));
 			Program.Press("ResumeButton");
 			Game.Seconds(0.1f);
 			Assert.Equal(1f, Time.timeScale);
-			Assert.True(Active("GameCanvas"));
+			Assert.True(Game.Active("GameCanvas"));
 		}
 
 		[Fact]
@@ -142,35 +139,35 @@ namespace Tests
 			Play();
 			Hop();
 			Game.Seconds(6f);
-			Assert.False(Active("FlyingObject"));
+			Assert.False(Game.Active("FlyingObject"));
 			Game.Seconds(2.5f);
-			Assert.True(Active("FlyingObject"));
+			Assert.True(Game.Active("FlyingObject"));
 			Assert.True(Player() == null);
 			Game.Seconds(3f);
-			Assert.True(Active("GameOverCanvas"));
-			Assert.False(Active("FlyingObject"));
-			Assert.Equal("Score: 1", Text("ScoreText"));
-			Assert.True(NoErrors(), string.Join("\n", Engine.Logs));
+			Assert.True(Game.Active("GameOverCanvas"));
+			Assert.False(Game.Active("FlyingObject"));
+			Assert.Equal("Score: 1", Game.Text("ScoreText"));
+			Assert.True(Game.NoErrors(), string.Join("\n", Engine.Logs));
 		}
 
 		[Fact]
 		public void J18_FirstRunTutorialIsCrossedOnceAndPowerUpPagesTurn()
 		{
 			BootGame(tutorialDone: false);
-			Assert.True(Active("TutorialSection"));
-			Assert.False(Active("StartSection"));
+			Assert.True(Game.Active("TutorialSection"));
+			Assert.False(Game.Active("StartSection"));
 			Play();
-			Assert.True(Active("TutorialCanvas0"));
+			Assert.True(Game.Active("TutorialCanvas0"));
 			Hop();
-			Assert.False(Active("TutorialCanvas0"));
-			Assert.True(Active("TutorialCanvas1"));
+			Assert.False(Game.Active("TutorialCanvas0"));
+			Assert.True(Game.Active("TutorialCanvas1"));
 			for (int i = 0; i < 6; i++) Hop();
-			Assert.True(Active("TutorialCanvas1"));
+			Assert.True(Game.Active("TutorialCanvas1"));
 			Assert.Equal(0, PlayerPrefs.GetInt("Tutorial"));
 			foreach (GameObject car in Traffic()) Object.Destroy(car);
 			Hop();
-			Assert.Equal("8", Text("HopScoreText"));
-			Assert.False(Active("TutorialCanvas1"));
+			Assert.Equal("8", Game.Text("HopScoreText"));
+			Assert.False(Game.Active("TutorialCanvas1"));
 			Assert.Equal(1, PlayerPrefs.GetInt("Tutorial"));
 
 			// The power-up pages: opened from the game, turned by their arrows, closed.
@@ -178,21 +175,21 @@ namespace Tests
 			Program.Press("NextButton1");
 			Assert.Equal(-763.5f, Game.Find("ScrollPanel").transform.localPosition.x);
 			Program.Press("NextButton2");
-			Assert.True(Active("Arrow3") && !Active("Arrow2"));
+			Assert.True(Game.Active("Arrow3") && !Game.Active("Arrow2"));
 			Program.Press("BackButton3");
-			Assert.True(Active("Arrow2"));
+			Assert.True(Game.Active("Arrow2"));
 			Program.Press("CloseButton");
-			Assert.False(Active("PowerUpTutorialCanvas"));
+			Assert.False(Game.Active("PowerUpTutorialCanvas"));
 
 			// Later runs start on the normal section.
 			HitByCar(Player());
 			Game.Seconds(1f);
 			Cmd("button Submit");
 			Game.Seconds(0.5f);
-			Assert.True(Active("StartSection"));
-			Assert.False(Active("TutorialSection"));
+			Assert.True(Game.Active("StartSection"));
+			Assert.False(Game.Active("TutorialSection"));
 			Play();
-			Assert.False(Active("TutorialCanvas0"));
+			Assert.False(Game.Active("TutorialCanvas0"));
 		}
 	
 		[Fact]
@@ -206,14 +203,14 @@ namespace Tests
 			tree.transform.position = start + new Vector3(1f, 0.5f, 0f);
 			Hop();
 			Assert.Equal(start, player.transform.position);
-			Assert.Equal("0", Text("HopScoreText"));
+			Assert.Equal("0", Game.Text("HopScoreText"));
 
 			// A pond beside the player: a hop into it drowns the penguin.
 			Transform water = Lane("WaterLane");
 			Object.Instantiate(water, new Vector3(start.x, 0f, 0f), Quaternion.identity);
 			Hop("right");
 			Game.Seconds(1f);
-			Assert.True(Active("GameOverCanvas"));
+			Assert.True(Game.Active("GameOverCanvas"));
 			// The game-over restart button plays again through the loading screen.
 			Program.Press("RestartButton");
 			Game.Seconds(0.1f);
@@ -230,7 +227,7 @@ namespace Tests
 			Hop("right");
 			Hop("right");
 			Game.Seconds(2f);
-			Assert.False(Active("GameOverCanvas"));
+			Assert.False(Game.Active("GameOverCanvas"));
 			Assert.Equal(-2.8f, player.transform.position.z, 3);
 		}
 
@@ -240,10 +237,10 @@ namespace Tests
 			BootGame();
 			Play();
 			for (int i = 0; i < 3; i++) Hop("down");
-			Assert.Equal("0", Text("HopScoreText"));
+			Assert.Equal("0", Game.Text("HopScoreText"));
 			Assert.Equal(3, PlayerPrefs.GetInt("Hops"));
 			Game.Seconds(1.5f);
-			Assert.True(Active("FlyingObject"));
+			Assert.True(Game.Active("FlyingObject"));
 		}
 	}
 }

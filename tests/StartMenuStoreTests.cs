@@ -31,16 +31,16 @@ namespace Tests
 			Send("buyCharacter");
 			Assert.True(Game.Logged("purchaseProduct sku_baby_seal: cancelled"));
 			Assert.Equal("N", Status("Baby Seal"));
-			Assert.False(Active("CongratsMenu"));
+			Assert.False(Game.Active("CongratsMenu"));
 
 			OpenIAB.MarkPaidForTest("sku_baby_seal");
 			Send("buyCharacter");
 			Assert.Equal("Y", Status("Baby Seal"));
-			Assert.True(Active("CongratsMenu"));
-			Assert.Equal("Congratulations! You won Baby Seal", Txt("CongratsText"));
+			Assert.True(Game.Active("CongratsMenu"));
+			Assert.Equal("Congratulations! You won Baby Seal", Game.Text("CongratsText"));
 			Assert.Equal("Baby Seal", Game.Find("CongratsImage").GetComponent<Image>().sprite.name);
 			Assert.Null(Game.Find("Baby Seal").GetComponent<Renderer>().material.mainTexture);
-			Assert.False(Active("BuyButton"));
+			Assert.False(Game.Active("BuyButton"));
 			Assert.True(Game.Logged("Adjust: trackEvent YOUR_EVENT_TOKEN revenue 1.9511 USD"));
 			Assert.True(Game.Logged("Flurry: LogEvent Tracking Revenue"));
 
@@ -51,16 +51,16 @@ namespace Tests
 			OpenIAB.MarkPaidForTest("sku_small_box");
 			Send("buyCharacter");
 			Assert.Equal(525, PlayerPrefs.GetInt("Coins"));
-			Assert.Equal("525", Txt("TotalCoinsText"));
-			Assert.Equal("Congratulations! You won 500 Coins", Txt("CongratsText"));
+			Assert.Equal("525", Game.Text("TotalCoinsText"));
+			Assert.Equal("Congratulations! You won 500 Coins", Game.Text("CongratsText"));
 			Assert.True(Game.Logged("Fyber: SPUser iap amount 5.45"));
 
 			Send("QueryInventory");
-			Assert.True(Active("RestoreCanvas"));
-			Assert.Equal("Restoring purchases... 1/1", Txt("Text"));
+			Assert.True(Game.Active("RestoreCanvas"));
+			Assert.Equal("Restoring purchases... 1/1", Game.Text("Text"));
 			Game.Seconds(2f);
 			Assert.True(Game.Logged("char Name Baby Seal"));
-			Assert.Equal("Restoring purchases...", Txt("Text"));
+			Assert.Equal("Restoring purchases...", Game.Text("Text"));
 			Assert.True(Game.Find("RestoreCanvas").transform.Find("Button").gameObject.activeSelf);
 		}
 
@@ -93,18 +93,18 @@ namespace Tests
 		public void J8_DailyPrizeAfterSixHoursOnceAndTheReminderToggle()
 		{
 			LaunchWithDates(DateTime.Now.AddHours(-7));
-			Assert.True(Active("DailyLoginCanvas"));
+			Assert.True(Game.Active("DailyLoginCanvas"));
 			Assert.True(DateTime.Parse(PlayerPrefs.GetString("secondStartingDateTime")) > DateTime.Now.AddHours(5));
 			Send("onSurpriseBoxClickedInStartMenu");
 			int prize = PlayerPrefs.GetInt("Coins") - 25;
 			Assert.InRange(prize, 5, 39);
-			Assert.Equal((25 + prize).ToString(), Txt("TotalCoinsText"));
-			Assert.Equal("Congratulations! You won " + prize, Txt("DailyLoginPrize"));
-			Assert.False(Active("TapTheBoxText"));
+			Assert.Equal((25 + prize).ToString(), Game.Text("TotalCoinsText"));
+			Assert.Equal("Congratulations! You won " + prize, Game.Text("DailyLoginPrize"));
+			Assert.False(Game.Active("TapTheBoxText"));
 			Game.Seconds(0.5f);
 			Assert.True(Game.Find("Particle System Red").GetComponent<ParticleSystem>().isPlaying);
 			Send("onSurpriseBoxClickedInStartMenu");
-			Assert.False(Active("DailyLoginCanvas"));
+			Assert.False(Game.Active("DailyLoginCanvas"));
 			Assert.Equal(25 + prize, PlayerPrefs.GetInt("Coins"));
 
 			Send("toggleOnOffReminder");
@@ -120,11 +120,11 @@ namespace Tests
 		public void J8_NoPrizeOnFirstLaunchOrBeforeSixHours()
 		{
 			Menu();
-			Assert.False(Active("DailyLoginCanvas"));
+			Assert.False(Game.Active("DailyLoginCanvas"));
 			DateTime first = DateTime.Parse(PlayerPrefs.GetString("firstStartingDateTime"));
 			Assert.Equal(first.AddHours(6), DateTime.Parse(PlayerPrefs.GetString("secondStartingDateTime")));
 			LaunchWithDates(DateTime.Now.AddHours(-5));
-			Assert.False(Active("DailyLoginCanvas"));
+			Assert.False(Game.Active("DailyLoginCanvas"));
 		}
 
 		[Fact]

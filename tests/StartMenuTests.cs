@@ -20,16 +20,14 @@ namespace Tests
 
 		internal static void Do(string command) { Host.Program.Run(command.Split(' ')); }
 		internal static void Send(string method) { Host.Program.Send("StartMenuController", method); }
-		internal static string Txt(string name) { return Game.Find(name).GetComponent<Text>().text; }
-		internal static bool Active(string name) { return Game.Find(name).activeInHierarchy; }
 		static AudioSource Music { get { return GlobalSoundController.instance.GetComponents<AudioSource>()[0]; } }
 
 		[Fact]
 		public void J2_MenuShowsHighScoreAndSeededCoinsWithMusicOn()
 		{
 			Menu(0.1f);
-			Assert.Equal("HIGH SCORE - 0", Txt("HighScoreText"));
-			Assert.Equal("25", Txt("TotalCoinsText"));
+			Assert.Equal("HIGH SCORE - 0", Game.Text("HighScoreText"));
+			Assert.Equal("25", Game.Text("TotalCoinsText"));
 			Assert.True(Music.isPlaying);
 			Assert.Equal("SoundOn", Game.Find("SoundButton").GetComponent<Image>().overrideSprite.name);
 		}
@@ -44,8 +42,8 @@ namespace Tests
 			Engine.LoadScene("PreLoader");
 			while (Application.loadedLevelName != "CS_StartMenu") Engine.Frame();
 			Game.Seconds(0.1f);
-			Assert.Equal("HIGH SCORE - 42", Txt("HighScoreText"));
-			Assert.Equal("7", Txt("TotalCoinsText"));
+			Assert.Equal("HIGH SCORE - 42", Game.Text("HighScoreText"));
+			Assert.Equal("7", Game.Text("TotalCoinsText"));
 			Assert.False(Music.isPlaying);
 			Assert.Equal("SoundOff", Game.Find("SoundButton").GetComponent<Image>().overrideSprite.name);
 		}
@@ -69,23 +67,23 @@ namespace Tests
 		{
 			Menu();
 			Send("ShowSettingsPage");
-			Assert.True(Active("SettingsCanvas"));
-			Assert.False(Active("MainMenuCanvas"));
+			Assert.True(Game.Active("SettingsCanvas"));
+			Assert.False(Game.Active("MainMenuCanvas"));
 			Send("toggleLeaderBoardCanvas");
 			Do("key Escape");
-			Assert.False(Active("LeaderBoardCanvas"));
-			Assert.True(Active("SettingsCanvas"));
+			Assert.False(Game.Active("LeaderBoardCanvas"));
+			Assert.True(Game.Active("SettingsCanvas"));
 			Do("key Escape");
-			Assert.False(Active("SettingsCanvas"));
-			Assert.True(Active("MainMenuCanvas"));
+			Assert.False(Game.Active("SettingsCanvas"));
+			Assert.True(Game.Active("MainMenuCanvas"));
 
 			Send("OnPlayClick");
 			Game.Seconds(1f);
 			Do("key Escape");
 			Game.Seconds(0.5f);
-			Assert.False(Active("CharacterCanvas"));
+			Assert.False(Game.Active("CharacterCanvas"));
 			Assert.False(Game.Find("StartMenuController").GetComponent<CharacterController>().enabled);
-			Assert.True(Active("Main Camera"));
+			Assert.True(Game.Active("Main Camera"));
 
 			Animator panel = Game.Find("RightPanel").GetComponent<Animator>();
 			Animator rotation = Game.Find("RotationButton").GetComponent<Animator>();
@@ -95,9 +93,9 @@ namespace Tests
 			Assert.False(rotation.GetBool("isButtonClock"));
 
 			Do("key Escape");
-			Assert.True(Active("ExitCanvas"));
+			Assert.True(Game.Active("ExitCanvas"));
 			Do("key Escape");
-			Assert.False(Active("ExitCanvas"));
+			Assert.False(Game.Active("ExitCanvas"));
 			Do("key Escape");
 			Send("ExitApplication");
 			Assert.True(Engine.QuitRequested);
@@ -114,12 +112,12 @@ namespace Tests
 			Assert.Equal(new[] { "English", "German" }, rows.Select(r => r.transform.Find("LanguageName").GetComponent<Text>().text));
 			Assert.Equal("LanguageRowSelected", rows[0].GetComponent<Image>().sprite.name);
 			Assert.Null(rows[1].GetComponent<Image>().sprite);
-			Assert.Equal("Settings", Txt("SettingHeading"));
+			Assert.Equal("Settings", Game.Text("SettingHeading"));
 
 			Do("press Button 2");
 			Assert.Equal("German", PlayerPrefs.GetString("CurrentLanguage"));
-			Assert.Equal("Einstellungen", Txt("SettingHeading"));
-			Assert.Equal("HIGHSCORE - 0", Txt("HighScoreText"));
+			Assert.Equal("Einstellungen", Game.Text("SettingHeading"));
+			Assert.Equal("HIGHSCORE - 0", Game.Text("HighScoreText"));
 			Assert.Equal("LanguageRow", rows[0].GetComponent<Image>().sprite.name);
 			Assert.Equal("LanguageRowSelected", rows[1].GetComponent<Image>().sprite.name);
 
@@ -150,8 +148,8 @@ namespace Tests
 			Menu();
 			Send("OnPlayClick");
 			Game.Seconds(1f);
-			Assert.Equal("Penguin", Txt("CharacterNameText"));
-			Assert.False(Active("BuyButton"));
+			Assert.Equal("Penguin", Game.Text("CharacterNameText"));
+			Assert.False(Game.Active("BuyButton"));
 			Assert.True(Game.Find("CharacterPlayButton").GetComponent<Button>().interactable);
 			CharacterController cc = Game.Find("StartMenuController").GetComponent<CharacterController>();
 			Assert.Same(cc.deactivatedSpriteList[0].texture, Game.Find("Baby Seal").GetComponent<Renderer>().material.mainTexture);
@@ -159,9 +157,9 @@ namespace Tests
 
 			Host.Program.Drag("CharacterScroll", -Host.StartMenuScene.SlotSpacing, 0f);
 			Game.Seconds(1f);
-			Assert.Equal("Baby Seal", Txt("CharacterNameText"));
-			Assert.Equal("Special Ability - Swim on Water", Txt("SpecialPowerText"));
-			Assert.True(Active("BuyButton"));
+			Assert.Equal("Baby Seal", Game.Text("CharacterNameText"));
+			Assert.Equal("Special Ability - Swim on Water", Game.Text("SpecialPowerText"));
+			Assert.True(Game.Active("BuyButton"));
 			Assert.Equal("Tap to get it (€ 1.79)", Game.Find("BuyButton").GetComponentInChildren<Text>().text);
 			Assert.False(Game.Find("CharacterPlayButton").GetComponent<Button>().interactable);
 			Host.Program.Tap(new Vector2(Screen.width / 2f, Screen.height / 2f));
@@ -192,13 +190,13 @@ namespace Tests
 
 			Host.Program.Send("FloodLight", "setAeroplaneStatus");
 			Game.Seconds(1f);
-			Assert.True(Active("RedLight") || Active("BlueLight"));
+			Assert.True(Game.Active("RedLight") || Game.Active("BlueLight"));
 			Assert.True(Game.Find("AirStrip").GetComponent<AudioSource>().isPlaying);
 			Game.Seconds(3f);
-			Assert.False(Active("RedLight") || Active("BlueLight"));
+			Assert.False(Game.Active("RedLight") || Game.Active("BlueLight"));
 			Assert.False(Game.Find("AirStrip").GetComponent<AudioSource>().isPlaying);
 			Game.Seconds(4f);
-			Assert.False(Active("BlinkLight"));
+			Assert.False(Game.Active("BlinkLight"));
 			// The other characters come out after 5 to 15 s and take longer than that to cross.
 			GameObject seal = Game.Find("Adult seal");
 			for (int i = 0; i < 360 && !seal.activeSelf; i++) Engine.Frame();

@@ -22,9 +22,7 @@ namespace Tests
 			return Game.Find("Wheel").GetComponent<RotatingWheel>();
 		}
 
-		static string Text(string name) { return Game.Find(name).GetComponent<Text>().text; }
 
-		static bool Active(string name) { return Game.Find(name).activeInHierarchy; }
 
 		static List<string> Panels()
 		{
@@ -53,27 +51,27 @@ namespace Tests
 		public void J22_SpinWinsTheCharacterUnderThePointer_ThenPlaysWithIt()
 		{
 			Enter(12, "German");
-			Assert.Equal("12", Text("CoinCounter"));
-			Assert.Equal("5", Text("SpinCost"));
+			Assert.Equal("12", Game.Text("CoinCounter"));
+			Assert.Equal("5", Game.Text("SpinCost"));
 			Game.Find("Wheel").SendMessage("RotateTheWheel");
 			Assert.Equal(7, PlayerPrefs.GetInt("Coins"));
-			Assert.Equal("7", Text("CoinCounter"));
+			Assert.Equal("7", Game.Text("CoinCounter"));
 			Game.Seconds(1f);
-			Assert.Equal("Tippen zum Anhalten", Text("TapToStopText"));
+			Assert.Equal("Tippen zum Anhalten", Game.Text("TapToStopText"));
 			Assert.True(Game.Find("Main Camera").GetComponent<AudioSource>().isPlaying);
 			Assert.False(Game.Find("SpinButton").GetComponent<Button>().interactable);
 			Input.SetTouch(Vector2.zero, TouchPhase.Began);
 			Game.Seconds(9f);
-			Assert.False(Active("WinCanvas"));
+			Assert.False(Game.Active("WinCanvas"));
 			Game.Seconds(3f);
 
 			string won = UnderPointer();
-			Assert.True(Active("WinCanvas"));
+			Assert.True(Game.Active("WinCanvas"));
 			Assert.Equal(won, Game.Find("CharacterImage").GetComponent<Image>().sprite.name);
 			Assert.Equal(won, PlayerPrefs.GetString("CurrentCharacterName"));
 			Assert.Equal("Y", new SQLQuery().returnCharacterDetail(won).getIsCharacterActive());
-			Assert.Equal("Mumie", Text("CharacterName"));
-			Assert.False(Active("TapToStopText"));
+			Assert.Equal("Mumie", Game.Text("CharacterName"));
+			Assert.False(Game.Active("TapToStopText"));
 			Assert.False(Game.Find("Main Camera").GetComponent<AudioSource>().isPlaying);
 			Assert.True(Game.Find("SpinButton").GetComponent<Button>().interactable);
 
@@ -114,28 +112,28 @@ namespace Tests
 		{
 			Enter(3);
 			Game.Find("Wheel").SendMessage("RotateTheWheel");
-			Assert.True(Active("VideoPanel"));
-			Assert.False(Active("PromptCanvas"));
+			Assert.True(Game.Active("VideoPanel"));
+			Assert.False(Game.Active("PromptCanvas"));
 			Assert.Equal(3, PlayerPrefs.GetInt("Coins"));
 			Game.Find("WatchVideoButton").GetComponent<Button>().onClick.Invoke();
 			Game.Seconds(0.1f);
 			Assert.Equal(13, PlayerPrefs.GetInt("Coins"));
-			Assert.Equal("13", Text("CoinCounter"));
-			Assert.Equal("Congratulations! You won 10 Coins", Text("TenCoinWonText"));
-			Assert.False(Active("VideoPanel"));
+			Assert.Equal("13", Game.Text("CoinCounter"));
+			Assert.Equal("Congratulations! You won 10 Coins", Game.Text("TenCoinWonText"));
+			Assert.False(Game.Active("VideoPanel"));
 
 			PlayerPrefs.SetInt("Coins", 4);
 			Game.Find("Wheel").SendMessage("RotateTheWheel");
-			Assert.False(Active("VideoPanel"));
-			Assert.True(Active("PromptCanvas"));
-			Assert.Equal("Not enough coins", Text("NotEnoughCoinText"));
+			Assert.False(Game.Active("VideoPanel"));
+			Assert.True(Game.Active("PromptCanvas"));
+			Assert.Equal("Not enough coins", Game.Text("NotEnoughCoinText"));
 			Game.Find("PromptOkButton").GetComponent<Button>().onClick.Invoke();
 			Game.Seconds(0.5f);
-			Assert.False(Active("PromptCanvas"));
+			Assert.False(Game.Active("PromptCanvas"));
 
 			PlayerPrefs.SetString("nextVideoShowingDate", System.DateTime.Now.AddMinutes(-1).ToString());
 			Game.Find("Wheel").SendMessage("RotateTheWheel");
-			Assert.True(Active("VideoPanel"));
+			Assert.True(Game.Active("VideoPanel"));
 			Assert.Equal(4, PlayerPrefs.GetInt("Coins"));
 		}
 
@@ -151,7 +149,7 @@ namespace Tests
 
 			Game.Find("SpinAgainButton").GetComponent<Button>().onClick.Invoke();
 			Game.Seconds(0.5f);
-			Assert.False(Active("WinCanvas"));
+			Assert.False(Game.Active("WinCanvas"));
 			Assert.NotEqual(before, Panels());
 			Assert.Equal(8, Panels().Distinct().Count());
 			Assert.Equal(wheel.spriteList.Count - 8, wheel.constantSpriteList.Count);
