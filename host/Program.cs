@@ -92,7 +92,7 @@ namespace Host
 			Vector2 start = new Vector2(Screen.width / 2f, Screen.height / 2f);
 			Vector2 d = direction == "up" ? Vector2.up : direction == "down" ? Vector2.down : direction == "left" ? Vector2.left : Vector2.right;
 			Input.SetTouch(start, TouchPhase.Began); Engine.Frame(Frame);
-			Input.SetTouch(start + d * 200f, TouchPhase.Ended, d * 200f); Engine.Frame(Frame);
+			Input.SetTouch(start + d * 200f, TouchPhase.Ended); Engine.Frame(Frame);
 		}
 
 		// The user drags a scroll view's content by (dx, dy) world units, over ten frames.

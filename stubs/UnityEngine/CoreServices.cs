@@ -47,7 +47,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return button == 0 && s_MouseUp; }
 
 		// Set by the host or a test for the next frame; cleared when that frame ends.
-		public static void SetTouch(Vector2 position, TouchPhase phase, Vector2 delta = default(Vector2))
+		public static void SetTouch(Vector2 position, TouchPhase phase)
 		{
 			s_Touches.Clear();
 			s_Touches.Add(new Touch { position = position, phase = phase });

@@ -18,22 +18,9 @@ namespace UnityEngine {
 		public TouchPhase phase { get; set; }
 	}
 
-	// Unity's key codes (only the ones a player of this game can press).
+	// Unity's key codes: the back key the game reads.
 	public enum KeyCode {
-		None = 0,
-		Backspace = 8,
-		Tab = 9,
-		Return = 13,
-		Escape = 27,
-		Space = 32,
-		UpArrow = 273,
-		DownArrow = 274,
-		RightArrow = 275,
-		LeftArrow = 276,
-		Menu = 319,
-		Mouse0 = 323,
-		Mouse1 = 324,
-		Mouse2 = 325
+		Escape = 27
 	}
 
 	public enum ScreenOrientation {
