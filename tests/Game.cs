@@ -17,6 +17,7 @@ namespace Tests
 			Engine.Reset();
 			Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 			PlayerPrefs.Reload();
+			UnityEngine.Random.InitState(0);
 			Host.Scenes.RegisterAll();
 			if (scene != null) Engine.LoadScene(scene);
 		}

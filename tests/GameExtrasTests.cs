@@ -81,24 +81,26 @@ namespace Tests
 		static Transform Mini(int i) { return Game.Find("MiniBanner" + i).transform; }
 		static Image MiniImage(int i) { return Mini(i).Find("Button").GetComponent<Image>(); }
 
-		// The banners as a game over shows them (each from a fresh scene's state), until a random
-		// branch gives the wanted sprite.
-		static void BannerUntil(int i, string sprite)
+		// The banners as a game over shows them (each from a fresh scene's state), the engine's random
+		// numbers seeded so that the draws take the same branches on every run.
+		static void ShowBanner(int seed)
 		{
-			for (int n = 0; n < 60; n++)
+			foreach (Transform m in Game.Find("MiniBannerHolder").transform)
 			{
-				foreach (Transform m in Game.Find("MiniBannerHolder").transform)
-				{
-					m.gameObject.SetActive(true);
-					m.Find("Button").gameObject.SetActive(true);
-					m.Find("Text").gameObject.SetActive(false);
-				}
-				Gc.SendMessage("showBanner");
-				if (Mini(i).gameObject.activeSelf && MiniImage(i).sprite.name == sprite) return;
+				m.gameObject.SetActive(true);
+				m.Find("Button").gameObject.SetActive(true);
+				m.Find("Text").gameObject.SetActive(false);
 			}
-			Assert.Fail("no " + sprite + " banner");
+			UnityEngine.Random.InitState(seed);
+			Gc.SendMessage("showBanner");
 		}
 
+		static void Banner(int i, string sprite, int seed)
+		{
+			ShowBanner(seed);
+			Assert.True(Mini(i).gameObject.activeSelf);
+			Assert.Equal(sprite, MiniImage(i).sprite.name);
+		}
 
 		static void ClickMini(int i) { Mini(i).Find("Button").GetComponent<Button>().onClick.Invoke(); Game.Seconds(0.1f); }
 
@@ -328,7 +330,7 @@ namespace Tests
 			Hit(player);
 			Game.Seconds(2.5f);
 			Assert.True(Game.Active("BannerPanel"));
-			for (int n = 0; n < 60 && !Game.Active("CharacterBanner"); n++) Gc.SendMessage("showBanner");
+			ShowBanner(2);
 			Assert.True(Game.Active("CharacterBanner"));
 			Assert.Equal("Try one of them for one life", Game.Text("TryAnyOnceText"));
 			string shown = Btn("Button2").image.overrideSprite.name;
@@ -338,7 +340,9 @@ namespace Tests
 			Assert.Equal(shown, PlayerPrefs.GetString("CharacterForOneLife"));
 			Assert.Equal("CS_Game", Application.loadedLevelName);
 			player = Play(shown);
-			for (int n = 0; n < 3 && !Game.Active("GameOverCanvas"); n++) { Hit(player); Game.Seconds(2.5f); }
+			// The engine's seed offers Eskimo, whose first hit is free.
+			Assert.Equal("Eskimo", shown);
+			for (int n = 0; n < 2; n++) { Hit(player); Game.Seconds(2.5f); }
 			Assert.True(Game.Active("BuyCharacterBanner"));
 			Assert.False(Game.Active("MiniBannerHolder"));
 			Assert.Equal("DEFAULT", PlayerPrefs.GetString("CharacterForOneLife"));
@@ -368,11 +372,11 @@ namespace Tests
 		public void J19_MiniBannersByCoinsGiftsHopsRateAndFacebook()
 		{
 			Boot("Penguin", ("Coins", 50));
-			BannerUntil(1, "WheelOfFortune");
+			Banner(1, "WheelOfFortune", 0);
 			Assert.Equal("New character", Mini(1).Find("Button/Text").GetComponent<Text>().text);
 
 			PlayerPrefs.SetInt("Coins", 32);
-			for (int n = 0; n < 60 && !Mini(1).Find("Text").gameObject.activeSelf; n++) Gc.SendMessage("showBanner");
+			ShowBanner(4);
 			Assert.Equal("18", Mini(1).Find("Text").GetComponent<Text>().text);
 			Assert.Equal("coins to go", Game.Text("TextCoinsToGo"));
 			Reload("Penguin");
@@ -393,7 +397,7 @@ namespace Tests
 			Game.Seconds(1f);
 			Assert.InRange(PlayerPrefs.GetInt("Coins"), 32 + 5, 32 + 39);
 
-			BannerUntil(3, "RateUs");
+			Banner(3, "RateUs", 0);
 			ClickMini(3);
 			Assert.Equal(1, PlayerPrefs.GetInt("rateus"));
 			Assert.True(Game.Logged("Application.OpenURL https://play.google.com/store/apps/details?id=com.fentabex"));
@@ -406,7 +410,7 @@ namespace Tests
 			Assert.Equal("Challenge friends", Mini(3).Find("Button/Text").GetComponent<Text>().text);
 
 			PlayerPrefs.SetInt("Coins", 50);
-			BannerUntil(1, "WheelOfFortune");
+			Banner(1, "WheelOfFortune", 0);
 			ClickMini(1);
 			Game.Seconds(0.1f);
 			Assert.Equal("SurpriseBox", Application.loadedLevelName);
@@ -416,12 +420,12 @@ namespace Tests
 		[Fact]
 		public void J20_FinishedVideoGivesTenCoinsAndEverySeventhDeathTheInterstitial()
 		{
-			Boot("Penguin", ("Coins", 40), ("ADMOB_TOTAL_DEATH", 7));
+			Boot("Penguin", ("Coins", 40), ("ADMOB_TOTAL_DEATH", 7), ("TOTAL_DEATH", 2), ("NEXT_VIDEO_REST_TIME", DateTime.Now.AddHours(1).ToString()));
 			Game.Seconds(3f);
 			Assert.True(Game.Logged("Fyber: ShowInterstitialAd"));
 			Hit(Play("Penguin"));
 			Game.Seconds(2.5f);
-			BannerUntil(2, "VideoAd");
+			Banner(2, "VideoAd", 1);
 			Assert.Equal("Get bonus coins", Mini(2).Find("Button/Text").GetComponent<Text>().text);
 			ClickMini(2);
 			Assert.True(Game.Logged("Fyber: StartBrandEngage"));
@@ -472,7 +476,7 @@ namespace Tests
 			GameObject player = Play("Penguin");
 			Hit(player);
 			Game.Seconds(2.5f);
-			BannerUntil(3, "Share");
+			Banner(3, "Share", 1);
 			Assert.Equal("Share a snapshot", Mini(3).Find("Button/Text").GetComponent<Text>().text);
 			Mini(3).Find("Button").GetComponent<Button>().onClick.Invoke();
 			Assert.False(Game.Active("GameOverCanvas"));

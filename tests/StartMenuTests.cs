@@ -15,6 +15,8 @@ namespace Tests
 			OnePF.OpenIAB.ResetForTest();
 			Game.Boot("PreLoader");
 			while (Application.loadedLevelName != "CS_StartMenu") Engine.Frame();
+			// The scenery's random delays and the daily prize, the same on every run.
+			Random.InitState(1);
 			Game.Seconds(after);
 		}
 
@@ -197,9 +199,10 @@ namespace Tests
 			Assert.False(Game.Find("AirStrip").GetComponent<AudioSource>().isPlaying);
 			Game.Seconds(4f);
 			Assert.False(Game.Active("BlinkLight"));
-			// The other characters come out after 5 to 15 s and take longer than that to cross.
-			GameObject seal = Game.Find("Adult seal");
-			for (int i = 0; i < 360 && !seal.activeSelf; i++) Engine.Frame();
+			// The other characters come out after 5 to 15 s (the seal at 12.7 s on the menu's seed).
+			GameObject seal = Game.Find("Walker1").GetComponent<OtherCharacterMovement>().character;
+			Assert.False(seal.activeSelf);
+			Game.Seconds(3f);
 			Assert.True(seal.activeSelf);
 
 			Transform camera = Game.Find("Main Camera").transform;
