@@ -255,7 +255,7 @@ namespace Tests
 			Assert.True(tree.transform.localScale.x < 1f);
 			Game.Seconds(2f);
 			Assert.True(tree == null);
-			UnityEngine.Object.Instantiate(Game.Find("LimitLeft"), p, Quaternion.identity);
+			UnityEngine.Object.Instantiate(Gc.GetComponent<RAGameController>().lanes[0].laneObject.Find("LimitLeft").gameObject, p, Quaternion.identity);
 			Program.Swipe("down");
 			Game.Seconds(0.3f);
 			Assert.Equal(p.x + 1f, player.transform.position.x, 3);

@@ -89,6 +89,9 @@ namespace Tests
 			Assert.Equal("CS_Game", Application.loadedLevelName);
 			Assert.True(Game.Active("TapToPlayText"));
 			Play();
+			// The start's side limit sends a hop back, as the lanes' limits do.
+			for (int i = 0; i < 9; i++) Hop("left");
+			Assert.Equal(4.2f, Player().transform.position.z, 3);
 			HitByCar(Player());
 			Game.Seconds(1f);
 			Assert.Equal("High score: 1", Game.Text("HighScoreText"));
@@ -161,6 +164,9 @@ namespace Tests
 			Hop();
 			Assert.False(Game.Active("TutorialCanvas0"));
 			Assert.True(Game.Active("TutorialCanvas1"));
+			for (int i = 0; i < 6; i++) Hop("right");
+			Assert.Equal(-5.8f, Player().transform.position.z, 3);
+			for (int i = 0; i < 5; i++) Hop("left");
 			for (int i = 0; i < 6; i++) Hop();
 			Assert.True(Game.Active("TutorialCanvas1"));
 			Assert.Equal(0, PlayerPrefs.GetInt("Tutorial"));

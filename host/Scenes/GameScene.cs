@@ -373,11 +373,13 @@ namespace Host
 			return b;
 		}
 
-		// Ground tiles along x from x0, wide along z.
+		// Ground tiles along x from x0, wide along z, with the lanes' side limits along its length.
 		static void Ground(string name, Transform parent, float x0, float length)
 		{
 			GameObject g = Obj(name, new Vector3(x0 + length / 2f, -0.05f, 0f), parent, typeof(MeshRenderer));
 			g.transform.localScale = new Vector3(length, 0.1f, 16f);
+			Block("LimitLeft", parent, new Vector3(x0 + length / 2f, 0.5f, 5.2f), new Vector3(length, 1f, 1f), "CancelMove", 0f);
+			Block("LimitRight", parent, new Vector3(x0 + length / 2f, 0.5f, -6.8f), new Vector3(length, 1f, 1f), "CancelMove", 0f);
 		}
 
 		// A lane one tile wide, with limits at both sides that no ability passes. Its RALane removes
