@@ -176,8 +176,14 @@ namespace Tests
 			Assert.False(Game.Active("TutorialCanvas1"));
 			Assert.Equal(1, PlayerPrefs.GetInt("Tutorial"));
 
-			// The power-up pages: opened from the game, turned by their arrows, closed.
+			// The power-up pages: opened from the game (time and swipes stop), turned by their arrows, closed.
+			RASwipe swipe = Game.Find("CameraOrbit").GetComponent<RASwipe>();
+			float x = Player().transform.position.x;
 			Program.Press("PowerUpInfoButton");
+			Hop();
+			Assert.Equal(0f, Time.timeScale);
+			Assert.False(swipe.enabled);
+			Assert.Equal(x, Player().transform.position.x);
 			Program.Press("NextButton1");
 			Assert.Equal(-763.5f, Game.Find("ScrollPanel").transform.localPosition.x);
 			Program.Press("NextButton2");
@@ -186,6 +192,8 @@ namespace Tests
 			Assert.True(Game.Active("Arrow2"));
 			Program.Press("CloseButton");
 			Assert.False(Game.Active("PowerUpTutorialCanvas"));
+			Assert.Equal(1f, Time.timeScale);
+			Assert.True(swipe.enabled);
 
 			// Later runs start on the normal section.
 			HitByCar(Player());

@@ -145,7 +145,7 @@ namespace Host
 
 			// Power-up tutorial pages (freeze, ice shield, ten hops) opened from the game canvas.
 			GameObject puTutorial = Inactive(Canvas("PowerUpTutorialCanvas").gameObject);
-			Button("PowerUpInfoButton", gameCanvas).onClick.AddListener(() => puTutorial.SetActive(true));
+			Button("PowerUpInfoButton", gameCanvas, gc, "openPowerUpTutorial");
 			GameObject scroll = Obj("ScrollPanel", new Vector3(-253f, 0f, 0f), puTutorial.transform);
 			Text freezeText = Text("FreezeText", Obj("Page1", scroll.transform).transform);
 			Text shieldText = Text("IceShieldText", Obj("Page2", scroll.transform).transform);

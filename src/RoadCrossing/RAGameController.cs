@@ -941,6 +941,12 @@ namespace RoadCrossing
             arrowObject3.SetActive(false);
         }
 
+        void openPowerUpTutorial() {
+            PowerUpTutorialCanvas.SetActive(true);
+            Time.timeScale = 0;
+            swipeScript.enabled = false;
+        }
+
         void closePowerUpTurorial() {
             // The power-up tutorial assumes time was stopped while it was shown. Closing it
             // restores time and swipe input at once.
