@@ -317,6 +317,13 @@ namespace Tests
 			Program.Swipe("up");
 			Game.Seconds(0.3f);
 			Assert.Equal(x + 1f, player.transform.position.x, 3);
+
+			// A player the flying object has taken is gone: no rewind at that game over.
+			Reload("Penguin");
+			Send("showCharacterTutorial");
+			Game.Seconds(12f);
+			Assert.True(Game.Active("GameOverCanvas") && Game.Find("Penguin(Clone)") == null);
+			Assert.False(Game.Active("RewindButton"));
 			Assert.True(Game.NoErrors());
 		}
 

@@ -535,6 +535,10 @@ namespace RoadCrossing
             if(playerScript!= null){
                 playerScript.cancelCheckPosition();
             }
+            // A player the flying object has taken is gone, so there is nothing to rewind.
+            if(currentPlayerObject == null){
+                PowerUp.Instance.rewindButton.SetActive(false);
+            }
             isGameOver = true;
             
 
