@@ -398,7 +398,15 @@ namespace Tests
 			Assert.True(DateTime.Parse(PlayerPrefs.GetString("LastHop")) > DateTime.Now.AddHours(23));
 			Program.Press("SurpriseButton");
 			Game.Seconds(1f);
-			Assert.InRange(PlayerPrefs.GetInt("Coins"), 32 + 5, 32 + 39);
+			int won = PlayerPrefs.GetInt("Coins") - 32;
+			Assert.InRange(won, 5, 39);
+			GameObject prize = Game.Find("SurpriseButton").transform.Find("Text").gameObject;
+			Assert.True(prize.activeInHierarchy);
+			Assert.Equal("Congratulations! You won " + won, prize.GetComponent<Text>().text);
+			// The next tap closes the box and pays nothing more.
+			Program.Press("SurpriseButton");
+			Assert.False(Game.Active("DailyLoginCanvas"));
+			Assert.Equal(32 + won, PlayerPrefs.GetInt("Coins"));
 
 			BannerUntil(3, "RateUs");
 			ClickMini(3);

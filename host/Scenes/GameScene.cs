@@ -128,9 +128,9 @@ namespace Host
 			GameObject daily = Inactive(Canvas("DailyLoginCanvas").gameObject);
 			Button surprise = Button("SurpriseButton", daily.transform, gc, "onSurpriseBoxClicked");
 			Animation(surprise.gameObject, AnimClip("ButtonShake", 0.4f));
-			Inactive(Text("Text", surprise.transform).gameObject);
-			GameObject toDisplay = Text("TextToDisplay", daily.transform).gameObject;
-			GameObject particles = Inactive(Obj("ParticleEffect", daily.transform));
+			// The prize: shown by the blast, it marks the gift as given.
+			GameObject particles = Inactive(Text("Text", surprise.transform).gameObject);
+			GameObject toDisplay = Text("TextToDisplay", daily.transform, "Tap the box to open it").gameObject;
 			Obj("Particle System Yellow", particles.transform, typeof(ParticleSystem));
 			Obj("Particle System Red", particles.transform, typeof(ParticleSystem));
 
