@@ -443,6 +443,7 @@ namespace Tests
 			Assert.Equal(50, PlayerPrefs.GetInt("Coins"));
 			Assert.Equal(1, PlayerPrefs.GetInt("TOTAL_VIDEO_SHOWN"));
 			Assert.True(Game.Active("CongratsCanvas"));
+			Assert.Equal("Congratulations! You won 10 Coins", Game.Text("CongratsText"));
 			Assert.False(Game.Active("MiniBannerHolder"));
 			// Another finished video while the congratulations show earns nothing.
 			Gc.SendMessage("showVideo");

@@ -98,7 +98,7 @@ namespace Host
 			Button("RestartButton", overCanvas).onClick.AddListener(loader.RestartLevel);
 			Button("MenuButton", overCanvas).onClick.AddListener(loader.LoadMainMenu);
 			Button("CharacterButton", overCanvas, gc, "goToCharacterSelectionPage");
-			Text surpriseText = Text("SurpriseBoxText", Button("SurpriseBoxButton", overCanvas, gc, "ReturnToCharacterSelect").transform);
+			Button("SurpriseBoxButton", overCanvas, gc, "ReturnToCharacterSelect");
 			GameObject rewind = Button("RewindButton", overCanvas, gc, "rewindTime").gameObject;
 			GameObject bannerPanel = Obj("BannerPanel", overCanvas);
 			GameObject mini = Obj("MiniBannerHolder", bannerPanel.transform);
@@ -122,7 +122,7 @@ namespace Host
 			Text lockCost = Text("LockedCharacterCost", buyBanner.transform);
 
 			GameObject congrats = Inactive(Canvas("CongratsCanvas").gameObject);
-			Text("CongratsText", congrats.transform, "+10");
+			Text congratsText = Text("CongratsText", congrats.transform);
 			Button("CollectButton", congrats.transform, gc, "toggleCongratsCanvas");
 
 			GameObject daily = Inactive(Canvas("DailyLoginCanvas").gameObject);
@@ -257,7 +257,7 @@ namespace Host
 			game.TutorialFreezeText = freezeText;
 			game.TutorialShieldText = shieldText;
 			game.TutorialTenHopsText = tenHopsText;
-			game.SurpriseBoxText = surpriseText;
+			game.SurpriseBoxText = congratsText;
 
 			swipe.functionTarget = gc.transform;
 			swipe.functionName = "MovePlayer";
