@@ -257,7 +257,7 @@ namespace Tests
 			Assert.True(tree.transform.localScale.x < 1f);
 			Game.Seconds(2f);
 			Assert.True(tree == null);
-			UnityEngine.Object.Instantiate(Game.Find("LimitLeft"), p, Quaternion.identity);
+			UnityEngine.Object.Instantiate(Gc.GetComponent<RAGameController>().lanes[0].laneObject.Find("LimitLeft").gameObject, p, Quaternion.identity);
 			Program.Swipe("down");
 			Game.Seconds(0.3f);
 			Assert.Equal(p.x + 1f, player.transform.position.x, 3);
@@ -319,6 +319,13 @@ namespace Tests
 			Program.Swipe("up");
 			Game.Seconds(0.3f);
 			Assert.Equal(x + 1f, player.transform.position.x, 3);
+
+			// A player the flying object has taken is gone: no rewind at that game over.
+			Reload("Penguin");
+			Send("showCharacterTutorial");
+			Game.Seconds(12f);
+			Assert.True(Game.Active("GameOverCanvas") && Game.Find("Penguin(Clone)") == null);
+			Assert.False(Game.Active("RewindButton"));
 			Assert.True(Game.NoErrors());
 		}
 
@@ -395,7 +402,15 @@ namespace Tests
 			Assert.True(DateTime.Parse(PlayerPrefs.GetString("LastHop")) > DateTime.Now.AddHours(23));
 			Program.Press("SurpriseButton");
 			Game.Seconds(1f);
-			Assert.InRange(PlayerPrefs.GetInt("Coins"), 32 + 5, 32 + 39);
+			int won = PlayerPrefs.GetInt("Coins") - 32;
+			Assert.InRange(won, 5, 39);
+			GameObject prize = Game.Find("SurpriseButton").transform.Find("Text").gameObject;
+			Assert.True(prize.activeInHierarchy);
+			Assert.Equal("Congratulations! You won " + won, prize.GetComponent<Text>().text);
+			// The next tap closes the box and pays nothing more.
+			Program.Press("SurpriseButton");
+			Assert.False(Game.Active("DailyLoginCanvas"));
+			Assert.Equal(32 + won, PlayerPrefs.GetInt("Coins"));
 
 			Banner(3, "RateUs", 0);
 			ClickMini(3);
@@ -432,6 +447,7 @@ namespace Tests
 			Assert.Equal(50, PlayerPrefs.GetInt("Coins"));
 			Assert.Equal(1, PlayerPrefs.GetInt("TOTAL_VIDEO_SHOWN"));
 			Assert.True(Game.Active("CongratsCanvas"));
+			Assert.Equal("Congratulations! You won 10 Coins", Game.Text("CongratsText"));
 			Assert.False(Game.Active("MiniBannerHolder"));
 			// Another finished video while the congratulations show earns nothing.
 			Gc.SendMessage("showVideo");

@@ -89,6 +89,9 @@ namespace Tests
 			Assert.Equal("CS_Game", Application.loadedLevelName);
 			Assert.True(Game.Active("TapToPlayText"));
 			Play();
+			// The start's side limit sends a hop back, as the lanes' limits do.
+			for (int i = 0; i < 9; i++) Hop("left");
+			Assert.Equal(4.2f, Player().transform.position.z, 3);
 			HitByCar(Player());
 			Game.Seconds(1f);
 			Assert.Equal("High score: 1", Game.Text("HighScoreText"));
@@ -161,6 +164,9 @@ namespace Tests
 			Hop();
 			Assert.False(Game.Active("TutorialCanvas0"));
 			Assert.True(Game.Active("TutorialCanvas1"));
+			for (int i = 0; i < 6; i++) Hop("right");
+			Assert.Equal(-5.8f, Player().transform.position.z, 3);
+			for (int i = 0; i < 5; i++) Hop("left");
 			for (int i = 0; i < 6; i++) Hop();
 			Assert.True(Game.Active("TutorialCanvas1"));
 			Assert.Equal(0, PlayerPrefs.GetInt("Tutorial"));
@@ -170,8 +176,14 @@ namespace Tests
 			Assert.False(Game.Active("TutorialCanvas1"));
 			Assert.Equal(1, PlayerPrefs.GetInt("Tutorial"));
 
-			// The power-up pages: opened from the game, turned by their arrows, closed.
+			// The power-up pages: opened from the game (time and swipes stop), turned by their arrows, closed.
+			RASwipe swipe = Game.Find("CameraOrbit").GetComponent<RASwipe>();
+			float x = Player().transform.position.x;
 			Program.Press("PowerUpInfoButton");
+			Hop();
+			Assert.Equal(0f, Time.timeScale);
+			Assert.False(swipe.enabled);
+			Assert.Equal(x, Player().transform.position.x);
 			Program.Press("NextButton1");
 			Assert.Equal(-763.5f, Game.Find("ScrollPanel").transform.localPosition.x);
 			Program.Press("NextButton2");
@@ -180,6 +192,8 @@ namespace Tests
 			Assert.True(Game.Active("Arrow2"));
 			Program.Press("CloseButton");
 			Assert.False(Game.Active("PowerUpTutorialCanvas"));
+			Assert.Equal(1f, Time.timeScale);
+			Assert.True(swipe.enabled);
 
 			// Later runs start on the normal section.
 			HitByCar(Player());

@@ -98,7 +98,7 @@ namespace Host
 			Button("RestartButton", overCanvas).onClick.AddListener(loader.RestartLevel);
 			Button("MenuButton", overCanvas).onClick.AddListener(loader.LoadMainMenu);
 			Button("CharacterButton", overCanvas, gc, "goToCharacterSelectionPage");
-			Text surpriseText = Text("SurpriseBoxText", Button("SurpriseBoxButton", overCanvas, gc, "ReturnToCharacterSelect").transform);
+			Button("SurpriseBoxButton", overCanvas, gc, "ReturnToCharacterSelect");
 			GameObject rewind = Button("RewindButton", overCanvas, gc, "rewindTime").gameObject;
 			GameObject bannerPanel = Obj("BannerPanel", overCanvas);
 			GameObject mini = Obj("MiniBannerHolder", bannerPanel.transform);
@@ -122,15 +122,15 @@ namespace Host
 			Text lockCost = Text("LockedCharacterCost", buyBanner.transform);
 
 			GameObject congrats = Inactive(Canvas("CongratsCanvas").gameObject);
-			Text("CongratsText", congrats.transform, "+10");
+			Text congratsText = Text("CongratsText", congrats.transform);
 			Button("CollectButton", congrats.transform, gc, "toggleCongratsCanvas");
 
 			GameObject daily = Inactive(Canvas("DailyLoginCanvas").gameObject);
 			Button surprise = Button("SurpriseButton", daily.transform, gc, "onSurpriseBoxClicked");
 			Animation(surprise.gameObject, AnimClip("ButtonShake", 0.4f));
-			Inactive(Text("Text", surprise.transform).gameObject);
-			GameObject toDisplay = Text("TextToDisplay", daily.transform).gameObject;
-			GameObject particles = Inactive(Obj("ParticleEffect", daily.transform));
+			// The prize: shown by the blast, it marks the gift as given.
+			GameObject particles = Inactive(Text("Text", surprise.transform).gameObject);
+			GameObject toDisplay = Text("TextToDisplay", daily.transform, "Tap the box to open it").gameObject;
 			Obj("Particle System Yellow", particles.transform, typeof(ParticleSystem));
 			Obj("Particle System Red", particles.transform, typeof(ParticleSystem));
 
@@ -145,7 +145,7 @@ namespace Host
 
 			// Power-up tutorial pages (freeze, ice shield, ten hops) opened from the game canvas.
 			GameObject puTutorial = Inactive(Canvas("PowerUpTutorialCanvas").gameObject);
-			Button("PowerUpInfoButton", gameCanvas).onClick.AddListener(() => puTutorial.SetActive(true));
+			Button("PowerUpInfoButton", gameCanvas, gc, "openPowerUpTutorial");
 			GameObject scroll = Obj("ScrollPanel", new Vector3(-253f, 0f, 0f), puTutorial.transform);
 			Text freezeText = Text("FreezeText", Obj("Page1", scroll.transform).transform);
 			Text shieldText = Text("IceShieldText", Obj("Page2", scroll.transform).transform);
@@ -257,7 +257,7 @@ namespace Host
 			game.TutorialFreezeText = freezeText;
 			game.TutorialShieldText = shieldText;
 			game.TutorialTenHopsText = tenHopsText;
-			game.SurpriseBoxText = surpriseText;
+			game.SurpriseBoxText = congratsText;
 
 			swipe.functionTarget = gc.transform;
 			swipe.functionName = "MovePlayer";
@@ -373,11 +373,13 @@ namespace Host
 			return b;
 		}
 
-		// Ground tiles along x from x0, wide along z.
+		// Ground tiles along x from x0, wide along z, with the lanes' side limits along its length.
 		static void Ground(string name, Transform parent, float x0, float length)
 		{
 			GameObject g = Obj(name, new Vector3(x0 + length / 2f, -0.05f, 0f), parent, typeof(MeshRenderer));
 			g.transform.localScale = new Vector3(length, 0.1f, 16f);
+			Block("LimitLeft", parent, new Vector3(x0 + length / 2f, 0.5f, 5.2f), new Vector3(length, 1f, 1f), "CancelMove", 0f);
+			Block("LimitRight", parent, new Vector3(x0 + length / 2f, 0.5f, -6.8f), new Vector3(length, 1f, 1f), "CancelMove", 0f);
 		}
 
 		// A lane one tile wide, with limits at both sides that no ability passes. Its RALane removes

@@ -535,6 +535,10 @@ namespace RoadCrossing
             if(playerScript!= null){
                 playerScript.cancelCheckPosition();
             }
+            // A player the flying object has taken is gone, so there is nothing to rewind.
+            if(currentPlayerObject == null){
+                PowerUp.Instance.rewindButton.SetActive(false);
+            }
             isGameOver = true;
             
 
@@ -939,6 +943,12 @@ namespace RoadCrossing
             arrowObject2.SetActive(true);
             arrowObject1.SetActive(false);
             arrowObject3.SetActive(false);
+        }
+
+        void openPowerUpTutorial() {
+            PowerUpTutorialCanvas.SetActive(true);
+            Time.timeScale = 0;
+            swipeScript.enabled = false;
         }
 
         void closePowerUpTurorial() {
