@@ -50,6 +50,7 @@ public class RADailyLogin : MonoBehaviour {
 
 		nativeObj = new AndroidJavaObject("com.zenvafen.notification.AlarmReceiver");
 		setSoundState ();
+		setReminderButton ();
 
 		// "0" marks a date that has never been stored.
 		string firstStartDate = PlayerPrefs.GetString (FIRST_STARTING_DATE_TIME, "0");

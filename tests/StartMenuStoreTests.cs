@@ -78,10 +78,11 @@ namespace Tests
 			Assert.DoesNotContain(Engine.Logs, l => l.StartsWith("Exception"));
 		}
 
-		static void LaunchWithDates(DateTime first)
+		static void LaunchWithDates(DateTime first, int reminder = 1)
 		{
 			Game.Boot();
 			OpenIAB.ResetForTest();
+			PlayerPrefs.SetInt("ShowReminder", reminder);
 			PlayerPrefs.SetString("firstStartingDateTime", first.ToString());
 			PlayerPrefs.SetString("secondStartingDateTime", first.AddHours(6).ToString());
 			Engine.LoadScene("PreLoader");
@@ -123,8 +124,9 @@ namespace Tests
 			Assert.False(Game.Active("DailyLoginCanvas"));
 			DateTime first = DateTime.Parse(PlayerPrefs.GetString("firstStartingDateTime"));
 			Assert.Equal(first.AddHours(6), DateTime.Parse(PlayerPrefs.GetString("secondStartingDateTime")));
-			LaunchWithDates(DateTime.Now.AddHours(-5));
+			LaunchWithDates(DateTime.Now.AddHours(-5), 0);
 			Assert.False(Game.Active("DailyLoginCanvas"));
+			Assert.Equal("ReminderOff", Game.Find("ReminderButton").GetComponent<Image>().sprite.name);
 		}
 
 		[Fact]
