@@ -64,11 +64,11 @@ public class RADailyLogin : MonoBehaviour {
 			secondStartingDate = firstStartingDate.AddDays (1);
 			storeDateInPlayerPrefs ();
 
-			//If first started in daily login popup
+			//First start: schedules the daily login notification
 			if (nativeObj == null) {
 				nativeObj = new AndroidJavaObject ("com.zenvafen.notification.AlarmReceiver");
-				nativeObj.CallStatic ( "startAlarm",1, string.Empty, "Crossy Slopes Snowy Road","Collect your daily login prize !! ",21600,21600);
 			}
+			nativeObj.CallStatic ( "startAlarm",1, string.Empty, "Crossy Slopes Snowy Road","Collect your daily login prize !! ",21600,21600);
 		} else {
 			startDailyNotification(firstStartDate ,secondStartDate);	
 		}
@@ -88,8 +88,8 @@ public class RADailyLogin : MonoBehaviour {
 
 			if (nativeObj == null) {
 				nativeObj = new AndroidJavaObject ("com.zenvafen.notification.AlarmReceiver");
-				nativeObj.CallStatic ( "startAlarm",1, string.Empty, "Crossy Slopes Snowy Road","Collect your daily login prize !! ",21600,21600);
 			}
+			nativeObj.CallStatic ( "startAlarm",1, string.Empty, "Crossy Slopes Snowy Road","Collect your daily login prize !! ",21600,21600);
 		}
 	}
 
@@ -111,11 +111,11 @@ public class RADailyLogin : MonoBehaviour {
 		secondStartingDate = firstStartingDate.AddDays (1);
 		storeDateInPlayerPrefs ();
 		
-		//If first started in daily login popup
+		//Reminders turned back on: schedules the daily login notification again
 		if (nativeObj == null) {
 			nativeObj = new AndroidJavaObject ("com.zenvafen.notification.AlarmReceiver");
-			nativeObj.CallStatic ( "startAlarm",1, string.Empty, "Crossy Slopes Snowy Road","Collect your daily login prize !! ",21600,21600);
 		}
+		nativeObj.CallStatic ( "startAlarm",1, string.Empty, "Crossy Slopes Snowy Road","Collect your daily login prize !! ",21600,21600);
 	}
 
 	private void stopReminder(){

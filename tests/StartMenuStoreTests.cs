@@ -95,6 +95,7 @@ namespace Tests
 		{
 			LaunchWithDates(DateTime.Now.AddHours(-7));
 			Assert.True(Game.Active("DailyLoginCanvas"));
+			Assert.True(Game.Logged("CallStatic startAlarm(1, "));
 			Assert.True(DateTime.Parse(PlayerPrefs.GetString("secondStartingDateTime")) > DateTime.Now.AddHours(5));
 			Send("onSurpriseBoxClickedInStartMenu");
 			int prize = PlayerPrefs.GetInt("Coins") - 25;
@@ -134,11 +135,14 @@ namespace Tests
 		{
 			Menu();
 			Assert.True(Game.Logged("Android: new com.zenvafen.notification.AlarmReceiver()"));
+			Assert.Single(Engine.Logs, l => l.Contains("CallStatic startAlarm(1, \"\", \"Crossy Slopes Snowy Road\", \"Collect your daily login prize !! \", 21600, 21600)"));
 			Do("pause");
 			Assert.Equal(2, Engine.Logs.Count(l => l.Contains("CallStatic SetPlayerComebackAlarm(1, \"Crossy Slopes Snowy Road\", \"null\", 21600)")));
 			Send("toggleOnOffReminder");
 			Do("pause");
 			Assert.Equal(2, Engine.Logs.Count(l => l.Contains("SetPlayerComebackAlarm")));
+			Send("toggleOnOffReminder");
+			Assert.Equal(2, Engine.Logs.Count(l => l.Contains("CallStatic startAlarm")));
 		}
 
 		[Fact]
