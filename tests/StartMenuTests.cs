@@ -152,8 +152,8 @@ namespace Tests
 			Assert.False(Game.Active("BuyButton"));
 			Assert.True(Game.Find("CharacterPlayButton").GetComponent<Button>().interactable);
 			CharacterController cc = Game.Find("StartMenuController").GetComponent<CharacterController>();
-			Assert.Same(cc.deactivatedSpriteList[0].texture, Game.Find("Baby Seal").GetComponent<Renderer>().material.mainTexture);
-			Assert.Null(Game.Find("Penguin").GetComponent<Renderer>().material.mainTexture);
+			Assert.Same(cc.returnDeactivatedSprite("Baby Seal").texture, Game.Find("Baby Seal").GetComponent<Renderer>().material.mainTexture);
+			Assert.Null(Game.Find("Slot1").transform.GetChild(0).GetComponent<Renderer>().material.mainTexture);
 
 			Host.Program.Drag("CharacterScroll", -Host.StartMenuScene.SlotSpacing, 0f);
 			Game.Seconds(1f);
@@ -165,12 +165,13 @@ namespace Tests
 			Host.Program.Tap(new Vector2(Screen.width / 2f, Screen.height / 2f));
 			Assert.True(Game.Logged("purchaseProduct sku_baby_seal: cancelled"));
 
-			Host.Program.Drag("CharacterScroll", Host.StartMenuScene.SlotSpacing, 0f);
+			Host.Program.Drag("CharacterScroll", -4 * Host.StartMenuScene.SlotSpacing, 0f);
 			Game.Seconds(1f);
+			Assert.Equal("Adult Seal", Game.Text("CharacterNameText"));
 			Send("goToPlayScene");
 			Engine.Frame();
 			Assert.Equal("PreLoader", Application.loadedLevelName);
-			Assert.Equal("Penguin", PlayerPrefs.GetString("CurrentCharacterName"));
+			Assert.Equal("Adult Seal", PlayerPrefs.GetString("CurrentCharacterName"));
 			Game.Seconds(3.5f);
 			Assert.Equal("CS_Game", Application.loadedLevelName);
 		}

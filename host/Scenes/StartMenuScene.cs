@@ -9,8 +9,20 @@ namespace Host
 {
 	public static class StartMenuScene
 	{
-		// The carousel's models, child 0 of each slot, named as UICollision and EnableDisableCreature map them.
-		public static readonly string[] Carousel = { "Penguin", "Baby Seal", "Reindeer", "Small_chest" };
+		// The carousel's models, child 0 of each slot, named as UICollision and EnableDisableCreature map them to the
+		// database's names: the chest and every character but Ninja and Bowler, which EnableDisableCreature maps to
+		// names the database lacks (Turtle Troops, Snow Owl). Sheep comes before Dall Sheep, as
+		// returnDeactivatedSprite takes the first sprite whose name contains the model's.
+		public static readonly string[] Carousel = { "Penguin", "Baby Seal", "Reindeer", "Small_chest", "Fred", "Adult seal",
+			"Arctic Ermine", "Arctic Hare", "Baby", "Boy", "Cariboe", "Cat", "Cowboy", "Cash Cow", "Crab", "Sheep", "Dall Sheep", "Dog",
+			"Duck", "Duckling", "Bart", "Eskimo", "WILMA", "catwoman", "SUPERMAN", "Girl", "Goat", "Grandma", "Grandpa", "HULK", "Horse",
+			"Jumping Jeremy", "Hello Kitty", "captain_america", "Moose", "Peacock", "Pig", "Polar Fox", "BETTY", "Robot", "Santa Claus",
+			"Scarecrow", "Seagull", "Snoopy", "Snow mouse", "Snow Rabbit", "MEGAMINDY", "Batman", "Turkey", "Vampire", "Walrus", "SPIDER",
+			"White Wolf", "WOLVERINE", "Zombie", "Masai Warrior", "Flea", "Big Mama", "Fatty", "Drunk", "HunchBack", "Biker", "Wizard",
+			"Soldier", "Gladiator", "Orc", "Cyclops", "Angel", "Coyote", "Dodo", "Mantis Shrimp", "Mexican", "Seahorse", "Spider",
+			"American Football Player", "Mouse", "Sumo", "Astronaut", "T - Rex", "Fire Dragon", "Judoka", "Knight", "Cross Country Skier",
+			"Ghost", "Medicine Man", "Mole", "Sultan", "Yeti", "Alien", "Indian", "Marilyn Monroe", "Pygmy", "Hero", "Machiavelli",
+			"African Tribe Warrior", "Aboriginal", "Viking", "Farao", "Gangster", "Mummy" };
 		public const float SlotSpacing = 10f;
 
 		static CPanel Panel(GameObject go)
@@ -131,6 +143,9 @@ namespace Host
 			Box(showcase, new Vector3(2f, 2f, 1f), true);
 			UICollision collision = showcase.AddComponent<UICollision>();
 			collision.characterName = lm.CharacterNameText;
+			// The scenery before the carousel: its characters share names with carousel models, and a lookup by name
+			// finds the first.
+			menu.MovementController = Scenery(mainCamera);
 			for (int i = 0; i < Carousel.Length; i++)
 			{
 				GameObject slot = Obj("Slot" + (i + 1), new Vector3(i * SlotSpacing, 0f, 0f), scroll.transform);
@@ -160,7 +175,7 @@ namespace Host
 			menu.TotalCoinsText = coins;
 
 			cc.buyButton = buy;
-			cc.deactivatedSpriteList = List("Baby Seal_deactiveted", "Reindeer_deactiveted");
+			cc.deactivatedSpriteList = List(System.Array.ConvertAll(Carousel, n => n + "_deactiveted"));
 			cc.playButton = play;
 			cc.shareButton = share;
 			cc.specialAbilityText = lm.SpecialPowerText.gameObject;
@@ -187,7 +202,6 @@ namespace Host
 			daily.reminderButton = reminder.gameObject;
 			daily.reminderBtnSprite = List("ReminderOn", "ReminderOff");
 
-			menu.MovementController = Scenery(mainCamera);
 			FriendsPanel.Build(canvas);
 		}
 
