@@ -70,7 +70,7 @@ namespace Tests
 			Assert.Equal(won, Game.Find("CharacterImage").GetComponent<Image>().sprite.name);
 			Assert.Equal(won, PlayerPrefs.GetString("CurrentCharacterName"));
 			Assert.Equal("Y", new SQLQuery().returnCharacterDetail(won).getIsCharacterActive());
-			Assert.Equal("Mumie", Game.Text("CharacterName"));
+			Assert.Equal("Engel", Game.Text("CharacterName"));
 			Assert.False(Game.Active("TapToStopText"));
 			Assert.False(Game.Find("Main Camera").GetComponent<AudioSource>().isPlaying);
 			Assert.True(Game.Find("SpinButton").GetComponent<Button>().interactable);
@@ -141,6 +141,10 @@ namespace Tests
 		public void AfterAWin_DismissRefillsThePanels_AndBackRestoresTheCharacter()
 		{
 			RotatingWheel wheel = Enter(5);
+			// The win page names each wheel character as itself: not "None", nor another character of the database.
+			IEnumerable<string> keys = new SQLQuery().returnCharacterList().Keys;
+			LocalizationManagerInSurpriseBox texts = wheel.GetComponent<LocalizationManagerInSurpriseBox>();
+			Assert.All(wheel.spriteList, s => Assert.DoesNotContain(texts.getCharacterName(s.name), keys.Where(k => k != s.name).Append("None")));
 			List<string> before = Panels();
 			Spin();
 			string won = UnderPointer();

@@ -9,11 +9,12 @@ namespace Host
 {
 	public static class SurpriseBoxScene
 	{
-		// The wheel's sprite list: the characters of the database priced 89, 179 or 269 (the prices it can give).
-		public const string WheelCharacters = "Adam|Arctic Hare|Baby|Baby Seal|Boy|Cariboe|Cat|Cowboy|Cash Cow|Crab|Dall Sheep|Dog|Duck|"
-			+ "Duckling|Dude|Eskimo|Eva|Female Hero|Flying Superhero|Girl|Goat|Grandma|Grandpa|Green George|Horse|Jumping Jeremy|"
-			+ "Kitty the Cat|Male Hero|Peacock|Pig|Pretty Betty|Reindeer|Robot|Santa Claus|Scarecrow|Sheep|Snoopy Dog|Snow Mouse|"
-			+ "Supergirl|Superhero|Turkey|Vampire|Walrus|Web superhero|Wolfman|Zombie|Masai Warrior|Big Mama|Fatty|Drunk|HunchBack|"
+		// The wheel's sprite list: the characters of the database priced 89, 179 or 269 (the prices it can give) that
+		// LocalizationManagerInSurpriseBox names as themselves.
+		public const string WheelCharacters = "Arctic Hare|Baby|Baby Seal|Boy|Cariboe|Cat|Cowboy|Cash Cow|Crab|Dall Sheep|Dog|Duck|"
+			+ "Duckling|Eskimo|Girl|Goat|Grandma|Grandpa|Horse|Jumping Jeremy|"
+			+ "Peacock|Pig|Reindeer|Robot|Santa Claus|Scarecrow|Sheep|"
+			+ "Turkey|Vampire|Walrus|Zombie|Masai Warrior|Big Mama|Fatty|Drunk|HunchBack|"
 			+ "Biker|Wizard|Soldier|Gladiator|Orc|Cyclops|Angel|Coyote|Dodo|Mantis Shrimp|Mexican|Seahorse|Spider|"
 			+ "American Football Player|Mouse|Sumo|Astronaut|T - Rex|Fire Dragon|Judoka|Knight|Cross Country Skier|Ghost|"
 			+ "Medicine Man|Mole|Sultan|Yeti|Alien|Indian|Machiavelli|Viking|Farao|Gangster|Mummy";
