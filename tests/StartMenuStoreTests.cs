@@ -78,10 +78,11 @@ namespace Tests
 			Assert.DoesNotContain(Engine.Logs, l => l.StartsWith("Exception"));
 		}
 
-		static void LaunchWithDates(DateTime first)
+		static void LaunchWithDates(DateTime first, int reminder = 1)
 		{
 			Game.Boot();
 			OpenIAB.ResetForTest();
+			PlayerPrefs.SetInt("ShowReminder", reminder);
 			PlayerPrefs.SetString("firstStartingDateTime", first.ToString());
 			PlayerPrefs.SetString("secondStartingDateTime", first.AddHours(6).ToString());
 			Engine.LoadScene("PreLoader");
@@ -94,6 +95,7 @@ namespace Tests
 		{
 			LaunchWithDates(DateTime.Now.AddHours(-7));
 			Assert.True(Game.Active("DailyLoginCanvas"));
+			Assert.True(Game.Logged("CallStatic startAlarm(1, "));
 			Assert.True(DateTime.Parse(PlayerPrefs.GetString("secondStartingDateTime")) > DateTime.Now.AddHours(5));
 			Send("onSurpriseBoxClickedInStartMenu");
 			int prize = PlayerPrefs.GetInt("Coins") - 25;
@@ -123,8 +125,9 @@ namespace Tests
 			Assert.False(Game.Active("DailyLoginCanvas"));
 			DateTime first = DateTime.Parse(PlayerPrefs.GetString("firstStartingDateTime"));
 			Assert.Equal(first.AddHours(6), DateTime.Parse(PlayerPrefs.GetString("secondStartingDateTime")));
-			LaunchWithDates(DateTime.Now.AddHours(-5));
+			LaunchWithDates(DateTime.Now.AddHours(-5), 0);
 			Assert.False(Game.Active("DailyLoginCanvas"));
+			Assert.Equal("ReminderOff", Game.Find("ReminderButton").GetComponent<Image>().sprite.name);
 		}
 
 		[Fact]
@@ -132,11 +135,14 @@ namespace Tests
 		{
 			Menu();
 			Assert.True(Game.Logged("Android: new com.zenvafen.notification.AlarmReceiver()"));
+			Assert.Single(Engine.Logs, l => l.Contains("CallStatic startAlarm(1, \"\", \"Crossy Slopes Snowy Road\", \"Collect your daily login prize !! \", 21600, 21600)"));
 			Do("pause");
 			Assert.Equal(2, Engine.Logs.Count(l => l.Contains("CallStatic SetPlayerComebackAlarm(1, \"Crossy Slopes Snowy Road\", \"null\", 21600)")));
 			Send("toggleOnOffReminder");
 			Do("pause");
 			Assert.Equal(2, Engine.Logs.Count(l => l.Contains("SetPlayerComebackAlarm")));
+			Send("toggleOnOffReminder");
+			Assert.Equal(2, Engine.Logs.Count(l => l.Contains("CallStatic startAlarm")));
 		}
 
 		[Fact]
