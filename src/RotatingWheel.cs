@@ -92,7 +92,7 @@ public class RotatingWheel : MonoBehaviour {
 
 	void Update () {
 		//startDeclerating triggers after touching the screen once the wheel is spinning
-		if ((Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Began) || (Input.GetMouseButtonUp(0) && isRotating)) { 
+		if ((Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Began && isRotating) || (Input.GetMouseButtonUp(0) && isRotating)) { 
 			startDeclerating = true;
 			tapText.SetActive (false);
 
@@ -123,8 +123,7 @@ public class RotatingWheel : MonoBehaviour {
 			{
 				hidePromptCanvas();
 			}
-
-		if (!winCanvas.activeSelf) {
+		else if (!winCanvas.activeSelf) {
 				ReturnToMainMenu();
 			} else {
 				DismissWinCanvas();

@@ -45,10 +45,10 @@ public class VideoAdSegmentInSurpriseBox : MonoBehaviour {
 
 	private void showVideo () {
 		videoPanel.SetActive (false);	
-		// This flag is only set by the offer-response callback; it stays false until the SDK
-		// reports offers, so an early tap shows the no-offers notice.
+		// This flag is set by the offer-response callback and cleared when a video starts; it stays
+		// false until the SDK reports offers, so an early tap shows the no-offers notice.
 		if (onSpBrandEngageReceived) {
-			
+			onSpBrandEngageReceived = false;
 			sponsorPayPlugin.StartBrandEngage ();
 		} else {
 			print ("no offers available");
@@ -74,6 +74,8 @@ public class VideoAdSegmentInSurpriseBox : MonoBehaviour {
 	public void OnMBEResultReceived (string message) {
 		print ("message after mbe result received "+message);
 		text = message;
+		// Each video uses up its offer, so the next one is requested.
+		sponsorPayPlugin.RequestBrandEngageOffers (null, true);
 	    // Only "CLOSE_FINISHED" grants a reward; any other result just hides the video panel.
 	    if (message.Equals ("CLOSE_FINISHED")) {
 			// Coins are added only while the congratulations screen is hidden, so a repeat result
@@ -94,6 +96,13 @@ public class VideoAdSegmentInSurpriseBox : MonoBehaviour {
 
 	private void hideCongratsCanvas () { 
 		congratsCanvas.SetActive (false);
+	}
+
+	void OnDestroy () {
+		sponsorPayPlugin.OnNativeExceptionReceived -= OnNativeExceptionReceivedFromSDK;
+		sponsorPayPlugin.OnBrandEngageRequestResponseReceived -= OnSPBrandEngageResponseReceived;
+		sponsorPayPlugin.OnBrandEngageRequestErrorReceived -= OnSPBrandEngageErrorReceived;
+		sponsorPayPlugin.OnBrandEngageResultReceived -= OnMBEResultReceived;
 	}
 
 }

@@ -53,10 +53,13 @@ namespace Tests
 			Enter(12, "German");
 			Assert.Equal("12", Game.Text("CoinCounter"));
 			Assert.Equal("5", Game.Text("SpinCost"));
+			// The touch that taps the spin button does not slow the wheel.
+			Input.SetTouch(Vector2.zero, TouchPhase.Began);
 			Game.Find("Wheel").SendMessage("RotateTheWheel");
 			Assert.Equal(7, PlayerPrefs.GetInt("Coins"));
 			Assert.Equal("7", Game.Text("CoinCounter"));
 			Game.Seconds(1f);
+			Assert.True(Game.Active("TapToStopText"));
 			Assert.Equal("Tippen zum Anhalten", Game.Text("TapToStopText"));
 			Assert.True(Game.Find("Main Camera").GetComponent<AudioSource>().isPlaying);
 			Assert.False(Game.Find("SpinButton").GetComponent<Button>().interactable);
@@ -121,6 +124,8 @@ namespace Tests
 			Assert.Equal("13", Game.Text("CoinCounter"));
 			Assert.Equal("Congratulations! You won 10 Coins", Game.Text("TenCoinWonText"));
 			Assert.False(Game.Active("VideoPanel"));
+			// The watched video used up its offer: a new one is requested.
+			Assert.Equal(2, Engine.Logs.Count(l => l.Contains("RequestBrandEngageOffers")));
 
 			PlayerPrefs.SetInt("Coins", 4);
 			Game.Find("Wheel").SendMessage("RotateTheWheel");
