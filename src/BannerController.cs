@@ -480,8 +480,10 @@ public class BannerController : MonoBehaviour {
 			// check date
 			DateTime currentDate = System.DateTime.Now;
 
-			// Once the window has passed, the video counter resets and TOTAL_DEATH is set to 1.
+			// Once the window has passed, a new two-hour window starts, the video counter resets and
+			// TOTAL_DEATH is set to 1.
 			if (currentDate >= System.DateTime.Parse (nextVideoRestingHours.ToString ())) {
+				PlayerPrefs.SetString ("NEXT_VIDEO_REST_TIME", currentDate.AddHours (2).ToString());
 				// reset counter
 				PlayerPrefs.SetInt ("TOTAL_VIDEO_SHOWN", 0);
 				PlayerPrefs.SetInt ("TOTAL_DEATH",1);

@@ -477,7 +477,7 @@ namespace Tests
 			Assert.True(Mini(2).gameObject.activeSelf);
 			Assert.Equal(0, PlayerPrefs.GetInt("TOTAL_VIDEO_SHOWN"));
 			Assert.Equal(1, PlayerPrefs.GetInt("TOTAL_DEATH"));
-			PlayerPrefs.SetString("NEXT_VIDEO_REST_TIME", DateTime.Now.AddHours(1).ToString());
+			// And the next rest with them: four videos end the offers until it is over.
 			PlayerPrefs.SetInt("TOTAL_DEATH", 3);
 			PlayerPrefs.SetInt("TOTAL_VIDEO_SHOWN", 4);
 			Gc.SendMessage("showBanner");
