@@ -545,6 +545,9 @@ public class BannerController : MonoBehaviour {
 				PlayerPrefs.SetInt ("Hops", 0);
 			} else {
 				dailyLoginCanvas.SetActive (true);
+				// Daily gift claimed: the next one is due a day from now.
+				currentDate = System.DateTime.Now;
+				storeDateInPlayerPrefs ();
 			}
 		} else if (button.GetComponent<Image> ().sprite.name.Equals (shareSprite.name)) {
 			MainMenuCavas.SetActive (false);
@@ -730,9 +733,9 @@ public class BannerController : MonoBehaviour {
 			firstStartingDate = System.Convert.ToDateTime (firstTime);
 			secondStartingDate = System.Convert.ToDateTime (secondTime);
 
-			// Claiming also restarts the 24-hour window from now.
+			// The gift stays due until it is claimed; claiming restarts the 24-hour window
+			// (OnBannerClicked).
 			if (System.DateTime.Parse (currentDate.ToString ()) >= System.DateTime.Parse (secondTime)) {
-				storeDateInPlayerPrefs ();
 				return true;
 			} 
 		} 

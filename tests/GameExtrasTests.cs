@@ -411,6 +411,13 @@ namespace Tests
 			Program.Press("SurpriseButton");
 			Assert.False(Game.Active("DailyLoginCanvas"));
 			Assert.Equal(32 + won, PlayerPrefs.GetInt("Coins"));
+			// The day's gift, shown but not taken, is there the next round; taken, the next is a day away.
+			PlayerPrefs.SetInt("Coins", 32);
+			Gc.SendMessage("showBanner");
+			Assert.Equal("GiftAvailable", MiniImage(1).sprite.name);
+			ClickMini(1);
+			Assert.True(Game.Active("DailyLoginCanvas"));
+			Assert.True(DateTime.Parse(PlayerPrefs.GetString("secondStartingDateTime")) > DateTime.Now.AddHours(23));
 
 			Banner(3, "RateUs", 0);
 			ClickMini(3);
