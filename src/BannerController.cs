@@ -196,7 +196,7 @@ public class BannerController : MonoBehaviour {
 		for (int i = 0; i < 3; i++) {
 			// Each pick is removed from the pool, so the three names differ; the pool must hold at
 			// least three inactive characters for the indexing to succeed.
-			int randomNumber = UnityEngine.Random.Range(0, tempCharList.Count-1);
+			int randomNumber = UnityEngine.Random.Range(0, tempCharList.Count);
 			lockedCharacterList.Add (tempCharList [randomNumber].getCharacterName ());
 			tempCharList.RemoveAt (randomNumber);
 		}
