@@ -457,7 +457,7 @@ public class BannerController : MonoBehaviour {
 			}
 		}
 
-		if (innerButton.GetComponent<Image> ().sprite.name.Equals (wheelOfFortuneSprite)) {
+		if (innerButton.GetComponent<Image> ().sprite.name.Equals (wheelOfFortuneSprite.name)) {
 			miniBannerSubList [2].SetActive (false);
 		}
 	}
@@ -578,6 +578,7 @@ public class BannerController : MonoBehaviour {
 		screenTexture.Apply ();
 
 		byte[] dataToSave = screenTexture.EncodeToPNG();
+		Destroy (screenTexture);
 		// The name carries the time to the second, so two captures within one second overwrite
 		// each other.
 		string destination = Path.Combine (Application.persistentDataPath, System.DateTime.Now.ToString ("yyyy-MM-dd-HHmmss") + ".png");
