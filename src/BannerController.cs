@@ -196,7 +196,7 @@ public class BannerController : MonoBehaviour {
 		for (int i = 0; i < 3; i++) {
 			// Each pick is removed from the pool, so the three names differ; the pool must hold at
 			// least three inactive characters for the indexing to succeed.
-			int randomNumber = UnityEngine.Random.Range(0, tempCharList.Count-1);
+			int randomNumber = UnityEngine.Random.Range(0, tempCharList.Count);
 			lockedCharacterList.Add (tempCharList [randomNumber].getCharacterName ());
 			tempCharList.RemoveAt (randomNumber);
 		}
@@ -457,7 +457,7 @@ public class BannerController : MonoBehaviour {
 			}
 		}
 
-		if (innerButton.GetComponent<Image> ().sprite.name.Equals (wheelOfFortuneSprite)) {
+		if (innerButton.GetComponent<Image> ().sprite.name.Equals (wheelOfFortuneSprite.name)) {
 			miniBannerSubList [2].SetActive (false);
 		}
 	}
@@ -480,8 +480,10 @@ public class BannerController : MonoBehaviour {
 			// check date
 			DateTime currentDate = System.DateTime.Now;
 
-			// Once the window has passed, the video counter resets and TOTAL_DEATH is set to 1.
+			// Once the window has passed, a new two-hour window starts, the video counter resets and
+			// TOTAL_DEATH is set to 1.
 			if (currentDate >= System.DateTime.Parse (nextVideoRestingHours.ToString ())) {
+				PlayerPrefs.SetString ("NEXT_VIDEO_REST_TIME", currentDate.AddHours (2).ToString());
 				// reset counter
 				PlayerPrefs.SetInt ("TOTAL_VIDEO_SHOWN", 0);
 				PlayerPrefs.SetInt ("TOTAL_DEATH",1);
@@ -543,6 +545,9 @@ public class BannerController : MonoBehaviour {
 				PlayerPrefs.SetInt ("Hops", 0);
 			} else {
 				dailyLoginCanvas.SetActive (true);
+				// Daily gift claimed: the next one is due a day from now.
+				currentDate = System.DateTime.Now;
+				storeDateInPlayerPrefs ();
 			}
 		} else if (button.GetComponent<Image> ().sprite.name.Equals (shareSprite.name)) {
 			MainMenuCavas.SetActive (false);
@@ -573,6 +578,7 @@ public class BannerController : MonoBehaviour {
 		screenTexture.Apply ();
 
 		byte[] dataToSave = screenTexture.EncodeToPNG();
+		Destroy (screenTexture);
 		// The name carries the time to the second, so two captures within one second overwrite
 		// each other.
 		string destination = Path.Combine (Application.persistentDataPath, System.DateTime.Now.ToString ("yyyy-MM-dd-HHmmss") + ".png");
@@ -728,9 +734,9 @@ public class BannerController : MonoBehaviour {
 			firstStartingDate = System.Convert.ToDateTime (firstTime);
 			secondStartingDate = System.Convert.ToDateTime (secondTime);
 
-			// Claiming also restarts the 24-hour window from now.
+			// The gift stays due until it is claimed; claiming restarts the 24-hour window
+			// (OnBannerClicked).
 			if (System.DateTime.Parse (currentDate.ToString ()) >= System.DateTime.Parse (secondTime)) {
-				storeDateInPlayerPrefs ();
 				return true;
 			} 
 		} 

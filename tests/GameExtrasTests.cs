@@ -411,6 +411,13 @@ namespace Tests
 			Program.Press("SurpriseButton");
 			Assert.False(Game.Active("DailyLoginCanvas"));
 			Assert.Equal(32 + won, PlayerPrefs.GetInt("Coins"));
+			// The day's gift, shown but not taken, is there the next round; taken, the next is a day away.
+			PlayerPrefs.SetInt("Coins", 32);
+			Gc.SendMessage("showBanner");
+			Assert.Equal("GiftAvailable", MiniImage(1).sprite.name);
+			ClickMini(1);
+			Assert.True(Game.Active("DailyLoginCanvas"));
+			Assert.True(DateTime.Parse(PlayerPrefs.GetString("secondStartingDateTime")) > DateTime.Now.AddHours(23));
 
 			Banner(3, "RateUs", 0);
 			ClickMini(3);
@@ -477,7 +484,7 @@ namespace Tests
 			Assert.True(Mini(2).gameObject.activeSelf);
 			Assert.Equal(0, PlayerPrefs.GetInt("TOTAL_VIDEO_SHOWN"));
 			Assert.Equal(1, PlayerPrefs.GetInt("TOTAL_DEATH"));
-			PlayerPrefs.SetString("NEXT_VIDEO_REST_TIME", DateTime.Now.AddHours(1).ToString());
+			// And the next rest with them: four videos end the offers until it is over.
 			PlayerPrefs.SetInt("TOTAL_DEATH", 3);
 			PlayerPrefs.SetInt("TOTAL_VIDEO_SHOWN", 4);
 			Gc.SendMessage("showBanner");
