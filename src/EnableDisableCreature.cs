@@ -198,7 +198,7 @@ public class EnableDisableCreature : MonoBehaviour
 			tempText = "Snoopy Dog";
 		} else if (name.Contains ("Snow mouse")) {
 			tempText = "Snow Mouse";
-		} else if (name.Contains ("owl")) {
+		} else if (name.Contains ("owl") && !name.Contains ("Bowler")) {
 			tempText = "Snow Owl";
 		} else if (name.Contains ("Rabbit")) {
 			tempText = "Snow Rabbit";
@@ -208,7 +208,7 @@ public class EnableDisableCreature : MonoBehaviour
 			tempText = "Superhero";
 		} else if (name.Contains ("Turkey")) {
 			tempText = "Turkey";
-		} else if (name.Contains ("Ninja")) {
+		} else if (name.Contains ("Turtle")) {
 			tempText = "Turtle Troops";
 		} else if (name.Contains ("Vampire")) {
 			tempText = "Vampire";

@@ -10,8 +10,7 @@ namespace Host
 	public static class StartMenuScene
 	{
 		// The carousel's models, child 0 of each slot, named as UICollision and EnableDisableCreature map them to the
-		// database's names: the chest and every character but Ninja and Bowler, which EnableDisableCreature maps to
-		// names the database lacks (Turtle Troops, Snow Owl). Sheep comes before Dall Sheep, as
+		// database's names: the chest and every character. Sheep comes before Dall Sheep, as
 		// returnDeactivatedSprite takes the first sprite whose name contains the model's.
 		public static readonly string[] Carousel = { "Penguin", "Baby Seal", "Reindeer", "Small_chest", "Fred", "Adult seal",
 			"Arctic Ermine", "Arctic Hare", "Baby", "Boy", "Cariboe", "Cat", "Cowboy", "Cash Cow", "Crab", "Sheep", "Dall Sheep", "Dog",
@@ -20,9 +19,9 @@ namespace Host
 			"Scarecrow", "Seagull", "Snoopy", "Snow mouse", "Snow Rabbit", "MEGAMINDY", "Batman", "Turkey", "Vampire", "Walrus", "SPIDER",
 			"White Wolf", "WOLVERINE", "Zombie", "Masai Warrior", "Flea", "Big Mama", "Fatty", "Drunk", "HunchBack", "Biker", "Wizard",
 			"Soldier", "Gladiator", "Orc", "Cyclops", "Angel", "Coyote", "Dodo", "Mantis Shrimp", "Mexican", "Seahorse", "Spider",
-			"American Football Player", "Mouse", "Sumo", "Astronaut", "T - Rex", "Fire Dragon", "Judoka", "Knight", "Cross Country Skier",
-			"Ghost", "Medicine Man", "Mole", "Sultan", "Yeti", "Alien", "Indian", "Marilyn Monroe", "Pygmy", "Hero", "Machiavelli",
-			"African Tribe Warrior", "Aboriginal", "Viking", "Farao", "Gangster", "Mummy" };
+			"American Football Player", "Mouse", "Ninja", "Sumo", "Astronaut", "Bowler", "T - Rex", "Fire Dragon", "Judoka", "Knight",
+			"Cross Country Skier", "Ghost", "Medicine Man", "Mole", "Sultan", "Yeti", "Alien", "Indian", "Marilyn Monroe", "Pygmy", "Hero",
+			"Machiavelli", "African Tribe Warrior", "Aboriginal", "Viking", "Farao", "Gangster", "Mummy" };
 		public const float SlotSpacing = 10f;
 
 		static CPanel Panel(GameObject go)
