@@ -115,16 +115,13 @@ public class CharacterController : MonoBehaviour {
 				isSwipe = false;
 			}
 			
-			// The origin and clock reset on every Moved frame, so only the last stretch of a drag
-			// counts as the swipe.
+			// The origin and clock stay those of Began, so the whole drag counts as the swipe.
 			if ( Input.GetTouch(0).phase == TouchPhase.Moved){ //when a finger is moving on the device.
 				
 				istouched = false;
 				startPosition = Input.GetTouch(0).position;
 				
 				isSwipe = true; //make a true
-				fingerStartTime = Time.time;
-				fingerStartPos = Input.GetTouch(0).position;
 				
 			}
 			
@@ -194,17 +191,17 @@ public class CharacterController : MonoBehaviour {
 				
 				// buyCharacter sends tempChar's name, so the pack is bought under this "Euro"
 				// name.
-				tempChar.setCharacterName("Euro 5");
+				tempChar = new Character("Euro 5",0,string.Empty,0);
 			}
 			else if(charName.Equals("1000 Coins"))
 			{
 				LM.SendMessage("TapToGetWithMoney","(€ 10)");
-				tempChar.setCharacterName("Euro 10");
+				tempChar = new Character("Euro 10",0,string.Empty,0);
 			}
 			else if(charName.Equals("2500 Coins"))
 			{
 				LM.SendMessage("TapToGetWithMoney","(€ 25)");
-				tempChar.setCharacterName("Euro 25");
+				tempChar = new Character("Euro 25",0,string.Empty,0);
 			}
 		}
 		else

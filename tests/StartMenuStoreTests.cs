@@ -48,6 +48,13 @@ namespace Tests
 			Host.Program.Drag("CharacterScroll", -2 * Host.StartMenuScene.SlotSpacing, 0f);
 			Game.Seconds(1f);
 			Assert.Equal("Tap to get it (€ 5)", Game.Find("BuyButton").GetComponentInChildren<Text>().text);
+			// Reindeer, shown on the way to the pack, is still bought under its own name.
+			Host.Program.Drag("CharacterScroll", Host.StartMenuScene.SlotSpacing, 0f);
+			Game.Seconds(1f);
+			Send("buyCharacter");
+			Assert.True(Game.Logged("purchaseProduct sku_reindeer: cancelled"));
+			Host.Program.Drag("CharacterScroll", -Host.StartMenuScene.SlotSpacing, 0f);
+			Game.Seconds(1f);
 			OpenIAB.MarkPaidForTest("sku_small_box");
 			Send("buyCharacter");
 			Assert.Equal(525, PlayerPrefs.GetInt("Coins"));
