@@ -47,7 +47,7 @@ public class UICollision : MonoBehaviour
         // true.
         if (zoomOut)
         {
-            if (exitObj.transform.localPosition.z <= 234)
+            if (exitObj.transform.localPosition.z >= 234)
             {
                 zoomOut = false;
             }
@@ -174,6 +174,7 @@ public class UICollision : MonoBehaviour
         // showcase returns in the standard pose.
         other.transform.GetChild(0).rotation = Quaternion.Euler(0, 160, 0);
         StopCoroutine(coroutine);
+        isAnimationPlaying = false;
         // From here Update polls exitObj until its local z reaches 234.
         zoomOut = true;            
     }
