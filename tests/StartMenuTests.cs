@@ -154,7 +154,9 @@ namespace Tests
 			Assert.False(Game.Active("BuyButton"));
 			Assert.True(Game.Find("CharacterPlayButton").GetComponent<Button>().interactable);
 			CharacterController cc = Game.Find("StartMenuController").GetComponent<CharacterController>();
-			Assert.Same(cc.returnDeactivatedSprite("Baby Seal").texture, Game.Find("Baby Seal").GetComponent<Renderer>().material.mainTexture);
+			// Locked ones are greyed, Ninja and Bowler among them under their own names.
+			foreach (string locked in new[] { "Baby Seal", "Ninja", "Bowler" })
+				Assert.Same(cc.returnDeactivatedSprite(locked).texture, Game.Find(locked).GetComponent<Renderer>().material.mainTexture);
 			Assert.Null(Game.Find("Slot1").transform.GetChild(0).GetComponent<Renderer>().material.mainTexture);
 
 			Host.Program.Drag("CharacterScroll", -Host.StartMenuScene.SlotSpacing, 0f);
@@ -166,9 +168,21 @@ namespace Tests
 			Assert.False(Game.Find("CharacterPlayButton").GetComponent<Button>().interactable);
 			Host.Program.Tap(new Vector2(Screen.width / 2f, Screen.height / 2f));
 			Assert.True(Game.Logged("purchaseProduct sku_baby_seal: cancelled"));
+			// A finger dragged across and lifted over the showcase is a swipe, not a tap.
+			Vector2 centre = new Vector2(Screen.width / 2f, Screen.height / 2f);
+			Input.SetTouch(centre + Vector2.right * 300f, TouchPhase.Began); Engine.Frame();
+			Input.SetTouch(centre, TouchPhase.Moved); Engine.Frame();
+			Input.SetTouch(centre, TouchPhase.Ended); Engine.Frame();
+			Assert.Single(Engine.Logs, l => l.Contains("purchaseProduct sku_baby_seal"));
+			// Penguin left during its replay wait; Baby Seal's clip still replays.
+			Game.Seconds(3.5f);
+			Assert.True(Game.Find("Baby Seal").GetComponent<Animation>().isPlaying);
 
-			Host.Program.Drag("CharacterScroll", -4 * Host.StartMenuScene.SlotSpacing, 0f);
+			// Dragged on at 120 frames a second, Baby Seal still gets back to rest.
+			Transform scroll = Game.Find("CharacterScroll").transform;
+			for (int i = 0; i < 20; i++) { scroll.localPosition -= new Vector3(0.2f * Host.StartMenuScene.SlotSpacing, 0f, 0f); Engine.Frame(1f / 120f); }
 			Game.Seconds(1f);
+			Assert.Equal(234f, Game.Find("Baby Seal").transform.localPosition.z, 3);
 			Assert.Equal("Adult Seal", Game.Text("CharacterNameText"));
 			Send("goToPlayScene");
 			Engine.Frame();
