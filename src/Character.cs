@@ -6,7 +6,7 @@ using System;
 /// than attached as components.
 /// </summary>
 [Serializable]
-public class Character : MonoBehaviour
+public class Character
 {
 	public  string  characterName;
 	public  int     characterCost;
