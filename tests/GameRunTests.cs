@@ -102,6 +102,33 @@ namespace Tests
 			Assert.True(Game.NoErrors(), string.Join("\n", Engine.Logs));
 		}
 
+		// A swipe as a finger makes it, moving over several frames before it lifts, hops its way.
+		[Fact]
+		public void J12_SwipeMovingOverSeveralFramesHopsItsWay()
+		{
+			BootGame();
+			Play();
+			Vector3 p = Player().transform.position;
+			Vector2 c = new Vector2(540f, 960f);
+			Input.SetTouch(c, TouchPhase.Began);
+			Engine.Frame();
+			for (int i = 1; i <= 4; i++) { Input.SetTouch(c + Vector2.left * 50f * i, TouchPhase.Moved); Engine.Frame(); }
+			Input.SetTouch(c + Vector2.left * 200f, TouchPhase.Ended);
+			Game.Seconds(0.3f);
+			Assert.Equal(p.x, Player().transform.position.x, 3);
+			Assert.Equal(p.z + 1f, Player().transform.position.z, 3);
+		}
+
+		// New lanes follow their weights: the road, last in the list with 3 of its 6 entries, is about half.
+		[Fact]
+		public void J12_NewLanesFollowTheirWeightsUpToTheLastEntry()
+		{
+			BootGame();
+			int roads = Engine.AllObjects().Count(g => g.name == "RoadLane(Clone)");
+			Controller().SendMessage("CreateLane", 400);
+			Assert.InRange(Engine.AllObjects().Count(g => g.name == "RoadLane(Clone)") - roads, 180, 220);
+		}
+
 		[Fact]
 		public void J13_PauseAndResumeByButtonAndBackKey()
 		{

@@ -397,7 +397,7 @@ namespace RoadCrossing
                 laneCount--;
 
                 //use a weighted list of lanes to randomly select the lane we want
-                int chosenLane = Mathf.FloorToInt(UnityEngine.Random.Range(0, lanesList.Count - 1));
+                int chosenLane = Mathf.FloorToInt(UnityEngine.Random.Range(0, lanesList.Count));
                 //create the lane
                 Transform newTransform;
                 
@@ -429,7 +429,7 @@ namespace RoadCrossing
 
 					// The drop is shifted sideways by a whole number in [-objectDropOffset,
 					// objectDropOffset]. With the default of 4, that is one of -4 through 4.
-					position.z += Mathf.Round(UnityEngine.Random.Range(-objectDropOffset, objectDropOffset));
+					position.z += Mathf.Round(UnityEngine.Random.Range(-objectDropOffset, objectDropOffset + 1));
                     newObject.position = position;
                 }
                 // The next lane starts right after this one, so lane widths decide the spacing
