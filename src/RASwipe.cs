@@ -99,16 +99,13 @@ public class RASwipe : MonoBehaviour {
 						isSwipe = false;
 					}
 
-					// Each Moved frame restarts the swipe origin and clock, so a swipe is measured
-					// from the last Moved frame to Ended, not from Began.
+					// Moved frames keep the origin and clock set at Began, so a swipe is measured
+					// from Began to Ended.
 					if ( Input.GetTouch(i).phase == TouchPhase.Moved){ //when a finger is moving on the device.
 						
 						istouched = false;
-						startPosition = Input.GetTouch(i).position;
 						
 						isSwipe = true; //make a true
-						fingerStartTime = Time.time;
-						fingerStartPos = Input.GetTouch(i).position;
 
 						//scale the player when we are sliding his finger
 						if(mainPlayer != null)
@@ -135,7 +132,7 @@ public class RASwipe : MonoBehaviour {
 						distance = Vector2.Distance (startPosition, Input.GetTouch(i).position);
 						realTime = originalBeganTime - Time.time; //get the realtime from when to finish and started.
 						
-						swipeFunctionality();
+						swipeFunctionality(i);
 					}
 
 				}
@@ -178,17 +175,17 @@ public class RASwipe : MonoBehaviour {
 	/// <summary>
 	/// Swipe functionality here
 	/// </summary>
-	void swipeFunctionality()
+	void swipeFunctionality(int i)
 	{
 		float totalTime = Time.time - fingerStartTime;
-		float totalDistance = (Input.GetTouch(0).position - fingerStartPos).magnitude;
+		float totalDistance = (Input.GetTouch(i).position - fingerStartPos).magnitude;
 		
 		// Example: 40 px in 0.5 s passes both limits (over 30 px, under 0.8 s). 20 px, or any
 		// gesture taking 1 s, falls to the default below.
 		if( isSwipe && totalTime < maxSwipeTime && totalDistance > minSwipeDist)  //here is the default values for swipe, set it as you want.
 		{
 			
-			Vector2 swipe = Input.GetTouch(0).position - fingerStartPos;//get the verctor2 value of the swipe when ended the touch.
+			Vector2 swipe = Input.GetTouch(i).position - fingerStartPos;//get the verctor2 value of the swipe when ended the touch.
 			Vector2 direction = Vector2.zero;
 			
 			// The larger axis wins. An exact diagonal (|x| == |y|) counts as vertical.
