@@ -74,8 +74,9 @@ public class EventManager : MonoBehaviour {
         RemoveEvent(RAPlugin.EVENT_TYPE.SLOW_MOTION);
         RemoveEvent(RAPlugin.EVENT_TYPE.TRACK_POSITION);
 
-        // Cleared so a later EventManager can become the singleton.
-        instance = null;
+        // Cleared so a later EventManager can become the singleton; a duplicate leaves it alone.
+        if (instance == this)
+            instance = null;
         Destroy(this);
     }
 }

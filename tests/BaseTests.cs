@@ -89,6 +89,9 @@ namespace Tests
 			Game.Boot();
 			NotedListener.Calls.Clear();
 			EventManager events = Scripted<EventManager>("EventManager");
+			// A second one removes itself and leaves the first as the instance.
+			Assert.True(Scripted<EventManager>("EventManager2") == null);
+			Assert.Same(events, EventManager.Instance);
 			NotedListener a = Scripted<NotedListener>("A"), b = Scripted<NotedListener>("B");
 			var track = RAPlugin.EVENT_TYPE.TRACK_POSITION;
 			events.Addlistener(track, b);
