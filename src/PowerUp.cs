@@ -472,9 +472,9 @@ public class PowerUp : MonoBehaviour
 
 	void OnDestroy()
 	{
-		// This clears the static reference even if the object being destroyed is the duplicate
-		// rejected in Awake, which leaves Instance null.
-		instance = null;
+		// Only the singleton clears the static reference; the duplicate rejected in Awake leaves it.
+		if (instance == this)
+			instance = null;
 		Destroy (this);
 	}
 
@@ -574,9 +574,9 @@ public class PowerUp : MonoBehaviour
 					finalFlyingPos = new Vector3 (finalXDistance, playerObj.transform.position.y, playerObj.transform.position.z);
 					finalCameraPos = new Vector3 (finalXDistance, CameraOrbit.transform.position.y, CameraOrbit.transform.position.z);
 
-					// Takes Quaternion components, not Euler angles. This only resets the z tilt
-					// that initialAngle added.
-					finalAngle = Quaternion.Euler (playerObj.transform.rotation.x, playerObj.transform.rotation.y, 0);
+					// Keeps the heading's x and y angles and only resets the z tilt that
+					// initialAngle added.
+					finalAngle = Quaternion.Euler (playerObj.transform.rotation.eulerAngles.x, playerObj.transform.rotation.eulerAngles.y, 0);
 				}
 			}
 		}
@@ -1006,9 +1006,9 @@ public class PowerUp : MonoBehaviour
 		// after this frame.
 		yield return new WaitForEndOfFrame ();
 		flyingPos = new Vector3 (playerObj.transform.position.x, 1.58f, playerObj.transform.position.z);
-		// The 335-degree z roll is the tilt used during flight. The x and y arguments are
-		// quaternion components, not angles.
-		initialAngle = Quaternion.Euler (playerObj.transform.rotation.x, playerObj.transform.rotation.y, 335);
+		// The 335-degree z roll is the tilt used during flight, on the player's own x and y
+		// angles.
+		initialAngle = Quaternion.Euler (playerObj.transform.rotation.eulerAngles.x, playerObj.transform.rotation.eulerAngles.y, 335);
 		initialFlyingAnimation = true;
 	}
 
@@ -1163,6 +1163,8 @@ public class PowerUp : MonoBehaviour
 		if (IsCharatcerFlying) {
 
 			DeactivateFlying ();
+			initialFlyingAnimation = false;
+			endingAnimation = false;
 			Vector3 temp = new Vector3 (playerObj.transform.position.x, 0, playerObj.transform.position.z);
 			playerScript.setTargetPostion (temp);
 			playerObj.transform.position = temp;

@@ -188,6 +188,18 @@ namespace UnityEngine {
 
 		public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
 
+		// The angles Euler takes back, in degrees from 0 to 360.
+		public Vector3 eulerAngles {
+			get {
+				double ax = Math.Asin(Math.Max(-1.0, Math.Min(1.0, 2.0 * (w * x - y * z))));
+				double ay = Math.Atan2(2.0 * (x * z + w * y), 1.0 - 2.0 * (x * x + y * y));
+				double az = Math.Atan2(2.0 * (x * y + w * z), 1.0 - 2.0 * (x * x + z * z));
+				return new Vector3(Degrees(ax), Degrees(ay), Degrees(az));
+			}
+		}
+
+		static float Degrees(double radians) { double d = radians * 180.0 / Math.PI; return (float)(d < 0 ? d + 360.0 : d); }
+
 		public static Quaternion AngleAxis(float angle, Vector3 axis) {
 			double m = Math.Sqrt((double)axis.x * axis.x + (double)axis.y * axis.y + (double)axis.z * axis.z);
 			if (m < 1e-6) return identity;
