@@ -76,7 +76,7 @@ namespace RoadCrossing
 				// Fix IceCube's orientation
 				if( movingObject.name.Contains("IceCube") )
 				{
-					movingObject.rotation = new Quaternion( 0.0f , 0.0f , 0.0f , 0.0f);
+					movingObject.rotation = Quaternion.identity;
 				}
 			}
 		}
