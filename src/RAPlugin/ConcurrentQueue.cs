@@ -57,7 +57,9 @@ namespace RAPlugin {
 			// Null input yields an empty queue.
 			if (initValues == null)
 				return recorder;
+			// The limit grows with the items, so the queue keeps every one of them.
 			foreach (var val in initValues) {
+				recorder.Limit++;
 				recorder.Enqueue(val);
 			}
 			return recorder;
