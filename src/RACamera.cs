@@ -80,6 +80,7 @@ using RAPlugin;
 					lastTime = Time.realtimeSinceStartup;
 					yield return null;
 				}
+				gameobject.transform.position = endPos;
 			}
 		}
 	}

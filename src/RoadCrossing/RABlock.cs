@@ -227,6 +227,7 @@ namespace RoadCrossing
 					lastTime = Time.realtimeSinceStartup;
 					yield return null;
 				}
+				gameobject.transform.position = endPos;
 			}
 		}
 	}
