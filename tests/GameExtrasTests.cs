@@ -333,6 +333,9 @@ namespace Tests
 		public void J19_TryALockedCharacterForOneLifeThenTheBuyBanner()
 		{
 			Boot("Penguin", ("Coins", 10), ("TOTAL_DEATH", 1));
+			// The scene's locked characters are drawn at its start: seed 3 offers Eskimo second.
+			UnityEngine.Random.InitState(3);
+			Reload("Penguin");
 			GameObject player = Play("Penguin");
 			Hit(player);
 			Game.Seconds(2.5f);
@@ -347,7 +350,7 @@ namespace Tests
 			Assert.Equal(shown, PlayerPrefs.GetString("CharacterForOneLife"));
 			Assert.Equal("CS_Game", Application.loadedLevelName);
 			player = Play(shown);
-			// The engine's seed offers Eskimo, whose first hit is free.
+			// Eskimo's first hit is free.
 			Assert.Equal("Eskimo", shown);
 			for (int n = 0; n < 2; n++) { Hit(player); Game.Seconds(2.5f); }
 			Assert.True(Game.Active("BuyCharacterBanner"));
