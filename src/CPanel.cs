@@ -4,7 +4,7 @@ public class CPanel : MonoBehaviour {
 
 	/// <summary>
 	/// Number of panels with a clip in progress; raised when a clip starts and lowered when it
-	/// reaches its end.
+	/// reaches its end or is cut short.
 	/// </summary>
 	public static int uiAnimation = 0;
 
@@ -15,8 +15,12 @@ public class CPanel : MonoBehaviour {
 	private string currentClip = string.Empty;
 
 	public void SetActive(bool a){
-		if (gameObject.activeSelf == a) {
+		// A panel still playing its hide clip is on its way out, so a show request goes on.
+		if (gameObject.activeSelf == a && (currentClip == string.Empty || currentClip != hide)) {
 			return;
+		}
+		if (currentClip != string.Empty) {
+			uiAnimation--;
 		}
 		currentClip = string.Empty;
 		if (!a) {

@@ -104,6 +104,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void J4_SettingsReopenedWhileTheirHideClipPlaysStayOpenAndNoClipStaysCounted()
+		{
+			Menu();
+			GameObject settings = Game.Find("SettingsCanvas");
+			Host.Kit.Animation(settings, Host.Kit.AnimClip("PanelShow", 0.25f), Host.Kit.AnimClip("PanelHide", 0.25f));
+			settings.GetComponent<CPanel>().show = "PanelShow";
+			settings.GetComponent<CPanel>().hide = "PanelHide";
+			int running = CPanel.uiAnimation;
+			Send("ShowSettingsPage");
+			Engine.Frame();
+			Send("hideSettingsPage");
+			Engine.Frame();
+			Send("ShowSettingsPage");
+			Game.Seconds(0.5f);
+			Assert.True(Game.Active("SettingsCanvas"));
+			Assert.Equal(running, CPanel.uiAnimation);
+		}
+
+		[Fact]
 		public void J5_LanguageListSwitchesTheMenuAndIsSaved()
 		{
 			Menu();
