@@ -28,7 +28,7 @@ public class FloodLight : MonoBehaviour
         if (activateLight)
         {
             InvokeRepeating("toggleLight", .1f, .8f);
-            if (audio != null)
+            if (audio != null && globalSoundState == 1)
             {
                 audio.Play();
             }

@@ -72,6 +72,7 @@ public class OtherCharacterMovement : MonoBehaviour
 		character.SetActive (true);
 		characterInitiating = false;
 		coroutineRunning = false;
+		canMove = true;
 		
 	}
 	
@@ -82,7 +83,6 @@ public class OtherCharacterMovement : MonoBehaviour
 	{
 	
 		if (!characterInitiating) {
-			canMove = true;
 			Vector3 fwd = -Vector3.forward;
 			Quaternion leftRayRotation = Quaternion.AngleAxis (-30, new Vector3 (0, 1, 0));
 			Quaternion rightRayRotation = Quaternion.AngleAxis (30, new Vector3 (0, 1, 0));

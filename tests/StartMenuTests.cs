@@ -250,5 +250,26 @@ namespace Tests
 			Game.Seconds(2.5f);
 			Assert.True(Game.Find("Hopper").transform.position.z < 8f);
 		}
+
+		[Fact]
+		public void J11_WithSoundOffTheSirenStaysSilentAndAWalkerRestsBetweenHops()
+		{
+			Game.Boot();
+			PlayerPrefs.SetInt("sound", 0);
+			Engine.LoadScene("PreLoader");
+			while (Application.loadedLevelName != "CS_StartMenu") Engine.Frame();
+			Random.InitState(1);
+			Game.Seconds(0.1f);
+			Host.Program.Send("FloodLight", "setAeroplaneStatus");
+			Game.Seconds(1f);
+			Assert.True(Game.Active("RedLight") || Game.Active("BlueLight"));
+			Assert.False(Game.Find("AirStrip").GetComponent<AudioSource>().isPlaying);
+
+			// A hop takes 0.25 s and a rest 0.4 s, so two hops in the first second.
+			Transform hare = Game.Find("Walker2").transform;
+			while (!hare.GetComponent<OtherCharacterMovement>().character.activeSelf) Engine.Frame();
+			Game.Seconds(1f);
+			Assert.Equal(13.812f - 6f, hare.position.z, 2);
+		}
 	}
 }
