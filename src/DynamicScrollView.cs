@@ -216,7 +216,8 @@ public class DynamicScrollView : MonoBehaviour {
 
 	public void AddNewElement(string data ,string nativeLanguage ,  List<Sprite> highLightList, string currentLang)
 	{
-		if (localHighLightList == null)
+		// Awake may have made the list already, empty.
+		if (localHighLightList == null || localHighLightList.Count == 0)
 		{
 			localHighLightList = new List<Sprite> ();
 			foreach (Sprite i in highLightList)

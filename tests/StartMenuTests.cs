@@ -148,6 +148,21 @@ namespace Tests
 			Assert.Equal("Diese Fähigkeit ist gerade nicht verfügbar", inGame.AbilityCurrentlyNotAvailable);
 		}
 
+		[Fact]
+		public void J5_LanguageListOpenedBeforeItIsFilledHighlightsAndSwitches()
+		{
+			Menu(0.1f);
+			Send("ShowSettingsPage");
+			Send("toggleLanguagePanel");
+			Game.Seconds(1.2f);
+			GameObject[] rows = Game.Find("LanguageContent").GetComponentsInChildren<Button>().Select(b => b.gameObject).ToArray();
+			Assert.Equal(2, rows.Length);
+			Assert.Equal("LanguageRowSelected", rows[0].GetComponent<Image>().sprite.name);
+			Do("press Button 2");
+			Assert.Equal("Einstellungen", Game.Text("SettingHeading"));
+			Assert.Equal("LanguageRowSelected", rows[1].GetComponent<Image>().sprite.name);
+		}
+
 		[Theory]
 		[InlineData("ChineseSimplified", "zh-CHS")]
 		[InlineData("ChineseTraditional", "zh-CHT")]
