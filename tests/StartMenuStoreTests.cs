@@ -60,7 +60,7 @@ namespace Tests
 			Assert.Equal("Restoring purchases... 1/1", Game.Text("Text"));
 			Game.Seconds(2f);
 			Assert.True(Game.Logged("char Name Baby Seal"));
-			Assert.Equal("Restoring purchases...", Game.Text("Text"));
+			Assert.Equal("Purchases restored", Game.Text("Text"));
 			Assert.True(Game.Find("RestoreCanvas").transform.Find("Button").gameObject.activeSelf);
 		}
 
