@@ -52,7 +52,10 @@ public class GooglePlayServiceLeaderboard : MonoBehaviour
     void AuthenticateUser()
     {
         Social.localUser.Authenticate((bool success) => {
-            PostScoreInLeaderBoard();
+            if (success)
+            {
+                PostScoreInLeaderBoard();
+            }
 
         });
     }
@@ -60,7 +63,10 @@ public class GooglePlayServiceLeaderboard : MonoBehaviour
     void AuthenticateUserForLeaderBoard(string leaderboardName)
     {
         Social.localUser.Authenticate((bool success) => {
-            PostScoreInGoogleLeaderBoard(leaderboardName);
+            if (success)
+            {
+                PostScoreInGoogleLeaderBoard(leaderboardName);
+            }
 
         });
     }
@@ -77,8 +83,10 @@ public class GooglePlayServiceLeaderboard : MonoBehaviour
         string leaderboardID = "";
         #endif
         Social.ReportScore(score, leaderboardID, (bool success) => {
-            PlayGamesPlatform.Instance.ShowLeaderboardUI(leaderboardID);
-            Social.ShowLeaderboardUI();
+            if (success)
+            {
+                PlayGamesPlatform.Instance.ShowLeaderboardUI(leaderboardID);
+            }
         });
     }
     void PostScoreInGoogleLeaderBoard(string leaderBoardName)
@@ -87,8 +95,10 @@ public class GooglePlayServiceLeaderboard : MonoBehaviour
         string leaderboardID = leaderBoardName;
 
         Social.ReportScore(score, leaderboardID, (bool success) => {
-            PlayGamesPlatform.Instance.ShowLeaderboardUI(leaderboardID);
-            Social.ShowLeaderboardUI();
+            if (success)
+            {
+                PlayGamesPlatform.Instance.ShowLeaderboardUI(leaderboardID);
+            }
         });
     }
 }
