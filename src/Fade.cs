@@ -11,8 +11,12 @@ public class Fade : MonoBehaviour
  
     public void OnGUI()
     {
-        // fadeSpeed is alpha per second; at 0.3 a full fade takes about 3.3 seconds.
-        alpha += fadeDir * fadeSpeed * Time.deltaTime;	
+        // fadeSpeed is alpha per second; at 0.3 a full fade takes about 3.3 seconds. OnGUI runs for
+        // layout and input events too, so alpha steps on the frame's repaint only.
+        if (Event.current.type == EventType.Repaint)
+        {
+            alpha += fadeDir * fadeSpeed * Time.deltaTime;	
+        }
         alpha = Mathf.Clamp01(alpha);	
 		
         GUI.color = new Color(0f, 0f, 0f, alpha);	

@@ -188,6 +188,9 @@ public class GameData : MonoBehaviour {
 		{
 			Debug.Log("exception"+ex.Message); 
 		}
+		up.Dispose();
+		ca.Dispose();
+		packageManager.Dispose();
 		
 		//no launch intent means the app is not installed
 		if(launchIntent == null)
@@ -196,6 +199,7 @@ public class GameData : MonoBehaviour {
 			}       
 		else
 		{
+			launchIntent.Dispose();
 			return true;
 		}
 		}

@@ -39,6 +39,8 @@ namespace UnityEngine
 			return Answer<T>(fieldName);
 		}
 
+		public void Dispose() { }
+
 		public override string ToString() { return m_ClassName; }
 
 		void Log(string kind, string methodName, object[] args)

@@ -319,4 +319,13 @@ namespace UnityEngine
 
 		public static void DrawTexture(Rect position, Texture image) { }
 	}
+
+	public enum EventType { Repaint }
+
+	// The host calls OnGUI once a frame, so every call is the frame's repaint.
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
 }
