@@ -10,11 +10,12 @@ public class AnimationStopScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Relies on the Animator cached in Start, so this object needs one.
+	/// Relies on the Animator cached in Start, so this object needs one. Halts it where it is;
+	/// StartUpMenuController.togglePanelRight sets it going again.
 	/// </summary>
 	public void StopPlayBack()
 	{
-		buttonAnimation.StopPlayback();
+		buttonAnimation.speed = 0;
 	}
 	// Update is called once per frame
 	void Update () {

@@ -300,6 +300,7 @@ public class StartUpMenuController : MonoBehaviour
 
 		anim.SetBool ("isPanelUp", !isPanelUp);
 
+		animRotationButton.speed = 1;
 		animRotationButton.SetBool ("isButtonRotateIdle", false);
 		bool isButtonClock = animRotationButton.GetBool ("isButtonClock");
 

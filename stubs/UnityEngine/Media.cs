@@ -107,6 +107,7 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		[NonSerialized] Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
+		public float speed = 1f;
 
 		public void SetBool(string name, bool value) { m_Bools[name] = value; }
 
