@@ -198,156 +198,156 @@ public class LocalizationManager : MonoBehaviour {
      */
     void SwitchLanguage (string language) {
         // changeTitle skips a scene with no titleArt, so the language still changes and is saved.
-        // Each case pairs an English language name with the locale code passed to the language
-        // manager. Names must match the saved strings exactly, because a string switch is
-        // case-sensitive.
-        switch (language) {
-            case "Arabic":
-            changeTitle (language);
-            // ChangeLanguage raises OnChangeLanguage, so the visible texts refresh from this
-            // call and not from anything else in this method.
-            languageManager.ChangeLanguage ("ar");
-            // The name is saved and not the code, because InitializeLocalizationManager reads
-            // it back and passes it into this same switch.
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+            // Each case pairs an English language name with the locale code passed to the language
+            // manager. Names must match the saved strings exactly, because a string switch is
+            // case-sensitive.
+            switch (language) {
+                case "Arabic":
+                changeTitle (language);
+                // ChangeLanguage raises OnChangeLanguage, so the visible texts refresh from this
+                // call and not from anything else in this method.
+                languageManager.ChangeLanguage ("ar");
+                // The name is saved and not the code, because InitializeLocalizationManager reads
+                // it back and passes it into this same switch.
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "ChineseSimplified":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("zh-CHS");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "ChineseSimplified":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("zh-CHS");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "ChineseTraditional":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("zh-CHT");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "ChineseTraditional":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("zh-CHT");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "Danish":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("da");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "Danish":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("da");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "French":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("fr");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "French":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("fr");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "Dutch":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("nl");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "Dutch":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("nl");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "German":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("de");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "German":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("de");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "Indonesian":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("id");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "Indonesian":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("id");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "Italian":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("it");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "Italian":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("it");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            // Japanese and Korean are the only languages with their own title art, at indexes
-            // 0 and 1.
-            case "Japanese":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("ja");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                // Japanese and Korean are the only languages with their own title art, at indexes
+                // 0 and 1.
+                case "Japanese":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("ja");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "Korean":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("ko");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "Korean":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("ko");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "Malaysia":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("ms");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "Malaysia":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("ms");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "Norwegian":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("no");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "Norwegian":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("no");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "Persian":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("fa");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "Persian":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("fa");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "Polish":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("pl");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "Polish":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("pl");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "Portuguese":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("pt");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "Portuguese":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("pt");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "Russian":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("ru");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "Russian":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("ru");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "Spanish":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("es");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "Spanish":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("es");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "Swedish":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("sv-SE");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "Swedish":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("sv-SE");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "Thai":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("th");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "Thai":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("th");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "Turkish":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("tr");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "Turkish":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("tr");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            case "Vietnamese":
-            changeTitle (language);
-            languageManager.ChangeLanguage ("vi");
-            PlayerPrefs.SetString ("CurrentLanguage", language);
-            break;
+                case "Vietnamese":
+                changeTitle (language);
+                languageManager.ChangeLanguage ("vi");
+                PlayerPrefs.SetString ("CurrentLanguage", language);
+                break;
 
-            // Any unknown or misspelled name falls back to English, and "English" is saved in
-            // its place. A bad stored value is therefore replaced on the next start.
-            default:
-            changeTitle (language);
-            languageManager.ChangeLanguage ("en");
-            PlayerPrefs.SetString ("CurrentLanguage", "English");
-            break;
-        }
+                // Any unknown or misspelled name falls back to English, and "English" is saved in
+                // its place. A bad stored value is therefore replaced on the next start.
+                default:
+                changeTitle (language);
+                languageManager.ChangeLanguage ("en");
+                PlayerPrefs.SetString ("CurrentLanguage", "English");
+                break;
+            }
 
     }
 
