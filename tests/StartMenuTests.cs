@@ -104,6 +104,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void J4_SettingsReopenedWhileTheirHideClipPlaysStayOpenAndNoClipStaysCounted()
+		{
+			Menu();
+			GameObject settings = Game.Find("SettingsCanvas");
+			Host.Kit.Animation(settings, Host.Kit.AnimClip("PanelShow", 0.25f), Host.Kit.AnimClip("PanelHide", 0.25f));
+			settings.GetComponent<CPanel>().show = "PanelShow";
+			settings.GetComponent<CPanel>().hide = "PanelHide";
+			int running = CPanel.uiAnimation;
+			Send("ShowSettingsPage");
+			Engine.Frame();
+			Send("hideSettingsPage");
+			Engine.Frame();
+			Send("ShowSettingsPage");
+			Game.Seconds(0.5f);
+			Assert.True(Game.Active("SettingsCanvas"));
+			Assert.Equal(running, CPanel.uiAnimation);
+		}
+
+		[Fact]
 		public void J5_LanguageListSwitchesTheMenuAndIsSaved()
 		{
 			Menu();
@@ -127,6 +146,21 @@ namespace Tests
 			LocalizationManagerInGamePlay inGame = new GameObject("InGame").AddComponent<LocalizationManagerInGamePlay>();
 			Game.Seconds(0.1f);
 			Assert.Equal("Diese Fähigkeit ist gerade nicht verfügbar", inGame.AbilityCurrentlyNotAvailable);
+		}
+
+		[Fact]
+		public void J5_LanguageListOpenedBeforeItIsFilledHighlightsAndSwitches()
+		{
+			Menu(0.1f);
+			Send("ShowSettingsPage");
+			Send("toggleLanguagePanel");
+			Game.Seconds(1.2f);
+			GameObject[] rows = Game.Find("LanguageContent").GetComponentsInChildren<Button>().Select(b => b.gameObject).ToArray();
+			Assert.Equal(2, rows.Length);
+			Assert.Equal("LanguageRowSelected", rows[0].GetComponent<Image>().sprite.name);
+			Do("press Button 2");
+			Assert.Equal("Einstellungen", Game.Text("SettingHeading"));
+			Assert.Equal("LanguageRowSelected", rows[1].GetComponent<Image>().sprite.name);
 		}
 
 		[Theory]
@@ -244,6 +278,27 @@ namespace Tests
 			Object.Destroy(block);
 			Game.Seconds(2.5f);
 			Assert.True(Game.Find("Hopper").transform.position.z < 8f);
+		}
+
+		[Fact]
+		public void J11_WithSoundOffTheSirenStaysSilentAndAWalkerRestsBetweenHops()
+		{
+			Game.Boot();
+			PlayerPrefs.SetInt("sound", 0);
+			Engine.LoadScene("PreLoader");
+			while (Application.loadedLevelName != "CS_StartMenu") Engine.Frame();
+			Random.InitState(1);
+			Game.Seconds(0.1f);
+			Host.Program.Send("FloodLight", "setAeroplaneStatus");
+			Game.Seconds(1f);
+			Assert.True(Game.Active("RedLight") || Game.Active("BlueLight"));
+			Assert.False(Game.Find("AirStrip").GetComponent<AudioSource>().isPlaying);
+
+			// A hop takes 0.25 s and a rest 0.4 s, so two hops in the first second.
+			Transform hare = Game.Find("Walker2").transform;
+			while (!hare.GetComponent<OtherCharacterMovement>().character.activeSelf) Engine.Frame();
+			Game.Seconds(1f);
+			Assert.Equal(13.812f - 6f, hare.position.z, 2);
 		}
 	}
 }

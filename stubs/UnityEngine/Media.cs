@@ -107,6 +107,7 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		[NonSerialized] Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
+		public float speed = 1f;
 
 		public void SetBool(string name, bool value) { m_Bools[name] = value; }
 
@@ -318,5 +319,14 @@ namespace UnityEngine
 		public static int depth;
 
 		public static void DrawTexture(Rect position, Texture image) { }
+	}
+
+	public enum EventType { Repaint }
+
+	// The host calls OnGUI once a frame, so every call is the frame's repaint.
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
 	}
 }
