@@ -296,7 +296,9 @@ namespace Tests
 
 			// A hop takes 0.25 s and a rest 0.4 s, so two hops in the first second.
 			Transform hare = Game.Find("Walker2").transform;
-			while (!hare.GetComponent<OtherCharacterMovement>().character.activeSelf) Engine.Frame();
+			// On the menu's seed the hare comes out 10.5 s in.
+			Game.Seconds(10.5f);
+			Assert.True(hare.GetComponent<OtherCharacterMovement>().character.activeSelf);
 			Game.Seconds(1f);
 			Assert.Equal(13.812f - 6f, hare.position.z, 2);
 		}
