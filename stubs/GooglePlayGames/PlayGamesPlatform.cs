@@ -69,8 +69,6 @@ namespace GooglePlayGames
 			if (callback != null) callback(true);
 		}
 
-		public void ShowLeaderboardUI() { Log("ShowLeaderboardUI (all leaderboards)"); }
-
 		public void ShowLeaderboardUI(string leaderboardId) { Log("ShowLeaderboardUI '" + leaderboardId + "'"); }
 
 		class LocalUser : ILocalUser

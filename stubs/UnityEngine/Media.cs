@@ -112,8 +112,6 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) { m_Bools[name] = value; }
 
 		public bool GetBool(string name) { return m_Bools.TryGetValue(name, out bool v) && v; }
-
-		public void StopPlayback() { }
 	}
 
 	public class AudioClip : Object

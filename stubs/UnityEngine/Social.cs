@@ -13,7 +13,6 @@ namespace UnityEngine.SocialPlatforms
 	{
 		ILocalUser localUser { get; }
 		void ReportScore(long score, string board, Action<bool> callback);
-		void ShowLeaderboardUI();
 	}
 }
 
@@ -33,8 +32,6 @@ namespace UnityEngine
 
 		public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
 
-		public static void ShowLeaderboardUI() { Active.ShowLeaderboardUI(); }
-
 		// The platform until one is activated: nothing signs in, no score is taken.
 		class NoPlatform : ISocialPlatform, ILocalUser
 		{
@@ -51,8 +48,6 @@ namespace UnityEngine
 				Debug.Log("Social: no platform active, score " + score + " not reported");
 				if (callback != null) callback(false);
 			}
-
-			public void ShowLeaderboardUI() { Debug.Log("Social: no platform active, no leaderboard"); }
 		}
 	}
 }
