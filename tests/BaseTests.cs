@@ -1,4 +1,4 @@
-// J23 RACSVReader, J24 ColliderToRendererBoundsCache, J25 objects kept across scene loads, and EventManager's rules.
+// RACSVReader, ColliderToRendererBoundsCache, objects kept across scene loads, and EventManager's rules.
 using System.Collections.Generic;
 using System.Linq;
 using LostPolygon.SwiftShadows;

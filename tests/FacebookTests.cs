@@ -17,7 +17,7 @@ namespace Tests
 		static GameObject[] Rows() { return Engine.AllObjects().Where(g => g.name == "FriendRow(Clone)" && g.activeInHierarchy).ToArray(); }
 
 		[Fact]
-		public void J10_ChallengeFriend_LogsInAndListsHighScoreWithFirstMedal()
+		public void ChallengeFriend_LogsInAndListsHighScoreWithFirstMedal()
 		{
 			Menu();
 			PlayerPrefs.SetInt("HighScore", 42);

@@ -1,5 +1,5 @@
-// CS_Game extras: power-ups (J14), abilities (J15), rewind (J16), post-round banners (J19), video ads
-// (J20) and sharing (J21), and the rules they rest on.
+// CS_Game extras: power-ups, abilities, rewind, post-round banners, video ads and sharing, and the
+// rules they rest on.
 using System;
 using System.IO;
 using System.Linq;
@@ -105,7 +105,7 @@ namespace Tests
 		static void ClickMini(int i) { Mini(i).Find("Button").GetComponent<Button>().onClick.Invoke(); Game.Seconds(0.1f); }
 
 		[Fact]
-		public void J14_FreezeSlowsEveryLaneForFifteenSecondsAndTheShieldTakesOneHit()
+		public void FreezeSlowsEveryLaneForFifteenSecondsAndTheShieldTakesOneHit()
 		{
 			Boot("Goat");
 			GameObject player = Play("Goat");
@@ -141,7 +141,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J14_ChargesFollowThePriceAndTheControllerFreezes()
+		public void ChargesFollowThePriceAndTheControllerFreezes()
 		{
 			Boot("Penguin");
 			Play("Penguin");
@@ -178,7 +178,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J15_TenHopAbilityRunsTenTilesOnceAfterItsTutorial()
+		public void TenHopAbilityRunsTenTilesOnceAfterItsTutorial()
 		{
 			Boot("Reindeer");
 			Send("showCharacterTutorial");
@@ -204,7 +204,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J15_TeleportFlyInvisibleAndUndergroundCarryTenTiles()
+		public void TeleportFlyInvisibleAndUndergroundCarryTenTiles()
 		{
 			Boot("Medicine Man");
 			foreach (string c in new[] { "Medicine Man", "Angel", "Ghost", "Mole" })
@@ -228,7 +228,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J15_SwimThroughObstaclesAndFreeHits()
+		public void SwimThroughObstaclesAndFreeHits()
 		{
 			// Without an ability the tutorial chain ends at once at the run; water kills.
 			Boot("Penguin");
@@ -283,7 +283,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J16_RewindBringsBackCameraAndCarsCountsDownAndResumes()
+		public void RewindBringsBackCameraAndCarsCountsDownAndResumes()
 		{
 			Boot("Penguin");
 			GameObject player = Play("Penguin");
@@ -330,7 +330,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J19_TryALockedCharacterForOneLifeThenTheBuyBanner()
+		public void TryALockedCharacterForOneLifeThenTheBuyBanner()
 		{
 			Boot("Penguin", ("Coins", 10), ("TOTAL_DEATH", 1));
 			// The scene's locked characters are drawn at its start: seed 3 offers Eskimo second.
@@ -379,7 +379,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J19_MiniBannersByCoinsGiftsHopsRateAndFacebook()
+		public void MiniBannersByCoinsGiftsHopsRateAndFacebook()
 		{
 			Boot("Penguin", ("Coins", 50));
 			Banner(1, "WheelOfFortune", 0);
@@ -443,7 +443,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J20_FinishedVideoGivesTenCoinsAndEverySeventhDeathTheInterstitial()
+		public void FinishedVideoGivesTenCoinsAndEverySeventhDeathTheInterstitial()
 		{
 			Boot("Penguin", ("Coins", 40), ("ADMOB_TOTAL_DEATH", 7), ("TOTAL_DEATH", 2), ("NEXT_VIDEO_REST_TIME", DateTime.Now.AddHours(1).ToString()));
 			Game.Seconds(3f);
@@ -475,7 +475,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J20_VideoOfferEveryThirdDeathUpToFourVideosUntilTheRestEnds()
+		public void VideoOfferEveryThirdDeathUpToFourVideosUntilTheRestEnds()
 		{
 			Boot("Penguin", ("Hops", 300), ("LastHop", DateTime.Now.AddDays(1).ToString()),
 				("NEXT_VIDEO_REST_TIME", DateTime.Now.AddHours(1).ToString()), ("TOTAL_DEATH", 3), ("TOTAL_VIDEO_SHOWN", 3));
@@ -496,7 +496,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J21_ShareHidesTheMenuSavesTheScreenAndSendsTheIntent()
+		public void ShareHidesTheMenuSavesTheScreenAndSendsTheIntent()
 		{
 			Boot("Penguin", ("Coins", 10));
 			GameObject player = Play("Penguin");

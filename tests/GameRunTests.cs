@@ -1,4 +1,4 @@
-// CS_Game: a run (J12), pause (J13), the flying object (J17), the first-run tutorial (J18), and the
+// CS_Game: a run, pause, the flying object, the first-run tutorial, and the
 // player's rules they rest on.
 using System.Linq;
 using Host;
@@ -40,7 +40,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J12_RunFromTapToGameOverThenRestartAndMenu()
+		public void RunFromTapToGameOverThenRestartAndMenu()
 		{
 			BootGame();
 			Assert.True(Game.Active("TapToPlayText"));
@@ -104,7 +104,7 @@ namespace Tests
 
 		// A swipe as a finger makes it, moving over several frames before it lifts, hops its way.
 		[Fact]
-		public void J12_SwipeMovingOverSeveralFramesHopsItsWay()
+		public void SwipeMovingOverSeveralFramesHopsItsWay()
 		{
 			BootGame();
 			Play();
@@ -121,7 +121,7 @@ namespace Tests
 
 		// New lanes follow their weights: the road, last in the list with 3 of its 6 entries, is about half.
 		[Fact]
-		public void J12_NewLanesFollowTheirWeightsUpToTheLastEntry()
+		public void NewLanesFollowTheirWeightsUpToTheLastEntry()
 		{
 			BootGame();
 			int roads = Engine.AllObjects().Count(g => g.name == "RoadLane(Clone)");
@@ -130,7 +130,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J13_PauseAndResumeByButtonAndBackKey()
+		public void PauseAndResumeByButtonAndBackKey()
 		{
 			BootGame();
 			Play();
@@ -163,7 +163,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J17_StandingStillSendsTheFlyingObject()
+		public void StandingStillSendsTheFlyingObject()
 		{
 			BootGame();
 			Play();
@@ -181,7 +181,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J18_FirstRunTutorialIsCrossedOnceAndPowerUpPagesTurn()
+		public void FirstRunTutorialIsCrossedOnceAndPowerUpPagesTurn()
 		{
 			BootGame(tutorialDone: false);
 			Assert.True(Game.Active("TutorialSection"));

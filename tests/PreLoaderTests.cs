@@ -1,4 +1,4 @@
-// J1: the loading screen (PreLoader), and SQLQuery on the shipped character database.
+// The loading screen (PreLoader), and SQLQuery on the shipped character database.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

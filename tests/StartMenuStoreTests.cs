@@ -1,4 +1,4 @@
-// The start menu's jobs J7-J9 and J26: purchases, daily login and reminders, Google Play leaderboards.
+// The start menu's purchases, daily login and reminders, Google Play leaderboards.
 using System;
 using System.Linq;
 using GooglePlayGames;
@@ -24,7 +24,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J7_PurchasesUnlockCharactersAddCoinsAndTrackRevenueAndRestoreWalksTheOwnedList()
+		public void PurchasesUnlockCharactersAddCoinsAndTrackRevenueAndRestoreWalksTheOwnedList()
 		{
 			Menu();
 			Showcase(1);
@@ -75,7 +75,7 @@ namespace Tests
 		[InlineData("Jumping Jeremy", "sku_jumping_jeremy")]
 		[InlineData("Snoopy Dog", "sku_snoppy_dog")]
 		[InlineData("Flying Superhero", "sku_flying_superhero")]
-		public void J7_PaidPurchasesUnlockTheDatabasesName(string name, string sku)
+		public void PaidPurchasesUnlockTheDatabasesName(string name, string sku)
 		{
 			Menu();
 			Showcase(0);
@@ -98,7 +98,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J8_DailyPrizeAfterSixHoursOnceAndTheReminderToggle()
+		public void DailyPrizeAfterSixHoursOnceAndTheReminderToggle()
 		{
 			LaunchWithDates(DateTime.Now.AddHours(-7));
 			Assert.True(Game.Active("DailyLoginCanvas"));
@@ -126,7 +126,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J8_NoPrizeOnFirstLaunchOrBeforeSixHours()
+		public void NoPrizeOnFirstLaunchOrBeforeSixHours()
 		{
 			Menu();
 			Assert.False(Game.Active("DailyLoginCanvas"));
@@ -138,7 +138,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J26_PauseSchedulesTheComebackNotificationUnlessRemindersAreOff()
+		public void PauseSchedulesTheComebackNotificationUnlessRemindersAreOff()
 		{
 			Menu();
 			Assert.True(Game.Logged("Android: new com.zenvafen.notification.AlarmReceiver()"));
@@ -153,7 +153,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J9_LeaderboardPanelListsTheBoardsAndPostsTheStoredScore()
+		public void LeaderboardPanelListsTheBoardsAndPostsTheStoredScore()
 		{
 			PlayGamesPlatform.ReportedScores.Clear();
 			Menu();
@@ -173,7 +173,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J9_LeaderboardNamesFollowTheLanguage()
+		public void LeaderboardNamesFollowTheLanguage()
 		{
 			Menu();
 			Game.Find("StartMenuController").SendMessage("SwitchLanguage", "German");

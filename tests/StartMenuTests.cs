@@ -1,4 +1,4 @@
-// The start menu's jobs J2-J6 through the CS_StartMenu scene, reached from PreLoader as at launch.
+// The start menu through the CS_StartMenu scene, reached from PreLoader as at launch.
 using System.Linq;
 using SmartLocalization;
 using UnityEngine;
@@ -25,7 +25,7 @@ namespace Tests
 		static AudioSource Music { get { return GlobalSoundController.instance.GetComponents<AudioSource>()[0]; } }
 
 		[Fact]
-		public void J2_MenuShowsHighScoreAndSeededCoinsWithMusicOn()
+		public void MenuShowsHighScoreAndSeededCoinsWithMusicOn()
 		{
 			Menu(0.1f);
 			Assert.Equal("HIGH SCORE - 0", Game.Text("HighScoreText"));
@@ -35,7 +35,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J2_StoredScoreAndCoinsAreShownAndSoundOffKeepsTheMusicOff()
+		public void StoredScoreAndCoinsAreShownAndSoundOffKeepsTheMusicOff()
 		{
 			Game.Boot();
 			PlayerPrefs.SetInt("HighScore", 42);
@@ -51,7 +51,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J3_SoundToggleSavesPausesAndPlays()
+		public void SoundToggleSavesPausesAndPlays()
 		{
 			Menu(0.1f);
 			Send("toggleSoundOnOff");
@@ -65,7 +65,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J4_PagesPanelExitAndTheBackKeyInTheCodesOrder()
+		public void PagesPanelExitAndTheBackKeyInTheCodesOrder()
 		{
 			Menu();
 			Send("ShowSettingsPage");
@@ -104,7 +104,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J4_SettingsReopenedWhileTheirHideClipPlaysStayOpenAndNoClipStaysCounted()
+		public void SettingsReopenedWhileTheirHideClipPlaysStayOpenAndNoClipStaysCounted()
 		{
 			Menu();
 			GameObject settings = Game.Find("SettingsCanvas");
@@ -123,7 +123,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J5_LanguageListSwitchesTheMenuAndIsSaved()
+		public void LanguageListSwitchesTheMenuAndIsSaved()
 		{
 			Menu();
 			Send("ShowSettingsPage");
@@ -149,7 +149,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J5_LanguageListOpenedBeforeItIsFilledHighlightsAndSwitches()
+		public void LanguageListOpenedBeforeItIsFilledHighlightsAndSwitches()
 		{
 			Menu(0.1f);
 			Send("ShowSettingsPage");
@@ -166,7 +166,7 @@ namespace Tests
 		[Theory]
 		[InlineData("ChineseSimplified", "zh-CHS")]
 		[InlineData("ChineseTraditional", "zh-CHT")]
-		public void J5_ChineseNamesSelectTheirCodesInGameAndSurpriseBox(string language, string code)
+		public void ChineseNamesSelectTheirCodesInGameAndSurpriseBox(string language, string code)
 		{
 			Game.Boot();
 			PlayerPrefs.SetString("CurrentLanguage", language);
@@ -179,7 +179,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J6_CarouselShowcasesGreysLockedOnesAndPlaysWithTheChosenOne()
+		public void CarouselShowcasesGreysLockedOnesAndPlaysWithTheChosenOne()
 		{
 			Menu();
 			Send("OnPlayClick");
@@ -226,7 +226,7 @@ namespace Tests
 			Assert.Equal("CS_Game", Application.loadedLevelName);
 		}
 		[Fact]
-		public void J11_SceneryHopsMovesBlinksAndTheIcebergBurstsOnAClick()
+		public void SceneryHopsMovesBlinksAndTheIcebergBurstsOnAClick()
 		{
 			Menu(0.1f);
 			Transform hopper = Game.Find("Hopper").transform, ball = Game.Find("IceBall1").transform, gull = Game.Find("Seagull").transform;
@@ -267,7 +267,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J11_AHopperWaitsWhileSomethingIsAheadAndGoesOnWhenItIsGone()
+		public void AHopperWaitsWhileSomethingIsAheadAndGoesOnWhenItIsGone()
 		{
 			Menu(0.1f);
 			GameObject block = new GameObject("Block");
@@ -281,7 +281,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J11_WithSoundOffTheSirenStaysSilentAndAWalkerRestsBetweenHops()
+		public void WithSoundOffTheSirenStaysSilentAndAWalkerRestsBetweenHops()
 		{
 			Game.Boot();
 			PlayerPrefs.SetInt("sound", 0);

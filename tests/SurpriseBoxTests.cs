@@ -1,4 +1,4 @@
-// J22: the wheel of fortune in the SurpriseBox scene, and the rules it rests on.
+// The wheel of fortune in the SurpriseBox scene, and the rules it rests on.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -48,7 +48,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J22_SpinWinsTheCharacterUnderThePointer_ThenPlaysWithIt()
+		public void SpinWinsTheCharacterUnderThePointer_ThenPlaysWithIt()
 		{
 			Enter(12, "German");
 			Assert.Equal("12", Game.Text("CoinCounter"));
