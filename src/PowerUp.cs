@@ -486,10 +486,10 @@ public class PowerUp : MonoBehaviour
 		securityCameraFilterscript = MainCamera.GetComponent<PP_SecurityCamera> ();
 	
 		rgGameScript = (RAGameController)gameObject.GetComponent (typeof(RAGameController));
-		playerObj = (GameObject)rgGameScript.currentPlayerObject;
+		playerObj = rgGameScript.currentPlayerObject;
 		playerScript = (RAPlayer)playerObj.GetComponent (typeof(RAPlayer));
 
-		shieldEffect = (GameObject)playerObj.transform.Find ("STATUS_Prisoned").gameObject;
+		shieldEffect = playerObj.transform.Find ("STATUS_Prisoned").gameObject;
 	}
 
 	IEnumerator initializeLocalization ()
