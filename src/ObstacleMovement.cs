@@ -39,16 +39,16 @@ public class ObstacleMovement : MonoBehaviour
 	{
 		//Move the sledge 1
 		if ((sledge1.transform.position.x) > -21f) {
-			float x1 = sledge1.transform.position.x - sledgeMovementAmount * Time.deltaTime;
-			sledge1.transform.position = new Vector3 (x1, sledge1.transform.position.y, sledge1.transform.position.z);
+			float newX = sledge1.transform.position.x - sledgeMovementAmount * Time.deltaTime;
+			sledge1.transform.position = new Vector3 (newX, sledge1.transform.position.y, sledge1.transform.position.z);
 		} else {
 			initiateObstaclePositions(sledge1);
 		}
 	
 		//Move the sledge 2
 		if ((sledge2.transform.position.x) < 30f) {
-			float x2 = sledge2.transform.position.x + sledgeMovementAmount * Time.deltaTime;
-			sledge2.transform.position = new Vector3 (x2, sledge2.transform.position.y, sledge2.transform.position.z);
+			float newX = sledge2.transform.position.x + sledgeMovementAmount * Time.deltaTime;
+			sledge2.transform.position = new Vector3 (newX, sledge2.transform.position.y, sledge2.transform.position.z);
 		
 		} else {
 			initiateObstaclePositions(sledge2);
@@ -56,27 +56,27 @@ public class ObstacleMovement : MonoBehaviour
 	
 		//Move the Ice Ball 1
 		if ((iceBall1.transform.position.x) > -28f) {
-			float x3 = iceBall1.transform.position.x - iceBallMovementAmount * Time.deltaTime; 
+			float newX = iceBall1.transform.position.x - iceBallMovementAmount * Time.deltaTime; 
 			float rotAngle = iceBall1.transform.rotation.z + (30)*Time.deltaTime;
-			iceBall1.transform.position = new Vector3 (x3, iceBall1.transform.position.y, iceBall1.transform.position.z);
+			iceBall1.transform.position = new Vector3 (newX, iceBall1.transform.position.y, iceBall1.transform.position.z);
 		} else {
 			initiateObstaclePositions(iceBall1);
 		}
 	
 		//Move the Ice Ball 2
 		if ((iceBall2.transform.position.x) > -22f) {
-			float x4 = iceBall2.transform.position.x - iceBallMovementAmount * Time.deltaTime;  
+			float newX = iceBall2.transform.position.x - iceBallMovementAmount * Time.deltaTime;  
 			float rotAngle = iceBall2.transform.rotation.z + (30)*Time.deltaTime;
-			iceBall2.transform.position = new Vector3 (x4, iceBall2.transform.position.y, iceBall2.transform.position.z);
+			iceBall2.transform.position = new Vector3 (newX, iceBall2.transform.position.y, iceBall2.transform.position.z);
 		} else {
 			initiateObstaclePositions(iceBall2);
 		}
 	
 		//Move the Ice Ball 3
 		if ((iceBall3.transform.position.x) < 28f) {
-			float x5 = iceBall3.transform.position.x + iceBallMovementAmount * Time.deltaTime;  
+			float newX = iceBall3.transform.position.x + iceBallMovementAmount * Time.deltaTime;  
 			float rotAngle = iceBall3.transform.rotation.z - (30)*Time.deltaTime;
-			iceBall3.transform.position = new Vector3 (x5, iceBall3.transform.position.y, iceBall3.transform.position.z);
+			iceBall3.transform.position = new Vector3 (newX, iceBall3.transform.position.y, iceBall3.transform.position.z);
 		} else {
 			initiateObstaclePositions(iceBall3);
 		}
