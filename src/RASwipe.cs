@@ -185,7 +185,7 @@ public class RASwipe : MonoBehaviour {
 		if( isSwipe && totalTime < maxSwipeTime && totalDistance > minSwipeDist)  //here is the default values for swipe, set it as you want.
 		{
 			
-			Vector2 swipe = Input.GetTouch(i).position - fingerStartPos;//get the verctor2 value of the swipe when ended the touch.
+			Vector2 swipe = Input.GetTouch(i).position - fingerStartPos;//get the Vector2 value of the swipe when ended the touch.
 			Vector2 direction = Vector2.zero;
 			
 			// The larger axis wins. An exact diagonal (|x| == |y|) counts as vertical.
