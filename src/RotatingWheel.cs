@@ -159,7 +159,7 @@ public class RotatingWheel : MonoBehaviour {
 		// when this roll is at least 50 (about half the time), 269 only at 75 or more (about a
 		// quarter). Any other cost is never kept. Each retry picks a fresh index, so the pool must
 		// hold at least one sprite costing 89, 179 or 269 or this keeps recursing.
-		float dummyRandom = UnityEngine.Random.Range (Constants.ZERO, Constants.NUMBER_ONE_HUNDRED + 1);
+		float roll = UnityEngine.Random.Range (Constants.ZERO, Constants.NUMBER_ONE_HUNDRED + 1);
 		
 		if (characterCost == 89)	
 		{
@@ -167,14 +167,14 @@ public class RotatingWheel : MonoBehaviour {
 		}
 		else if(characterCost == 179)
 		{
-			if(dummyRandom >= 50f)
+			if(roll >= 50f)
 			{
 				return tempNumber;
 			}
 		}
 		else if(characterCost == 269)
 		{
-			if(dummyRandom >= 75f)
+			if(roll >= 75f)
 			{
 				return tempNumber;
 			}
@@ -325,15 +325,15 @@ public class RotatingWheel : MonoBehaviour {
 
 	bool updateCoinCounter ()
 	{
-		int chocolate = PlayerPrefs.GetInt ("Coins", Constants.ZERO);
-		chocolate -= coinCost;
+		int coins = PlayerPrefs.GetInt ("Coins", Constants.ZERO);
+		coins -= coinCost;
 		
 		// Coins are saved only if the balance stays non-negative. For example, 7 coins with a cost
 		// of 5 leaves 2, but 4 coins would give -1, so nothing is saved and false is returned.
-		if (chocolate >= Constants.ZERO) {
-			PlayerPrefs.SetInt ("Coins", chocolate);
+		if (coins >= Constants.ZERO) {
+			PlayerPrefs.SetInt ("Coins", coins);
 			if ((bool)coinCounter)				//if coin counter is set
-				coinCounter.GetComponent<Text> ().text = chocolate.ToString (); //show the actual characters spent and value left
+				coinCounter.GetComponent<Text> ().text = coins.ToString (); //show the actual characters spent and value left
 			return true;
 		}
 		return false;
