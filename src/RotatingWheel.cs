@@ -74,7 +74,7 @@ public class RotatingWheel : MonoBehaviour {
 		characterDict = new Dictionary<string, Character> ();
 		// The dictionary must be loaded before chooseRandomNumbersFromList, because the weighting
 		// reads character costs from it.
-		characterDict = (Dictionary<string, Character>)sqlQueryObj.returnCharacterList (); // Querying the DB
+		characterDict = sqlQueryObj.returnCharacterList (); // Querying the DB
 		chooseRandomNumbersFromList ();
 
 		int storedCoinCount = PlayerPrefs.GetInt ("Coins", 0);
@@ -332,7 +332,7 @@ public class RotatingWheel : MonoBehaviour {
 		// of 5 leaves 2, but 4 coins would give -1, so nothing is saved and false is returned.
 		if (coins >= Constants.ZERO) {
 			PlayerPrefs.SetInt ("Coins", coins);
-			if ((bool)coinCounter)				//if coin counter is set
+			if (coinCounter)				//if coin counter is set
 				coinCounter.GetComponent<Text> ().text = coins.ToString (); //show the actual characters spent and value left
 			return true;
 		}
