@@ -224,19 +224,19 @@ public class RotatingWheel : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// num is the 1-based panel slot.
+	/// panelNumber is the 1-based panel slot.
 	/// </summary>
-	IEnumerator updateWinPage(int num)
+	IEnumerator updateWinPage(int panelNumber)
 	{
-		sqlQueryObj.updateCharacterActiveState (internalSpriteList [num - 1].name);			//update the state of the character to active in the Database
+		sqlQueryObj.updateCharacterActiveState (internalSpriteList [panelNumber - 1].name);			//update the state of the character to active in the Database
 
-		PlayerPrefs.SetString ("CurrentCharacterName", internalSpriteList [num - 1].name);		//Checking for the current character
+		PlayerPrefs.SetString ("CurrentCharacterName", internalSpriteList [panelNumber - 1].name);		//Checking for the current character
 
 		yield return new WaitForSeconds (0.5f); 							// Wait for half a second
 
 		winCanvas.GetComponent<CPanel> ().SetActive (true);									//Display the character win canvas
-		characterImage.GetComponent<Image> ().sprite = internalSpriteList [num - 1];
-		characterName.GetComponent<Text> ().text = GetComponent<LocalizationManagerInSurpriseBox> ().getCharacterName (internalSpriteList [num - 1].name); // Set the Character Name
+		characterImage.GetComponent<Image> ().sprite = internalSpriteList [panelNumber - 1];
+		characterName.GetComponent<Text> ().text = GetComponent<LocalizationManagerInSurpriseBox> ().getCharacterName (internalSpriteList [panelNumber - 1].name); // Set the Character Name
 
 		isTouched = false;
 		startDeclerating = false;		//set all the flags to false
