@@ -640,10 +640,10 @@ public class BannerController : MonoBehaviour {
 	private void PlayBlastSound()
 	{
 		particleEffect.SetActive (true);
-		GameObject temp = particleEffect.transform.Find ("Particle System Yellow").gameObject;
-		temp.GetComponent<ParticleSystem> ().Play ();
-		GameObject temp2 = particleEffect.transform.Find ("Particle System Red").gameObject;
-		temp2.GetComponent<ParticleSystem> ().Play ();
+		GameObject yellowParticles = particleEffect.transform.Find ("Particle System Yellow").gameObject;
+		yellowParticles.GetComponent<ParticleSystem> ().Play ();
+		GameObject redParticles = particleEffect.transform.Find ("Particle System Red").gameObject;
+		redParticles.GetComponent<ParticleSystem> ().Play ();
 		GlobalSoundController.instance.PlayTadaSound ();
 	}
 
