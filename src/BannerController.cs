@@ -672,8 +672,7 @@ public class BannerController : MonoBehaviour {
 	private int getRemainingCoins()
 	{
 		totalCoins = PlayerPrefs.GetInt ("Coins", 0);
-		int remainingCoins = 50 - totalCoins;
-		return remainingCoins;
+		return 50 - totalCoins;
 	}
 
 	private bool getHopsStatus()
