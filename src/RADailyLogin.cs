@@ -38,8 +38,8 @@ public class RADailyLogin : MonoBehaviour {
 			nativeObj = new AndroidJavaObject ("com.zenvafen.notification.AlarmReceiver");
 		}
 		// "ShowReminder" defaults to 1, so reminders are on until the player turns them off.
-		int a = PlayerPrefs.GetInt ("ShowReminder",1);
-		if (a == 1) {
+		int showReminder = PlayerPrefs.GetInt ("ShowReminder",1);
+		if (showReminder == 1) {
 			// 21600 seconds is 6 hours.
 			nativeObj.CallStatic("SetPlayerComebackAlarm", 1, "Crossy Slopes Snowy Road","null",21600);
 		}
@@ -97,8 +97,8 @@ public class RADailyLogin : MonoBehaviour {
 	private void setReminderButton(){
 
 		// Sprite 0 shows reminders on and sprite 1 shows them off.
-		int i = PlayerPrefs.GetInt ("ShowReminder" , 1);
-		if (i == 0) {
+		int showReminder = PlayerPrefs.GetInt ("ShowReminder" , 1);
+		if (showReminder == 0) {
 			reminderButton.GetComponent<Image>().sprite = reminderBtnSprite[1];
 		} else {
 			reminderButton.GetComponent<Image>().sprite = reminderBtnSprite[0];
@@ -181,8 +181,8 @@ public class RADailyLogin : MonoBehaviour {
 	private void toggleOnOffReminder(){
 		string firstStartDate = PlayerPrefs.GetString (FIRST_STARTING_DATE_TIME,"0");
 		string secondStartDate = PlayerPrefs.GetString (SECOND_STARTING_DATE_TIME,"0");
-		int i = PlayerPrefs.GetInt ("ShowReminder" , 1);
-		if (i == 0) {
+		int showReminder = PlayerPrefs.GetInt ("ShowReminder" , 1);
+		if (showReminder == 0) {
 			//show reminder
 			PlayerPrefs.SetInt("ShowReminder", 1);
 			initiateDailyLogin();
