@@ -30,7 +30,7 @@ public class SQLQuery : MonoBehaviour {
 		}
 		String conn = "URI=file:" + filePath; 
 		IDbConnection dbconn; 
-		dbconn = (IDbConnection) new SqliteConnection(conn); 
+		dbconn = new SqliteConnection(conn); 
 		dbconn.Open(); 
 		IDbCommand dbcmd = dbconn.CreateCommand(); 
 		
@@ -89,7 +89,7 @@ public class SQLQuery : MonoBehaviour {
 		String conn = "URI=file:" + filePath;  //Path to database.
 		
 		IDbConnection dbconn;
-		dbconn = (IDbConnection) new SqliteConnection(conn);
+		dbconn = new SqliteConnection(conn);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 		
@@ -141,7 +141,7 @@ public class SQLQuery : MonoBehaviour {
 		String conn = "URI=file:" + filePath;  //Path to database.
 		
 		IDbConnection dbconn;
-		dbconn = (IDbConnection) new SqliteConnection(conn);
+		dbconn = new SqliteConnection(conn);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 		
@@ -182,7 +182,7 @@ public class SQLQuery : MonoBehaviour {
 		// database file.
 		String conn = "URI=file:" + Application.persistentDataPath + "/PoleJumperDB.s3db";  //Path to database.
 		IDbConnection dbconn;
-		dbconn = (IDbConnection) new SqliteConnection(conn);
+		dbconn = new SqliteConnection(conn);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 		
