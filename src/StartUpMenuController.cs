@@ -256,8 +256,8 @@ public class StartUpMenuController : MonoBehaviour
         // 1 means sound on and 0 means off. Any other stored value makes this toggle do nothing.
         int soundInt = PlayerPrefs.GetInt("sound", 1);
         // Needs an object named SoundController in the scene, or this throws.
-        GameObject soundiObject = GameObject.Find("SoundController").gameObject;
-        GlobalSoundController script = soundiObject.GetComponent<GlobalSoundController>();
+        GameObject soundObject = GameObject.Find("SoundController").gameObject;
+        GlobalSoundController script = soundObject.GetComponent<GlobalSoundController>();
         if(soundInt == 1)
         {
             PlayerPrefs.SetInt("sound", 0);
@@ -277,8 +277,8 @@ public class StartUpMenuController : MonoBehaviour
         // Unlike the toggle, any value other than 1 shows the off state. Music is only started
         // here, never paused.
         int soundInt = PlayerPrefs.GetInt("sound", 1);
-        GameObject soundiObject = GameObject.Find("SoundController").gameObject;
-        GlobalSoundController script = soundiObject.GetComponent<GlobalSoundController>();
+        GameObject soundObject = GameObject.Find("SoundController").gameObject;
+        GlobalSoundController script = soundObject.GetComponent<GlobalSoundController>();
         if (soundInt == 1)
         {
             soundButton.image.overrideSprite = onSprite;
