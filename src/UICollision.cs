@@ -47,7 +47,7 @@ public class UICollision : MonoBehaviour
         // true.
         if (zoomOut)
         {
-            if (exitObj.transform.localPosition.z >= 234)
+            if (exitObj.transform.localPosition.z >= normalPosition.z)
             {
                 zoomOut = false;
             }
