@@ -62,7 +62,7 @@ public class CharacterRotate : MonoBehaviour
 			// At 60 fps t reaches 1, and Lerp clamps it, so the object snaps straight to its
 			// resting position.
 			thisTransform.localPosition = Vector3.Lerp(thisTransform.localPosition, normalPosition, 60 * Time.deltaTime);
-			if (thisTransform.localPosition.z >= 234)
+			if (thisTransform.localPosition.z >= normalPosition.z)
 			{
 				zoomOut = false;
 			}
