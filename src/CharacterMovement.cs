@@ -71,7 +71,7 @@ public class CharacterMovement : MonoBehaviour {
 		}
 		
 		//1st phase is move to the center
-		if(base.transform.position.z > -23f && canMove) {
+		if(transform.position.z > -23f && canMove) {
 			
 			if(BezierTime == 0f)
 			{
@@ -91,10 +91,10 @@ public class CharacterMovement : MonoBehaviour {
 			MoveAlongBezier(); //call the movement of the character by bezier
 		}
 		//2nd phase the character has crossed, reset it to the start
-		else if(base.transform.position.z <= -23f && canMove){
+		else if(transform.position.z <= -23f && canMove){
 		
             BezierTime = 0f;
-			base.transform.position = new Vector3(base.transform.position.x,characterDefaultYPos,base.transform.position.z);
+			transform.position = new Vector3(transform.position.x,characterDefaultYPos,transform.position.z);
 			characterInitiating = true;
 			initiateCharacterPosition();
 		}
