@@ -117,18 +117,18 @@ public class DynamicScrollView : MonoBehaviour {
 		newItem.SetActive (true);
 	}
 
-	void OpenGoogleLeaderBoard(string url)
+	void OpenGoogleLeaderBoard(string leaderboardName)
 	{
 
 		// This exact id sends only AuthenticateUser; any other id goes to
 		// AuthenticateUserForLeaderBoard. SendMessage resolves both by method name.
-		if (url.Equals ("YOUR_LEADERBOARD_ID"))
+		if (leaderboardName.Equals ("YOUR_LEADERBOARD_ID"))
 		{
 			GPSL.SendMessage ("AuthenticateUser");
 		}
 		else
 		{
-			GPSL.SendMessage ("AuthenticateUserForLeaderBoard", url);
+			GPSL.SendMessage ("AuthenticateUserForLeaderBoard", leaderboardName);
 		}
 	}
 	void InitializeNewStringItem(string data, string language ,List<Sprite> spList, string curLang)
