@@ -158,9 +158,9 @@ public class DynamicScrollView : MonoBehaviour {
 		languageBtnList.Add (button.GetComponent<Button> ());
 	}
 
-	void ChangeLanguage(string url , Button btn, List<Sprite> sp , List<Button> btnList)
+	void ChangeLanguage(string language , Button btn, List<Sprite> sp , List<Button> btnList)
 	{
-		LM.SendMessage ("SwitchLanguage", url);
+		LM.SendMessage ("SwitchLanguage", language);
 		// Every row is reset first and the clicked one highlighted after; the other order would
 		// leave nothing highlighted.
 		refreshScrollContent (sp[0]);
