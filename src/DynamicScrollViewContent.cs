@@ -46,12 +46,12 @@ public class DynamicScrollViewContent : MonoBehaviour
 			print ("UserId : " + playerId + " User Name : " + playerName + " User XP : " + playerXp);
 			GameObject newItem = Instantiate (scrollItem) as GameObject;
 			RectTransform rt = newItem.GetComponent<RectTransform> ();
-			float scaleFactor = rt.rect.height;
+			float rowHeight = rt.rect.height;
 			rt.parent = scrollViewContent.transform;
 			rt.localScale = new Vector3 (1, 1, 1);
 			// Rows stack downward from half the content height: row height 100 and 4 players put
 			// rows at 200, 100, 0 and -100.
-			rt.anchoredPosition = new Vector2 (0, (- i * scaleFactor) + scrollViewContent.sizeDelta.y / 2);
+			rt.anchoredPosition = new Vector2 (0, (- i * rowHeight) + scrollViewContent.sizeDelta.y / 2);
 			// Prefab child 1 shows the name and child 2 the score.
 			rt.GetChild (1).GetComponent<Text> ().text = playerName;
 			rt.GetChild (2).GetComponent<Text> ().text = playerXp;
