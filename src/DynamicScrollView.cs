@@ -220,9 +220,9 @@ public class DynamicScrollView : MonoBehaviour {
 		if (localHighLightList == null || localHighLightList.Count == 0)
 		{
 			localHighLightList = new List<Sprite> ();
-			foreach (Sprite i in highLightList)
+			foreach (Sprite sprite in highLightList)
 			{
-				localHighLightList.Add (i);
+				localHighLightList.Add (sprite);
 			}
 		}
 		InitializeNewStringItem (data , nativeLanguage ,  localHighLightList, currentLang);
