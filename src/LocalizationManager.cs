@@ -493,10 +493,10 @@ public class LocalizationManager : MonoBehaviour {
         SpecialPowerText.text = temp_string;
     }
 
-    void TapToGetWithMoney (string key) {
-        // The key argument is shown as given, after the localized label, and is not translated.
+    void TapToGetWithMoney (string price) {
+        // The price argument is shown as given, after the localized label, and is not translated.
         // MoneyButtonText must be assigned.
-        MoneyButtonText.text = languageManager.GetTextValue ("Character.TapToGetIt") + " " + key;
+        MoneyButtonText.text = languageManager.GetTextValue ("Character.TapToGetIt") + " " + price;
     }
 
     void toggleLanguagePanel () {
@@ -509,10 +509,10 @@ public class LocalizationManager : MonoBehaviour {
         }
     }
 
-    void DailyLoginMoneyPrize (string key) {
+    void DailyLoginMoneyPrize (string coinAmount) {
         // The argument is added after the localized "you won" text as given, without translation.
         // DailyLoginPrize must be assigned.
-        DailyLoginPrize.text = languageManager.GetTextValue ("DailyLogin.YouWon") + " " + key;
+        DailyLoginPrize.text = languageManager.GetTextValue ("DailyLogin.YouWon") + " " + coinAmount;
     }
 
     /// <summary>
