@@ -478,19 +478,19 @@ public class LocalizationManager : MonoBehaviour {
     /// empty array leaves only the prefix and " - ".
     /// </summary>
     void ChangeSpecialPowerText (object[] parms) {
-        string temp_string = languageManager.GetTextValue ("Ability.SpecialAbility") + " - ";
+        string powerText = languageManager.GetTextValue ("Ability.SpecialAbility") + " - ";
         // Every element goes through ToString and is used as a key, so entries must be non-null
         // key strings.
         for (int j = 0; j < parms.Length; j++) {
             if (j == 0) {
-                temp_string += languageManager.GetTextValue (parms[j].ToString ());
+                powerText += languageManager.GetTextValue (parms[j].ToString ());
             } else {
-                temp_string = temp_string + " , " + languageManager.GetTextValue (parms[j].ToString ());
+                powerText = powerText + " , " + languageManager.GetTextValue (parms[j].ToString ());
             }
         }
         // Unlike the name text, this field has no null check and must be assigned before this
         // runs.
-        SpecialPowerText.text = temp_string;
+        SpecialPowerText.text = powerText;
     }
 
     void TapToGetWithMoney (string price) {
