@@ -6,18 +6,18 @@ public class RARevolveAround : MonoBehaviour
 	public Transform ObjectToRotateAround;
 	private float orbitSpeed = 80f;
 	private float PlanetRotateSpeed = -25f;
-	private int randomRange;
+	private int orbitDirection;
 
 	void Start()
 	{
 		thisTransform = transform;
 		// Yields 0 or 1 once, so each object keeps one orbit direction.
-		randomRange = Random.Range(0, 2);
+		orbitDirection = Random.Range(0, 2);
 	}
 
 	void Update ()
 	{
-		if(randomRange == 0)
+		if(orbitDirection == 0)
 		{
 			// At 80 degrees per second, one orbit takes 4.5 seconds.
 			thisTransform.RotateAround(ObjectToRotateAround.position, Vector3.up, orbitSpeed * Time.deltaTime);
