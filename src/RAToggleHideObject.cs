@@ -4,21 +4,21 @@ using System.Collections;
 public class RAToggleHideObject : MonoBehaviour {
 	public GameObject targetObject;
 
-	bool isVisible;
+	bool isWaiting;
 	// Use this for initialization
 	void Start () {
-		isVisible = false;
+		isWaiting = false;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 
-		// isVisible only stops a second coroutine from starting while one is waiting. It does not
+		// isWaiting only stops a second coroutine from starting while one is waiting. It does not
 		// track the target's visibility.
-		if(!isVisible)
+		if(!isWaiting)
 		{
 			StartCoroutine(toggleHideObject(9f));
-			isVisible = true;
+			isWaiting = true;
 		}
 
 
@@ -53,7 +53,7 @@ public class RAToggleHideObject : MonoBehaviour {
 		
 		// Clearing the flag lets the next Update start another wait, so the target flips about
 		// every 9 seconds.
-		isVisible = false;
+		isWaiting = false;
 
 
 	}
