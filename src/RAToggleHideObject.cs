@@ -36,10 +36,10 @@ public class RAToggleHideObject : MonoBehaviour {
 		}
 	}
 
-	IEnumerator toggleHideObject(float timeInteval)
+	IEnumerator toggleHideObject(float timeInterval)
 	{
 		Debug.Log("called before change");
-		yield return new WaitForSeconds(timeInteval); //fixed time of interval to wait then execute
+		yield return new WaitForSeconds(timeInterval); //fixed time of interval to wait then execute
 		Debug.Log("called after 5 sec");
 		
 		if(targetObject.activeInHierarchy)
