@@ -92,12 +92,11 @@ public class GooglePlayServiceLeaderboard : MonoBehaviour
     void PostScoreInGoogleLeaderBoard(string leaderBoardName)
     {
         int score = PlayerPrefs.GetInt(leaderBoardName);
-        string leaderboardID = leaderBoardName;
 
-        Social.ReportScore(score, leaderboardID, (bool success) => {
+        Social.ReportScore(score, leaderBoardName, (bool success) => {
             if (success)
             {
-                PlayGamesPlatform.Instance.ShowLeaderboardUI(leaderboardID);
+                PlayGamesPlatform.Instance.ShowLeaderboardUI(leaderBoardName);
             }
         });
     }
