@@ -443,7 +443,7 @@ namespace RoadCrossing
         {
             if(currentPlayerObject != null)
             {
-                if(((UnityEngine.Object)currentPlayerObject.gameObject).name.Contains("Cash Cow"))
+                if(currentPlayerObject.gameObject.name.Contains("Cash Cow"))
                 {
                     // A "Cash Cow" player turns every score change into exactly 5, whatever value
                     // was passed. In Start no player exists yet, so the stored coin total loads
@@ -760,31 +760,31 @@ namespace RoadCrossing
                 audioPlayer.mute = false;
 
                 // change sound track for special characters
-                if (((UnityEngine.Object)currentPlayerObject).name.Contains("Aboriginal"))
+                if (currentPlayerObject.name.Contains("Aboriginal"))
                 {
                     print("aboriginal clip playing");
                     audioPlayer.clip = AboriginalClip;
                     audioPlayer.Play();
                 }
-                else if (((UnityEngine.Object)currentPlayerObject).name.Contains("Angel"))
+                else if (currentPlayerObject.name.Contains("Angel"))
                 {
                     audioPlayer.clip = AngelClip;
                     audioPlayer.loop = true;
                     audioPlayer.Play();
                 }
-                else if (((UnityEngine.Object)currentPlayerObject).name.Contains("Farao"))
+                else if (currentPlayerObject.name.Contains("Farao"))
                 {
                     audioPlayer.clip = FaraoClip;
                     audioPlayer.loop = true;
                     audioPlayer.Play();
                 }
-                else if (((UnityEngine.Object)currentPlayerObject).name.Contains("Tribe Warrior"))
+                else if (currentPlayerObject.name.Contains("Tribe Warrior"))
                 {
                     audioPlayer.clip = AfricanTribeClip;
                     audioPlayer.loop = true;
                     audioPlayer.Play();
                 }
-                else if (((UnityEngine.Object)currentPlayerObject).name.Contains("Mexican"))
+                else if (currentPlayerObject.name.Contains("Mexican"))
                 {
                     audioPlayer.clip = MexicanClip;
                     audioPlayer.loop = true;
