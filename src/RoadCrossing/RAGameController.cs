@@ -210,8 +210,7 @@ namespace RoadCrossing
             }
 
             //predetermine the chance for each object drop
-            int c = 0;
-            int b = 0;
+            int dropSlot = 0;
             int indexOfCurrent = 0;
             // If no drop entry matches the character name, indexOfCurrent stays 0, so the first
             // entry's drops are used.
@@ -224,15 +223,13 @@ namespace RoadCrossing
                 }
             }
              
-            c = objectDrops[indexOfCurrent].dropChance; 
-            
             // The array length equals the matching entry's dropChance, and every slot holds the
             // same prefab. A dropChance of 0 gives an empty array.
-            objectDropList = new Transform[c];
+            objectDropList = new Transform[objectDrops[indexOfCurrent].dropChance];
             for (int j = 0; j < objectDrops[indexOfCurrent].dropChance; j++)
             {
-                objectDropList[b] = objectDrops[indexOfCurrent].droppedObject;
-                b++;
+                objectDropList[dropSlot] = objectDrops[indexOfCurrent].droppedObject;
+                dropSlot++;
             }
     
     
