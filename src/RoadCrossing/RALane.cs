@@ -35,7 +35,7 @@ namespace RoadCrossing
 			originalSpeed = moveSpeed.x;
 			StartCoroutine("eventManager", 0.1f);
 			StartCoroutine("slowMotionManager", 0.4f);
-			float laneLenght = Vector3.Distance(laneStart, laneEnd);
+			float laneLength = Vector3.Distance(laneStart, laneEnd);
 			// Float Random.Range includes its maximum, so the default (1, 3) gives 1 or 2, and 3
 			// only on an exact hit.
 			int _movingObjectsNumber = Mathf.FloorToInt(Random.Range(movingObjectsNumber.x, movingObjectsNumber.y));
@@ -48,10 +48,10 @@ namespace RoadCrossing
 				instantMovingObject.LookAt(thisTransform.position + laneEnd);
 				// Objects start evenly spread: a 14-unit lane with 2 objects puts them 0 and 7
 				// units in.
-				instantMovingObject.Translate(Vector3.forward * i*laneLenght/_movingObjectsNumber, Space.Self);
+				instantMovingObject.Translate(Vector3.forward * i*laneLength/_movingObjectsNumber, Space.Self);
 				// The extra offset uses the minimum count, not the chosen one; with the defaults
 				// it is 1 to 13 units.
-				instantMovingObject.Translate(Vector3.forward * Random.Range(minimumObjectGap, (laneLenght/movingObjectsNumber.x-minimumObjectGap)), Space.Self);
+				instantMovingObject.Translate(Vector3.forward * Random.Range(minimumObjectGap, (laneLength/movingObjectsNumber.x-minimumObjectGap)), Space.Self);
 				movingObjectsList[i] = instantMovingObject;
 			}
 

@@ -10,11 +10,11 @@ namespace RoadCrossing
 		{
 			// Integer Range excludes the maximum, so the index stays valid; all renderers share
 			// one pick.
-			int ramdomColor = Mathf.FloorToInt(Random.Range(0,colorList.Length));
+			int randomColor = Mathf.FloorToInt(Random.Range(0,colorList.Length));
 		    Component[] renderers=this.GetComponentsInChildren<Renderer>();
 		    foreach(Renderer item in renderers)
 		    {
-		        item.GetComponent<Renderer>().material.color=colorList[ramdomColor];
+		        item.GetComponent<Renderer>().material.color=colorList[randomColor];
 		    }
         }
 	}
