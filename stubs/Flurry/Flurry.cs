@@ -24,8 +24,7 @@ namespace Analytics
 		{
 			get
 			{
-				UnityEngine.Object current = s_Instance;
-				if (current == null)
+				if (s_Instance == null)
 				{
 					GameObject go = new GameObject(typeof(T).Name);
 					DontDestroyOnLoad(go);
