@@ -634,8 +634,8 @@ namespace RoadCrossing
                 
                     if (currentCharacterName.Equals(AllPlayerObjectArray[index].transform.name))
                     {
-                        Transform Chicken = Instantiate(AllPlayerObjectArray[index],new Vector3(-0.835f,0.04f,-0.8f),Quaternion.Euler(0f,180f,0f)) as Transform;
-                        currentPlayerObject = Chicken.gameObject;
+                        Transform player = Instantiate(AllPlayerObjectArray[index],new Vector3(-0.835f,0.04f,-0.8f),Quaternion.Euler(0f,180f,0f)) as Transform;
+                        currentPlayerObject = player.gameObject;
                         // The shield effect is reparented to the new player and placed at the
                         // spawn point, so it moves with the player.
                         IceShieldEffect.transform.parent = currentPlayerObject.transform;
