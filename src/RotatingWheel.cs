@@ -54,7 +54,7 @@ public class RotatingWheel : MonoBehaviour {
 	Dictionary<string, Character> characterDict;		// Dictionary to categories the characters based on the cost						
 	AudioSource audio;								// gameobject of Audio Source
 	string NEXT_VIDEO_SHOWING_DATE = "nextVideoShowingDate"; // preference key
-	private string text;							// contains the date next video ad will show in string
+	private string videoAdDue;						// "true" when the last check let a video ad show, else "false"
 	private VideoAdSegmentInSurpriseBox videoScript;	
 
 	// Use this for initialization
@@ -307,7 +307,7 @@ public class RotatingWheel : MonoBehaviour {
 			DateTime now = DateTime.Now;
 			now = now.AddMinutes (25d); 	// Add 25 minutes
 			PlayerPrefs.SetString (NEXT_VIDEO_SHOWING_DATE, now.ToString()); //Store it into preference
-			text = "true";
+			videoAdDue = "true";
 			return true; //show the video
 		} else { //if preference exists
 			DateTime now = DateTime.Now;
@@ -315,11 +315,11 @@ public class RotatingWheel : MonoBehaviour {
 			if(nextAdDate <= now){ 
 				now = now.AddMinutes (25d); // Add 25 minutes
 				PlayerPrefs.SetString (NEXT_VIDEO_SHOWING_DATE, now.ToString()); //Store it into preference
-				text = "true";
+				videoAdDue = "true";
 				return true; //show the video
 			}
 		}
-		text = "false";
+		videoAdDue = "false";
 		return false; //else dont
 	}
 
