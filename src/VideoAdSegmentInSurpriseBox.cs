@@ -81,10 +81,10 @@ public class VideoAdSegmentInSurpriseBox : MonoBehaviour {
 			// Coins are added only while the congratulations screen is hidden, so a repeat result
 			// while it is open adds nothing. Example: a saved balance of 35 becomes 45.
 			if (congratsCanvas != null && !congratsCanvas.activeSelf) {
-				int oldCurrency = PlayerPrefs.GetInt("Coins", 0);
-				oldCurrency = oldCurrency + 10;
-				PlayerPrefs.SetInt ("Coins", oldCurrency);
-				CoinCounter.GetComponent<Text>().text = oldCurrency.ToString();
+				int coins = PlayerPrefs.GetInt("Coins", 0);
+				coins = coins + 10;
+				PlayerPrefs.SetInt ("Coins", coins);
+				CoinCounter.GetComponent<Text>().text = coins.ToString();
 				text = CoinCounter.GetComponent<Text> ().text;
 				videoPanel.SetActive (false);
 				congratsCanvas.SetActive (true);
