@@ -206,12 +206,12 @@ public class BannerController : MonoBehaviour {
 		setImageToButton (Button3, lockedCharacterList [2]);
 	}
 
-	private void setImageToButton(Button btn,string sprite)
+	private void setImageToButton(Button btn,string spriteName)
 	{
 
 		foreach (Sprite charSprite in characterList) {
-			if (sprite.Equals (charSprite.name)) {
-				if ((btn != null) && (sprite != null)) {
+			if (spriteName.Equals (charSprite.name)) {
+				if ((btn != null) && (spriteName != null)) {
 					btn.GetComponent<Image> ().overrideSprite = charSprite;
 					break;
 				}

@@ -13,7 +13,7 @@ public class EnableDisableCreature : MonoBehaviour
 	private Character tempChar;
 	private GameObject internalGameObject;
 	private Sprite deactivatedSprite;
-	private Texture originalSprite;
+	private Texture originalTexture;
 	// Use this for initialization
 	void Start ()
 	{
@@ -23,7 +23,7 @@ public class EnableDisableCreature : MonoBehaviour
 		originalCharName = getCharacterName (charName);
 		// Renderer.material gives this renderer its own material copy, so texture swaps do not
 		// touch other objects sharing the material. Only this root texture is kept for restoring.
-		originalSprite = internalGameObject.GetComponent<Renderer> ().material.mainTexture;
+		originalTexture = internalGameObject.GetComponent<Renderer> ().material.mainTexture;
 		deactivatedSprite = GameObject.Find ("StartMenuController").GetComponent<CharacterController> ().returnDeactivatedSprite (charName);
 		charDict = GameObject.Find ("StartMenuController").GetComponent<CharacterController> ().characterDict;
 		// Chests are never looked up. Every other mapped name, including the "None" fallback, must
@@ -80,14 +80,14 @@ public class EnableDisableCreature : MonoBehaviour
 	void GetAllChildsActivated (GameObject transformForSearch)
 	{
 		if (transformForSearch.name.Equals ("Cow")) {
-			transformForSearch.GetComponent<Renderer> ().material.mainTexture = originalSprite;
+			transformForSearch.GetComponent<Renderer> ().material.mainTexture = originalTexture;
 		} else {
 			if (transformForSearch.transform.childCount <= 0 && transformForSearch.GetComponent<Renderer> () != null) {
-				transformForSearch.GetComponent<Renderer> ().material.mainTexture = originalSprite;
+				transformForSearch.GetComponent<Renderer> ().material.mainTexture = originalTexture;
 			}
 			foreach (Transform child in transformForSearch.transform) {
 				if (child.GetComponent<Renderer> () != null) {
-					child.GetComponent<Renderer> ().material.mainTexture = originalSprite;
+					child.GetComponent<Renderer> ().material.mainTexture = originalTexture;
 				}
 				GetAllChildsActivated (child.gameObject);
 			}

@@ -947,10 +947,10 @@ public class UICollision : MonoBehaviour
     }
 
     /*Take the screenshot of character*/
-    IEnumerator takeScreenshot (Texture textObj)
+    IEnumerator takeScreenshot (Texture texture)
     {
         yield return new WaitForEndOfFrame();
-        Texture2D screenTexture =(Texture2D) textObj;
+        Texture2D screenTexture =(Texture2D) texture;
         byte[] dataToSave = screenTexture.EncodeToPNG();
         // The name uses the time to the second, for example 2020-01-31-142501.png. Two shots in
         // the same second write to the same file.
